@@ -114,13 +114,13 @@ namespace Boundary.BRATANIA
             OldUsedSoftware = Control.STK.ClsParameterControl.defaultUsedSoftware;
             // This customer list must match the one in button2_Click, which picks the file-format
             // dialog.
-            if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals("ZALTARIA")
-                || DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals("CALLATO")
-                || DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals("CALLATO2")
-                || DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals("CALLATO3")
-                || DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals("EVLETIA")
-                || DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals("DRARATEC")           
-                || DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals("JALRIMEX"))
+            if (DBAccess.EAI.ClsGlobal.defaultCustomer.Equals("ZALTARIA")
+                || DBAccess.EAI.ClsGlobal.defaultCustomer.Equals("CALLATO")
+                || DBAccess.EAI.ClsGlobal.defaultCustomer.Equals("CALLATO2")
+                || DBAccess.EAI.ClsGlobal.defaultCustomer.Equals("CALLATO3")
+                || DBAccess.EAI.ClsGlobal.defaultCustomer.Equals("EVLETIA")
+                || DBAccess.EAI.ClsGlobal.defaultCustomer.Equals("DRARATEC")           
+                || DBAccess.EAI.ClsGlobal.defaultCustomer.Equals("JALRIMEX"))
             {
                 btnFileFormatSet.Visible = true;
             }
@@ -130,7 +130,7 @@ namespace Boundary.BRATANIA
             }
             // For these system numbers the port and 433 setup controls are hidden, but the port
             // text is still saved.
-            if (DBAccess.BRATANIA.ClsGlobal.defaultSystemNo.Equals("757") || DBAccess.BRATANIA.ClsGlobal.defaultSystemNo.Equals("737"))
+            if (DBAccess.EAI.ClsGlobal.defaultSystemNo.Equals("757") || DBAccess.EAI.ClsGlobal.defaultSystemNo.Equals("737"))
             {
                 label1.Visible = false;
                 cmbdefaultComPort.Visible = false;
@@ -219,12 +219,12 @@ namespace Boundary.BRATANIA
             //保存接口文件的默认地址
             if (Control.STK.ClsParameterControl.ssFileSaveDir.Length == 0 || OldUsedSoftware != Control.STK.ClsParameterControl.defaultUsedSoftware)
             {
-                Control.STK.ClsParameterControl.ssFileSaveDir = DBAccess.BRATANIA.ClsGlobal.xmlConfigPath + "\\" + Control.STK.ClsParameterControl.defaultUsedSoftware;
+                Control.STK.ClsParameterControl.ssFileSaveDir = DBAccess.EAI.ClsGlobal.xmlConfigPath + "\\" + Control.STK.ClsParameterControl.defaultUsedSoftware;
             }
             //接口文件发送的路径
             if (Control.STK.ClsParameterControl.ssFileSendDir.Length == 0 || OldUsedSoftware != Control.STK.ClsParameterControl.defaultUsedSoftware)
             {
-                Control.STK.ClsParameterControl.ssFileSendDir = DBAccess.BRATANIA.ClsGlobal.xmlConfigPath + "\\" + Control.STK.ClsParameterControl.defaultUsedSoftware;
+                Control.STK.ClsParameterControl.ssFileSendDir = DBAccess.EAI.ClsGlobal.xmlConfigPath + "\\" + Control.STK.ClsParameterControl.defaultUsedSoftware;
             }
             // If saving throws, the failure is shown and the method returns before
             // FreshGlobalValues and DialogResult. The dialog stays open, and finally still
@@ -336,7 +336,7 @@ namespace Boundary.BRATANIA
             // least three characters long. WEB flags create no database connection here.
             if (!cmbdefaultUsedSoftwareFlag.Items[cmbdefaultUsedSoftware.SelectedIndex].ToString().Substring(0, 3).Equals("WEB"))
             {
-                DBAccess.BRATANIA.ClsGlobal.objDataConnect = new DBAccess.BRATANIA.ClsDataConnect(true);
+                DBAccess.EAI.ClsGlobal.objDataConnect = new DBAccess.EAI.ClsDataConnect(true);
             }
         }
         /// <summary>
@@ -363,13 +363,13 @@ namespace Boundary.BRATANIA
         /// </summary>
         private void button2_Click(object sender, EventArgs e)
         {
-            if (DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals("ZALTARIA")
-                || DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals("CALLATO")
-                || DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals("EVLETIA")
-                || DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals("DRARATEC")
-                || DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals("CALLATO2")
-                || DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals("CALLATO3")
-                || DBAccess.BRATANIA.ClsGlobal.defaultCustomer.Equals("JALRIMEX"))
+            if (DBAccess.EAI.ClsGlobal.defaultCustomer.Equals("ZALTARIA")
+                || DBAccess.EAI.ClsGlobal.defaultCustomer.Equals("CALLATO")
+                || DBAccess.EAI.ClsGlobal.defaultCustomer.Equals("EVLETIA")
+                || DBAccess.EAI.ClsGlobal.defaultCustomer.Equals("DRARATEC")
+                || DBAccess.EAI.ClsGlobal.defaultCustomer.Equals("CALLATO2")
+                || DBAccess.EAI.ClsGlobal.defaultCustomer.Equals("CALLATO3")
+                || DBAccess.EAI.ClsGlobal.defaultCustomer.Equals("JALRIMEX"))
             {
                 FrmParameterFileDir frm = new FrmParameterFileDir();
                 frm.ShowDialog();

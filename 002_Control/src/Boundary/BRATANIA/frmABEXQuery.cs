@@ -1,7 +1,7 @@
 namespace Boundary.BRATANIA
 {
     using Control.STK;
-    using DBAccess.BRATANIA;
+    using DBAccess.EAI;
     using System;
     using System.ComponentModel;
     using System.Data;

@@ -259,7 +259,7 @@ namespace Boundary.STK
                 // replaced. The data connection is rebuilt after the dialog closes.
                 if (databasestr != null && databasestr.Trim().Length > 0)
                 {
-                    if (EAI.ClsFormInfo.ShowConfirm(this, CommResource.rsConnected) == DialogResult.OK)
+                    if (Boundary.BRATANIA.ClsFormInfo.ShowConfirm(this, CommResource.rsConnected) == DialogResult.OK)
                     {
                         FrmACTBIZDBConnect frmDBConnect = new FrmACTBIZDBConnect();
                         frmDBConnect.ShowDialog();

@@ -1569,7 +1569,7 @@ namespace Boundary.STK
         }
 
         private void ApplyResource() {  
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(frmMain));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(frmMain1));
 
             foreach (System.Windows.Forms.Control c in this.Controls)
             {

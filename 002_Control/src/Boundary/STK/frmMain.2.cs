@@ -13,7 +13,7 @@ namespace Boundary.STK
     /// <summary>
     /// 摘要:库存清点
     /// </summary>
-    public partial class frmMain : Form
+    public partial class frmMain1 : Form
     {
         #region 值结构
         /// <summary>

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Data;
 using Boundary.BRATANIA;
+using DBAccess.EAI;
 
 
 namespace Control.STK

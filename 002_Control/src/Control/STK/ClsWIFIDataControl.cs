@@ -301,7 +301,7 @@ namespace Control.STK
             }
         }
 
-        private static string GetAsciiString(byte[] b2, int length)
+        internal static string GetAsciiString(byte[] b2, int length)
         {
             string result = string.Empty;
             for (int i = 0; i < length; ++i)

@@ -913,7 +913,7 @@ namespace Control.STK
                         }
                         else
                         {
-                            isSuccess = Control.Cls787RealTimeControl.AnalyseData2(databyte, datalen + 2, true, SendData, ref tmpScanInfo.cBarcode, ref
+                            isSuccess = Control.STK.Cls787RealTimeControl.AnalyseData2(databyte, datalen + 2, true, SendData, ref tmpScanInfo.cBarcode, ref
                                  tmpScanInfo.cBatch, ref tmpScanInfo.cProductDate, ref tmpScanInfo.cExpireDate, ref
                                  tmpScanInfo.cSelfID, ref tmpScanInfo.cBill, ref tmpScanInfo.cStock, ref tmpScanInfo.cComrade,ref tmpScanInfo.nAmount, ref tmpScanInfo.nPrice, ref tmpScanInfo.nOrginType, ref tmpScanInfo.nChannel, ref tmpScanInfo.nSerial, ref tmpScanInfo.cOPTime, ref tmpScanInfo.cMachineNo, ref tmpScanInfo.cOperator ,ref tmpScanInfo.nStartFlag, ref tmpScanInfo.nEndFlag, ref tmpScanInfo.cRemark3);
                         }

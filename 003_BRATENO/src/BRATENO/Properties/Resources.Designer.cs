@@ -57,6 +57,24 @@ namespace BRATENO.Properties {
             }
         }
         
+        internal static string rsConnectDB {
+            get {
+                return ResourceManager.GetString("rsConnectDB", resourceCulture);
+            }
+        }
+        
+        internal static string rsConnectDBFail {
+            get {
+                return ResourceManager.GetString("rsConnectDBFail", resourceCulture);
+            }
+        }
+        
+        internal static string rsConnectDBSuccess {
+            get {
+                return ResourceManager.GetString("rsConnectDBSuccess", resourceCulture);
+            }
+        }
+        
         internal static string rsCopyFinished {
             get {
                 return ResourceManager.GetString("rsCopyFinished", resourceCulture);
@@ -72,6 +90,12 @@ namespace BRATENO.Properties {
         internal static string rsCreateFileSuccess {
             get {
                 return ResourceManager.GetString("rsCreateFileSuccess", resourceCulture);
+            }
+        }
+        
+        internal static string rsDBConnect {
+            get {
+                return ResourceManager.GetString("rsDBConnect", resourceCulture);
             }
         }
         
@@ -123,9 +147,33 @@ namespace BRATENO.Properties {
             }
         }
         
+        internal static string rsDownloadGoddsFinished {
+            get {
+                return ResourceManager.GetString("rsDownloadGoddsFinished", resourceCulture);
+            }
+        }
+        
         internal static string rsDownloadStart {
             get {
                 return ResourceManager.GetString("rsDownloadStart", resourceCulture);
+            }
+        }
+        
+        internal static string rsDownloadStartIndex {
+            get {
+                return ResourceManager.GetString("rsDownloadStartIndex", resourceCulture);
+            }
+        }
+        
+        internal static string rsDownloadStartItem {
+            get {
+                return ResourceManager.GetString("rsDownloadStartItem", resourceCulture);
+            }
+        }
+        
+        internal static string rsDownloadStartLot {
+            get {
+                return ResourceManager.GetString("rsDownloadStartLot", resourceCulture);
             }
         }
         
@@ -204,6 +252,12 @@ namespace BRATENO.Properties {
         internal static string rsInputSystemNo {
             get {
                 return ResourceManager.GetString("rsInputSystemNo", resourceCulture);
+            }
+        }
+        
+        internal static string rsisSaveSoftwareDB {
+            get {
+                return ResourceManager.GetString("rsisSaveSoftwareDB", resourceCulture);
             }
         }
         
@@ -345,9 +399,21 @@ namespace BRATENO.Properties {
             }
         }
         
+        internal static string rsTransRepeat {
+            get {
+                return ResourceManager.GetString("rsTransRepeat", resourceCulture);
+            }
+        }
+        
         internal static string rsWarning {
             get {
                 return ResourceManager.GetString("rsWarning", resourceCulture);
+            }
+        }
+        
+        internal static string rsWebConnect {
+            get {
+                return ResourceManager.GetString("rsWebConnect", resourceCulture);
             }
         }
         

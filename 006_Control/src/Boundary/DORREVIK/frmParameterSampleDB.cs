@@ -5,6 +5,7 @@ using System.Configuration;
 using DBAccess.EAI;
 using BRATENO.Properties;
 using Control.DORREVIK;
+using Control.STK;
 using Boundary.BRATANIA;
 
 namespace Boundary.DORREVIK
