@@ -133,10 +133,10 @@ namespace Control
                     mSheet.DefaultColumnWidth = 9;
 
                     HSSFCellStyle CellStyle = mWorkBook.CreateCellStyle()  as HSSFCellStyle;
-                    CellStyle.BorderBottom = NPOI.SS.UserModel.BorderStyle.THIN;
-                    CellStyle.BorderLeft = NPOI.SS.UserModel.BorderStyle.THIN;
-                    CellStyle.BorderRight = NPOI.SS.UserModel.BorderStyle.THIN;
-                    CellStyle.BorderTop = NPOI.SS.UserModel.BorderStyle.THIN;
+                    CellStyle.BorderBottom = NPOI.SS.UserModel.BorderStyle.Thin;
+                    CellStyle.BorderLeft = NPOI.SS.UserModel.BorderStyle.Thin;
+                    CellStyle.BorderRight = NPOI.SS.UserModel.BorderStyle.Thin;
+                    CellStyle.BorderTop = NPOI.SS.UserModel.BorderStyle.Thin;
 
                     int colIndex_i = 0;
                     int rowIndex_j = 0;
@@ -260,10 +260,10 @@ namespace Control
                     HSSFSheet mSheet = mWorkBook.CreateSheet() as HSSFSheet;
 
                     HSSFCellStyle CellStyle = mWorkBook.CreateCellStyle() as HSSFCellStyle;
-                    CellStyle.BorderBottom = NPOI.SS.UserModel.BorderStyle.THIN;
-                    CellStyle.BorderLeft = NPOI.SS.UserModel.BorderStyle.THIN;
-                    CellStyle.BorderRight = NPOI.SS.UserModel.BorderStyle.THIN;
-                    CellStyle.BorderTop = NPOI.SS.UserModel.BorderStyle.THIN;
+                    CellStyle.BorderBottom = NPOI.SS.UserModel.BorderStyle.Thin;
+                    CellStyle.BorderLeft = NPOI.SS.UserModel.BorderStyle.Thin;
+                    CellStyle.BorderRight = NPOI.SS.UserModel.BorderStyle.Thin;
+                    CellStyle.BorderTop = NPOI.SS.UserModel.BorderStyle.Thin;
 
 
                     int colIndex_i = 0;
@@ -350,10 +350,10 @@ namespace Control
                     HSSFSheet mSheet = mWorkBook.CreateSheet() as HSSFSheet;
 
                     HSSFCellStyle CellStyle = mWorkBook.CreateCellStyle() as HSSFCellStyle;
-                    CellStyle.BorderBottom = NPOI.SS.UserModel.BorderStyle.THIN;
-                    CellStyle.BorderLeft = NPOI.SS.UserModel.BorderStyle.THIN;
-                    CellStyle.BorderRight = NPOI.SS.UserModel.BorderStyle.THIN;
-                    CellStyle.BorderTop = NPOI.SS.UserModel.BorderStyle.THIN;
+                    CellStyle.BorderBottom = NPOI.SS.UserModel.BorderStyle.Thin;
+                    CellStyle.BorderLeft = NPOI.SS.UserModel.BorderStyle.Thin;
+                    CellStyle.BorderRight = NPOI.SS.UserModel.BorderStyle.Thin;
+                    CellStyle.BorderTop = NPOI.SS.UserModel.BorderStyle.Thin;
 
 
                     int colIndex_i = 0;
@@ -947,10 +947,10 @@ namespace Control
                     HSSFSheet mSheet = mWorkBook.CreateSheet() as HSSFSheet;
 
                     HSSFCellStyle CellStyle = mWorkBook.CreateCellStyle() as HSSFCellStyle;
-                    CellStyle.BorderBottom = NPOI.SS.UserModel.BorderStyle.THIN;
-                    CellStyle.BorderLeft = NPOI.SS.UserModel.BorderStyle.THIN;
-                    CellStyle.BorderRight = NPOI.SS.UserModel.BorderStyle.THIN;
-                    CellStyle.BorderTop = NPOI.SS.UserModel.BorderStyle.THIN;
+                    CellStyle.BorderBottom = NPOI.SS.UserModel.BorderStyle.Thin;
+                    CellStyle.BorderLeft = NPOI.SS.UserModel.BorderStyle.Thin;
+                    CellStyle.BorderRight = NPOI.SS.UserModel.BorderStyle.Thin;
+                    CellStyle.BorderTop = NPOI.SS.UserModel.BorderStyle.Thin;
 
 
                     int colIndex_i = 0;

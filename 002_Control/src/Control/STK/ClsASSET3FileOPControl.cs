@@ -3,6 +3,7 @@ using DBAccess.EAI;
 using NPOI.HSSF.UserModel;
 using NPOI.HSSF.Util;
 using NPOI.SS.UserModel;
+using BorderStyle = NPOI.SS.UserModel.BorderStyle;
 using NPOI.SS.Util;
 using NPOI.HPSF;
 using NPOI.POIFS;
@@ -175,10 +176,10 @@ namespace Control.STK
                 // A single shared style is used because .xls limits the number of cell styles a
                 // workbook may hold.
                 HSSFCellStyle style1 = (HSSFCellStyle)hssfworkbook.CreateCellStyle();
-                style1.BorderBottom = BorderStyle.THIN;
-                style1.BorderLeft = BorderStyle.THIN;
-                style1.BorderRight = BorderStyle.THIN;
-                style1.BorderTop = BorderStyle.THIN;
+                style1.BorderBottom = BorderStyle.Thin;
+                style1.BorderLeft = BorderStyle.Thin;
+                style1.BorderRight = BorderStyle.Thin;
+                style1.BorderTop = BorderStyle.Thin;
 
                 HSSFRow dataRow = null;
                 string excelSheetName = "TS";

@@ -203,10 +203,10 @@ namespace Control.STK
                 HSSFSheet sheet = (HSSFSheet)book.CreateSheet();
 
                 HSSFCellStyle style = (HSSFCellStyle)book.CreateCellStyle();
-                style.BorderBottom = NPOI.SS.UserModel.BorderStyle.THIN;
-                style.BorderLeft = NPOI.SS.UserModel.BorderStyle.THIN;
-                style.BorderRight = NPOI.SS.UserModel.BorderStyle.THIN;
-                style.BorderTop = NPOI.SS.UserModel.BorderStyle.THIN;
+                style.BorderBottom = NPOI.SS.UserModel.BorderStyle.Thin;
+                style.BorderLeft = NPOI.SS.UserModel.BorderStyle.Thin;
+                style.BorderRight = NPOI.SS.UserModel.BorderStyle.Thin;
+                style.BorderTop = NPOI.SS.UserModel.BorderStyle.Thin;
 
                 string strsheetname = "TS";
                 // CreateSheet above made sheet 0, which is renamed here.

@@ -821,5 +821,177 @@ namespace Control.STK
                 s.Close();
             }
         }
+
+        /// <summary>
+        /// 扫描数据文件名（写在 ClsGlobal.ssFileSaveDir 下）。
+        /// </summary>
+        public const string SCANDATAFILENAME = "SCANDATA.DLF";
+
+        /// <summary>
+        /// 把本次上传的扫描数据（本地 ScanInfo 表）筛选后写成 DLF 文件 ssFileSaveDir\SCANDATA.DLF，供之后的文本导出使用。
+        /// 筛选：条码和自编码都为空的记录不写；isSum 为 true 时同一类型、单号、自编码、条码、批号的记录合并为一条，
+        /// 数量相加，价格取最大值。记录按 4096 字节分块存放（记录不跨块，块尾补 0），与商品文件相同；每条记录：
+        /// [0x80 异或(自编码字节数+1)][条码字节数+1][批号字节数+1][单号字节数+1][类型]
+        /// [数量×100][价格×100]（各 4 字节，高字节在前），然后是条码、自编码、批号、单号（各以 0x00 结尾，空串不写）。
+        /// </summary>
+        /// <param name="isSum">是否合并相同商品的记录</param>
+        /// <param name="prompt">结果说明</param>
+        /// <returns>写入的记录数；-1 没有取到扫描数据，-2 写文件出错，-3 保存目录不存在或旧文件不能删除</returns>
+        public int DownPos_FilterSCANDATA_Data(bool isSum, out string prompt)
+        {
+            string strSQL;
+            if (isSum)
+            {
+                strSQL = "select nOrginType,cBill,cSelfID,cBarcode,cBatch,sum(nAmount) as nAmount,max(nPrice) as nPrice from ScanInfo "
+                    + "group by nOrginType,cBill,cSelfID,cBarcode,cBatch order by nOrginType,cBill,cSelfID,cBarcode,cBatch";
+            }
+            else
+            {
+                strSQL = "select nOrginType,cBill,cSelfID,cBarcode,cBatch,nAmount,nPrice from ScanInfo order by ID";
+            }
+            DataTable dtData = ClsGlobal.objTempDataConnect.DataQuery(strSQL);
+            if (dtData == null)
+            {
+                prompt = "取扫描数据出错";
+                return -1;
+            }
+
+            if (!Directory.Exists(ClsGlobal.ssFileSaveDir))
+            {
+                prompt = "保存目录不存在:" + ClsGlobal.ssFileSaveDir;
+                return -3;
+            }
+            string filepathname = Path.Combine(ClsGlobal.ssFileSaveDir, SCANDATAFILENAME);
+            try
+            {
+                if (File.Exists(filepathname))
+                    File.Delete(filepathname);
+            }
+            catch (Exception ex)
+            {
+                Boundary.BRATANIA.ClsFormInfo.LogError(ex);
+                Boundary.BRATANIA.ClsFormInfo.LogInfo(filepathname);
+                prompt = "文件不能删除:" + filepathname;
+                return -3;
+            }
+
+            Encoding temp = Encoding.Default;
+            byte[] buffer = new byte[1024];
+            byte[] bData;
+            int index;
+            int nsize = 0;
+            int count = 0;
+            double qty, price;
+            string strBar, strGoodsNum, strBatch, strBill;
+            FileStream fs = new FileStream(filepathname, FileMode.Create);
+            try
+            {
+                foreach (DataRow dRow in dtData.Rows)
+                {
+                    strBar = dRow["cBarcode"].ToString().Trim();
+                    strGoodsNum = dRow["cSelfID"].ToString().Trim();
+                    // A record with neither barcode nor self ID names no goods and is left out.
+                    if (strBar.Length == 0 && strGoodsNum.Length == 0)
+                        continue;
+                    strBatch = dRow["cBatch"].ToString().Trim();
+                    strBill = dRow["cBill"].ToString().Trim();
+                    qty = 0;
+                    price = 0;
+                    if (dRow["nAmount"].ToString().Length > 0)
+                        qty = Convert.ToDouble(dRow["nAmount"]) * 100;
+                    if (dRow["nPrice"].ToString().Length > 0)
+                        price = Convert.ToDouble(dRow["nPrice"]) * 100;
+
+                    Array.Clear(buffer, 0, buffer.Length);
+                    index = 0;
+                    buffer[index] = 0x80;
+                    index++;
+                    index += 3;
+                    buffer[index] = (byte)Convert.ToInt32(dRow["nOrginType"]);
+                    index++;
+
+                    bData = BitConverter.GetBytes(Convert.ToInt32(qty));
+                    buffer[index] = bData[3];
+                    buffer[index + 1] = bData[2];
+                    buffer[index + 2] = bData[1];
+                    buffer[index + 3] = bData[0];
+                    index += 4;
+                    bData = BitConverter.GetBytes(Convert.ToInt32(price));
+                    buffer[index] = bData[3];
+                    buffer[index + 1] = bData[2];
+                    buffer[index + 2] = bData[1];
+                    buffer[index + 3] = bData[0];
+                    index += 4;
+
+                    // Each string's length byte counts its bytes plus the 0x00 terminator; an empty
+                    // string keeps length 0 (the self ID keeps the bare 0x80) and writes nothing.
+                    if (strBar.Length > 0)
+                    {
+                        bData = temp.GetBytes(strBar);
+                        buffer[1] = (byte)(bData.Length + 1);
+                        Array.Copy(bData, 0, buffer, index, bData.Length);
+                        index += bData.Length;
+                        buffer[index] = 0x00;
+                        index++;
+                    }
+                    if (strGoodsNum.Length > 0)
+                    {
+                        bData = temp.GetBytes(strGoodsNum);
+                        buffer[0] = (byte)(0x80 ^ (byte)(bData.Length + 1));
+                        Array.Copy(bData, 0, buffer, index, bData.Length);
+                        index += bData.Length;
+                        buffer[index] = 0x00;
+                        index++;
+                    }
+                    if (strBatch.Length > 0)
+                    {
+                        bData = temp.GetBytes(strBatch);
+                        buffer[2] = (byte)(bData.Length + 1);
+                        Array.Copy(bData, 0, buffer, index, bData.Length);
+                        index += bData.Length;
+                        buffer[index] = 0x00;
+                        index++;
+                    }
+                    if (strBill.Length > 0)
+                    {
+                        bData = temp.GetBytes(strBill);
+                        buffer[3] = (byte)(bData.Length + 1);
+                        Array.Copy(bData, 0, buffer, index, bData.Length);
+                        index += bData.Length;
+                        buffer[index] = 0x00;
+                        index++;
+                    }
+
+                    // Same block rule as the goods file: a record that does not fit in the rest of
+                    // the 4096-byte block starts the next one.
+                    if (nsize + index > 4096)
+                    {
+                        for (int i = 0; i < 4096 - nsize; i++)
+                            fs.WriteByte(0x00);
+                        fs.Write(buffer, 0, index);
+                        nsize = index;
+                    }
+                    else
+                    {
+                        fs.Write(buffer, 0, index);
+                        nsize += index;
+                    }
+                    count++;
+                }
+            }
+            catch (Exception ex)
+            {
+                Boundary.BRATANIA.ClsFormInfo.LogError(ex);
+                prompt = "写文件出错:" + filepathname;
+                return -2;
+            }
+            finally
+            {
+                fs.Flush();
+                fs.Close();
+            }
+            prompt = "扫描数据文件产生完成,总记录数" + count.ToString();
+            return count;
+        }
     }
 }

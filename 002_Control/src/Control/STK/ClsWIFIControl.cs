@@ -170,18 +170,18 @@ namespace Control.STK
                             if (ClsGlobal.defaultSystemNo.Equals("9800"))
                             {
                                 isExist = ClsRealTimeControl.AnalyseData2(data, datalen_so + 2, true, SendData,
-                                        out itemInfo.cBarcode, out itemInfo.cBatch, out itemInfo.cProductDate, out itemInfo.cExpireDate, out itemInfo.cSelfID, out itemInfo.cBill, out itemInfo.nAmount, out itemInfo.nPrice,
-                                        out itemInfo.nOrginType, out itemInfo.nChannel, out itemInfo.nSerial, out itemInfo.cOPTime, out itemInfo.cMachineNo,
-                                        out itemInfo.nStartFlag, out itemInfo.nEndFlag,
-                                        out itemInfo.cRemark2);
+                                        ref itemInfo.cBarcode, ref itemInfo.cBatch, ref itemInfo.cProductDate, ref itemInfo.cExpireDate, ref itemInfo.cSelfID, ref itemInfo.cBill, ref itemInfo.nAmount, ref itemInfo.nPrice,
+                                        ref itemInfo.nOrginType, ref itemInfo.nChannel, ref itemInfo.nSerial, ref itemInfo.cOPTime, ref itemInfo.cMachineNo,
+                                        ref itemInfo.nStartFlag, ref itemInfo.nEndFlag,
+                                        ref itemInfo.cRemark2);
                             }
                             else
                             {
                                 isExist = Control.STK.Cls787RealTimeControl.AnalyseData2(data, datalen_so + 2, true, SendData,
-                                        out itemInfo.cBarcode, out itemInfo.cBatch, out itemInfo.cProductDate, out itemInfo.cExpireDate, out itemInfo.cSelfID, out itemInfo.cBill, out itemInfo.cStock, out itemInfo.cComrade, out itemInfo.nAmount, out itemInfo.nPrice,
-                                        out itemInfo.nOrginType, out itemInfo.nChannel, out itemInfo.nSerial, out itemInfo.cOPTime, out itemInfo.cMachineNo, out itemInfo.cOperator,
-                                        out itemInfo.nStartFlag, out itemInfo.nEndFlag,
-                                        out itemInfo.cRemark3);
+                                        ref itemInfo.cBarcode, ref itemInfo.cBatch, ref itemInfo.cProductDate, ref itemInfo.cExpireDate, ref itemInfo.cSelfID, ref itemInfo.cBill, ref itemInfo.cStock, ref itemInfo.cComrade, ref itemInfo.nAmount, ref itemInfo.nPrice,
+                                        ref itemInfo.nOrginType, ref itemInfo.nChannel, ref itemInfo.nSerial, ref itemInfo.cOPTime, ref itemInfo.cMachineNo, ref itemInfo.cOperator,
+                                        ref itemInfo.nStartFlag, ref itemInfo.nEndFlag,
+                                        ref itemInfo.cRemark3);
                             }
                             itemInfo.dtReceive = System.DateTime.Now;
                             if (itemInfo.nChannel > 99)

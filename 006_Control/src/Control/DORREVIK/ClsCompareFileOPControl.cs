@@ -7,6 +7,7 @@ using System.Data.OleDb;
 using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
+using BorderStyle = NPOI.SS.UserModel.BorderStyle;
 
 namespace Control.DORREVIK
 {

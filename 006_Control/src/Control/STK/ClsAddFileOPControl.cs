@@ -12,6 +12,7 @@ using Entity.STK;
 using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
+using BorderStyle = NPOI.SS.UserModel.BorderStyle;
 using Boundary.BRATANIA.File;
 
 namespace Control.STK

@@ -10,6 +10,7 @@ using Boundary.BRATANIA;
 
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
+using BorderStyle = NPOI.SS.UserModel.BorderStyle;
 using Boundary.BRATANIA.File;
 
 using NPOI.XSSF.UserModel;
