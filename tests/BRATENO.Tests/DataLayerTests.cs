@@ -63,14 +63,15 @@ namespace BRATENO.Tests
         }
 
         [Fact]
-        public void AccessSwitchStatementRunsOnLocalDatabase()
+        public void AccessIIfIsNullQueryRunsOnLocalDatabase()
         {
-            // The EXPORTDB mapping update frmMain1 runs at start for one edition (frmMain1.2.cs).
-            string sql = "UPDATE FileFormat SET cDisplayName = switch(cfieldName='TABLENAME','dm_PDJExportData',cfieldname='CONDITION','1=1',True,cDisplayName), cCustField = SWITCH(cfieldName='SubType','FListType',cfieldName='barcode','Stk_BarCode',cfieldName='SelfID','Stk_NoEx',cfieldName='goodsname','Stk_Name',cfieldName='Amount','QTY',cfieldName='Price','Price',cfieldName='Receive','ReceiveTime',cfieldName='Optime','ScanTime',True,'')\r\nWHERE ctype='EXPORT' or ctype='EXPORTDB';";
-            Assert.True(ClsGlobal.objTempDataConnect.DataExecute(sql) > 0);
+            // The goods/count difference query of ClsDataOPControl (IIf, IsNull, a saved view).
+            ClsGlobal.objTempDataConnect.DataExecute(
+                "insert into GOODS (cgoodsID, cbarcode, cgoodsname, famount) values ('IIF1', '990001', 'iif', 10)");
             DataTable table = ClsGlobal.objTempDataConnect.DataQuery(
-                "select iif(isnull(cCustField),'-',cCustField) from FileFormat where ctype='EXPORT' and cfieldName='barcode'");
-            Assert.Equal("Stk_BarCode", table.Rows[0][0].ToString());
+                new ClsDataOPControl().getDatasinfoSQL("GOODS") + " where g.cgoodsID = 'IIF1'");
+            Assert.Equal(0.0, System.Convert.ToDouble(table.Rows[0]["pdqty"]));
+            Assert.Equal(10.0, System.Convert.ToDouble(table.Rows[0]["diffqty"]));
         }
     }
 }
