@@ -421,8 +421,7 @@ namespace Control
             {
                 System.Text.Encoding sCoding=System.Text.Encoding.Default;
                 // The enum-to-encoding mapping does not follow the member names: No maps to UTF-8
-                // and UTF8 maps to UTF-32. Any value not listed keeps the system default ANSI
-                // encoding.
+                // and UTF8 maps to UTF-32. GB2312 is written as GB2312.
                 switch (selectEncodingType)
                 { 
                     case EncodingType.Unicode:
@@ -433,6 +432,9 @@ namespace Control
                         break;
                     case EncodingType.UTF8:
                         sCoding = System.Text.Encoding.UTF32;
+                        break;
+                    case EncodingType.GB2312:
+                        sCoding = System.Text.Encoding.GetEncoding("GB2312");
                         break;
                 }
                 // The writer is opened outside the try, so a bad path throws to the caller instead
