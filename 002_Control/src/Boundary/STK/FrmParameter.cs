@@ -53,6 +53,11 @@ namespace Boundary.STK
         {
             this.SetUseSoftwareFlag = softflag;       
         }
+        private Form Frm433Setup;
+        public void set433SetupForm(Form frmsetup)
+        {
+            Frm433Setup = frmsetup;
+        }
         private void setcmbUseSoftware()
         {
             if (SetUseSoftwareFlag.Length>0)

@@ -80,7 +80,8 @@ namespace Boundary.STK
             this.ofdProgram = new System.Windows.Forms.OpenFileDialog();
             this.sfdGoods = new System.Windows.Forms.SaveFileDialog();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
-            this.oleDbConnection1 = new System.Data.OleDb.OleDbConnection();
+            // Mono adaptation: the unused VFP oleDbConnection1 is not created (Mono's OLE DB throws in
+            // its constructor and its finalizer ends the process).
             this.skinEngine1 = new Sunisoft.IrisSkin.SkinEngine(((System.ComponentModel.Component)(this)));
             this.splitContainer1.Panel1.SuspendLayout();
             this.splitContainer1.SuspendLayout();
@@ -515,7 +516,6 @@ namespace Boundary.STK
             // 
             // oleDbConnection1
             // 
-            this.oleDbConnection1.ConnectionString = "Provider=VFPOLEDB.1;Data Source=O:\\²¿ÃÅÎÄ¼þ\\¿Í»§ÐèÇó\\º£ÐÅ\\dbfÊý¾ÝÑù±í";
             // 
             // skinEngine1
             // 

@@ -99,7 +99,7 @@ namespace Boundary.STK
 		#region 窗体变量声明
 		private System.Data.DataTable dtData;
 		private Control.STK.ClsFileFormatControl objFileFormatControl = new Control.STK.ClsFileFormatControl();
-		private Control.STK.ClsFileOPControl objFileOPControl = new Control.STK.ClsFileOPControl();
+		protected Control.STK.ClsFileOPControl objFileOPControl = new Control.STK.ClsFileOPControl();
 		#endregion
 
 		protected override void Dispose(bool disposing)
@@ -937,7 +937,7 @@ namespace Boundary.STK
 			{
 				// The delete uses the current filter fields, not the grid selection, so every
 				// record matching the filter is removed, including rows never displayed.
-				objControl.DeleteQueryData(tsDateStart, tsDateEnd, txtBarcode.Text.Trim(), txtbBatch.Text.Trim(), "*", "*", "*", "*", "*", cmbChannel.Text, "*", -1, ckbAccurate.Checked, tsSaveFlag);
+				objControl.DeleteQueryData(tsDateStart, tsDateEnd, txtBarcode.Text.Trim(), txtbBatch.Text.Trim(), "*", "*", "*", "*", 0, cmbChannel.Text, "*", -1, ckbAccurate.Checked, tsSaveFlag);
 
 			}
 			catch (Exception ex)
@@ -1011,7 +1011,7 @@ namespace Boundary.STK
 			}
 			// "*" stands for "no filter" in every text argument. Channel is passed as the combo
 			// text, which is "*" when the first entry is selected.
-			dtData = objControl.GetQueryData(dateStart, dateEnd, txtBarcode.Text.Trim(), txtbBatch.Text.Trim(), "*", cmbStatisticType.SelectedIndex, "*", "*", "*", "*", cmbChannel.Text, "*", -1, ckbAccurate.Checked, 1, tsSaveFlag);
+			dtData = objControl.GetQueryData(dateStart, dateEnd, txtBarcode.Text.Trim(), txtbBatch.Text.Trim(), "*", cmbStatisticType.SelectedIndex, "*", "*", "*", 0, cmbChannel.Text, "*", -1, ckbAccurate.Checked, 1, tsSaveFlag);
 		}
 		#endregion
 		#region 导出文件
@@ -1252,7 +1252,7 @@ namespace Boundary.STK
 					// type and the trailing 1, so the deletion covers the same rows that were just
 					// saved. Changing one call's arguments without the other would delete a
 					// different set.
-					objControl.DeleteQueryData(dateStart, dateEnd, txtBarcode.Text.Trim(), txtbBatch.Text.Trim(), "*", "*", "*", "*", "*", cmbChannel.Text, "*", -1, ckbAccurate.Checked, tsSaveFlag);
+					objControl.DeleteQueryData(dateStart, dateEnd, txtBarcode.Text.Trim(), txtbBatch.Text.Trim(), "*", "*", "*", "*", 0, cmbChannel.Text, "*", -1, ckbAccurate.Checked, tsSaveFlag);
 				}
 				else
 				{

@@ -53,6 +53,8 @@ namespace Boundary.STK
         private delegate bool ShowCallback(ClsScanInfo Aobj);
         private delegate bool ShowRepeatInfoCallback(Int32 serial);
         private delegate bool ShowSubmitInfoCallback(string type, string barcode, double qty, double price, Int32 nChannel, string billno);
+        private delegate bool Showlable1Callback(string msg);
+        private delegate void ActionCursor();
         #endregion
     }
 }

@@ -103,7 +103,8 @@ namespace Boundary.STK
             this.ofdProgram = new System.Windows.Forms.OpenFileDialog();
             this.sfdGoods = new System.Windows.Forms.SaveFileDialog();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
-            this.oleDbConnection1 = new System.Data.OleDb.OleDbConnection();
+            // Mono adaptation: the unused VFP oleDbConnection1 is not created (Mono's OLE DB throws in
+            // its constructor and its finalizer ends the process).
             this.timerReset = new System.Windows.Forms.Timer(this.components);
             this.ofdStock = new System.Windows.Forms.OpenFileDialog();
             this.splitContainer2.Panel1.SuspendLayout();
@@ -774,7 +775,6 @@ namespace Boundary.STK
             // 
             // oleDbConnection1
             // 
-            this.oleDbConnection1.ConnectionString = "Provider=VFPOLEDB.1;Data Source=O:\\部门文件\\客户需求\\样例客户\\dbf数据样表";
             // 
             // timerReset
             // 

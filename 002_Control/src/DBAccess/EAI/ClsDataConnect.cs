@@ -66,12 +66,25 @@ namespace DBAccess.EAI
         }
 
         /// <summary>
-        /// “设置数据库连接”按钮的调用：读取配置中保存的连接串并打开连接（连接串由连接设置窗口写入配置）。
+        /// “设置数据库连接”按钮的调用：isSetting 为 true 时先打开连接设置窗口 FrmDBConnect（确定时加密保存连接串），
+        /// 然后读取配置中保存的连接串并打开连接。
         /// </summary>
         /// <param name="isSetting">是否为设置连接的调用</param>
         public ClsDataConnect(bool isSetting)
-            : this(CONNECTIONSTRINGNAME)
+            : this(ShowConnectionSetting(isSetting))
         {
+        }
+
+        private static string ShowConnectionSetting(bool isSetting)
+        {
+            if (isSetting)
+            {
+                using (FrmDBConnect frmDBConnect = new FrmDBConnect())
+                {
+                    frmDBConnect.ShowDialog();
+                }
+            }
+            return CONNECTIONSTRINGNAME;
         }
 
         /// <summary>
