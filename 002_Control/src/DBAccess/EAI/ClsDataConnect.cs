@@ -289,11 +289,20 @@ namespace DBAccess.EAI
             }
         }
 
-        private DbCommand CreateCommand(string sql)
+        /// <summary>
+        /// 建立命令（在当前事务中）；values 按顺序作为语句中 ? 的参数（null 为 NULL）。
+        /// </summary>
+        private DbCommand CreateCommand(string sql, params object[] values)
         {
             DbCommand command = objConnection.CreateCommand();
             command.CommandText = sql;
             command.Transaction = objTransaction;
+            foreach (object value in values ?? new object[0])
+            {
+                DbParameter parameter = command.CreateParameter();
+                parameter.Value = value ?? DBNull.Value;
+                command.Parameters.Add(parameter);
+            }
             return command;
         }
 
@@ -306,12 +315,21 @@ namespace DBAccess.EAI
         /// </summary>
         public DataSet DataQuery(string sql)
         {
+            return DataQuery(sql, new object[0]);
+        }
+
+        /// <summary>
+        /// 执行带参数的查询：语句中的 ? 依次取 values 的值（OLE DB 与 ODBC 都按位置传参）。
+        /// 结果表依次为 Table、Table1…；出错时记录日志并返回 null。
+        /// </summary>
+        public DataSet DataQuery(string sql, params object[] values)
+        {
             lock (objLock)
             {
                 try
                 {
                     EnsureOpen();
-                    using (DbCommand command = CreateCommand(sql))
+                    using (DbCommand command = CreateCommand(sql, values))
                     using (DbDataReader reader = command.ExecuteReader())
                     {
                         DataSet dataSet = new DataSet();

@@ -36,6 +36,7 @@ namespace DBAccess.EAI
         private static bool isExitHandlerAdded;
         private static readonly Regex regIsNull = new Regex(@"\bisnull\s*\(", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
         private static readonly Regex regWhiteSpace = new Regex(@"\s");
+        private static readonly object[] NOVALUES = new object[0];
 
         static ClsOleDataHepler()
         {
@@ -73,23 +74,29 @@ namespace DBAccess.EAI
         /// </summary>
         public DataTable DataQuery(string sql)
         {
+            return DataQuery(sql, NOVALUES);
+        }
+
+        /// <summary>
+        /// 执行带参数的查询：语句中的 ? 依次取 values 的值（字符串为文本，数字为数字，null 为 NULL）。
+        /// 返回结果表；出错时记录日志（语句和参数值）并返回 null。
+        /// </summary>
+        public DataTable DataQuery(string sql, params object[] values)
+        {
             lock (objLock)
             {
                 try
                 {
-                    using (SqliteCommand command = GetConnection().CreateCommand())
+                    using (SqliteCommand command = CreateCommand(sql, values))
+                    using (IDataReader reader = command.ExecuteReader())
                     {
-                        command.CommandText = RewriteSql(sql);
-                        using (IDataReader reader = command.ExecuteReader())
-                        {
-                            return ClsCommon.ReadDataTable(reader, "Table");
-                        }
+                        return ClsCommon.ReadDataTable(reader, "Table");
                     }
                 }
                 catch (Exception ex)
                 {
                     ClsFormInfo.LogError(ex);
-                    ClsFormInfo.LogInfo(sql);
+                    ClsFormInfo.LogInfo(SqlWithValues(sql, values));
                     return null;
                 }
             }
@@ -100,23 +107,65 @@ namespace DBAccess.EAI
         /// </summary>
         public int DataExecute(string sql)
         {
+            return DataExecute(sql, NOVALUES);
+        }
+
+        /// <summary>
+        /// 执行带参数的更新语句：语句中的 ? 依次取 values 的值（字符串为文本，数字为数字，null 为 NULL）。
+        /// 返回条件匹配的行数；出错时记录日志（语句和参数值）并返回 -1。
+        /// </summary>
+        public int DataExecute(string sql, params object[] values)
+        {
             lock (objLock)
             {
                 try
                 {
-                    using (SqliteCommand command = GetConnection().CreateCommand())
+                    using (SqliteCommand command = CreateCommand(sql, values))
                     {
-                        command.CommandText = RewriteSql(sql);
                         return command.ExecuteNonQuery();
                     }
                 }
                 catch (Exception ex)
                 {
                     ClsFormInfo.LogError(ex);
-                    ClsFormInfo.LogInfo(sql);
+                    ClsFormInfo.LogInfo(SqlWithValues(sql, values));
                     return -1;
                 }
             }
+        }
+
+        /// <summary>
+        /// 在共用连接上建立命令：语句经 RewriteSql 改写，values 按顺序作为 ? 的参数。须在锁内调用。
+        /// </summary>
+        private static SqliteCommand CreateCommand(string sql, object[] values)
+        {
+            SqliteCommand command = GetConnection().CreateCommand();
+            command.CommandText = RewriteSql(sql);
+            if (values != null)
+            {
+                foreach (object value in values)
+                {
+                    command.Parameters.Add(new SqliteParameter { Value = value ?? DBNull.Value });
+                }
+            }
+            return command;
+        }
+
+        /// <summary>
+        /// 日志用：语句后面附上参数值。
+        /// </summary>
+        private static string SqlWithValues(string sql, object[] values)
+        {
+            if (values == null || values.Length == 0)
+            {
+                return sql;
+            }
+            string[] texts = new string[values.Length];
+            for (int i = 0; i < values.Length; i++)
+            {
+                texts[i] = values[i] == null || values[i] is DBNull ? "NULL" : ToText(values[i]);
+            }
+            return sql + " [" + string.Join(", ", texts) + "]";
         }
 
         /// <summary>
