@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Globalization;
 using System.Windows.Forms;
 using Boundary.BRATANIA;
 using DBAccess.EAI;
@@ -29,14 +28,15 @@ namespace Control.STK
         /// <param name="hastitle">第一行是否为标题行</param>
         public bool ImportExcel(string filetype, string filename, bool hastitle)
         {
-            DataTable dtData = readSheet(filename, hastitle);
+            DataTable dtData = ClsNPOIControl.ReadSelectedSheet(filename, hastitle);
             if (dtData == null)
             {
                 return false;
             }
 
             int nError = 0;
-            string strSql = string.Empty;
+            string strSql = "Insert into " + filetype + " (cID,cgoodsID,cbarcode,cgoodsname,cspec,cunits,cstock,corigin,cBatch,cvender,cProductDate,cExpireDate,famount,finprice,foutprice_1,foutprice_2,cremark) "
+                + "values ('',?,?,?,?,?,?,?,?,?,?,'',?,0,?,0,?)";
             try
             {
                 for (int i = 0; i < dtData.Rows.Count; i++)
@@ -46,31 +46,20 @@ namespace Control.STK
                         Application.DoEvents();
                     }
                     DataRow dr = dtData.Rows[i];
-                    string strCode = getCell(dr, 0);
+                    string strCode = ClsNPOIControl.GetCell(dr, 0);
                     if (strCode.Length == 0)
                     {
                         continue;
                     }
-                    string strAmount = getCell(dr, 9);
-                    double famount = strAmount.Length == 0 ? 1 : getNumber(strAmount);
+                    string strAmount = ClsNPOIControl.GetCell(dr, 9);
+                    double famount = strAmount.Length == 0 ? 1 : ClsNPOIControl.GetNumber(strAmount);
 
-                    strSql = "Insert into " + filetype + " (cID,cgoodsID,cbarcode,cgoodsname,cspec,cunits,cstock,corigin,cBatch,cvender,cProductDate,cExpireDate,famount,finprice,foutprice_1,foutprice_2,cremark) ";
-                    strSql += "values (''";
-                    strSql += "," + ClsCommon.GetSqlString(strCode);
-                    strSql += "," + ClsCommon.GetSqlString(strCode);
-                    strSql += "," + ClsCommon.GetSqlString(getCell(dr, 1).Replace("\r", "").Replace("\n", ""));
-                    strSql += "," + ClsCommon.GetSqlString(getCell(dr, 2));
-                    strSql += "," + ClsCommon.GetSqlString(getCell(dr, 3));
-                    strSql += "," + ClsCommon.GetSqlString(getCell(dr, 4));
-                    strSql += "," + ClsCommon.GetSqlString(getCell(dr, 5));
-                    strSql += "," + ClsCommon.GetSqlString(getCell(dr, 6));
-                    strSql += "," + ClsCommon.GetSqlString(getCell(dr, 7));
-                    strSql += "," + ClsCommon.GetSqlString(getDate(getCell(dr, 8)));
-                    strSql += ",''";
-                    strSql += "," + ClsCommon.GetSqlString(famount);
-                    strSql += ",0," + ClsCommon.GetSqlString(getNumber(getCell(dr, 10)));
-                    strSql += ",0," + ClsCommon.GetSqlString(getCell(dr, 11)) + ")";
-                    if (ClsGlobal.objTempDataConnect.DataExecute(strSql) < 0)
+                    if (ClsGlobal.objTempDataConnect.DataExecute(strSql, strCode, strCode,
+                        ClsNPOIControl.GetCell(dr, 1).Replace("\r", "").Replace("\n", ""),
+                        ClsNPOIControl.GetCell(dr, 2), ClsNPOIControl.GetCell(dr, 3), ClsNPOIControl.GetCell(dr, 4),
+                        ClsNPOIControl.GetCell(dr, 5), ClsNPOIControl.GetCell(dr, 6), ClsNPOIControl.GetCell(dr, 7),
+                        getDate(ClsNPOIControl.GetCell(dr, 8)), famount,
+                        ClsNPOIControl.GetNumber(ClsNPOIControl.GetCell(dr, 10)), ClsNPOIControl.GetCell(dr, 11)) < 0)
                     {
                         nError++;
                     }
@@ -106,14 +95,14 @@ namespace Control.STK
             DataRow[] fields = dtFormat.Select(string.Empty, "nseqno");
             string strFields = fields[0]["cfieldName"].ToString() + "," + fields[1]["cfieldName"].ToString() + "," + fields[2]["cfieldName"].ToString();
 
-            DataTable dtData = readSheet(filename, hastitle);
+            DataTable dtData = ClsNPOIControl.ReadSelectedSheet(filename, hastitle);
             if (dtData == null)
             {
                 return false;
             }
 
             int nError = 0;
-            string strSql = string.Empty;
+            string strSql = "Insert into " + filetype + " (" + strFields + ") values (?,?,?)";
             try
             {
                 for (int i = 0; i < dtData.Rows.Count; i++)
@@ -123,17 +112,13 @@ namespace Control.STK
                         Application.DoEvents();
                     }
                     DataRow dr = dtData.Rows[i];
-                    string strCode = getCell(dr, 0);
+                    string strCode = ClsNPOIControl.GetCell(dr, 0);
                     if (strCode.Length == 0)
                     {
                         continue;
                     }
-                    string strName = getCell(dr, 1);
-                    strSql = "Insert into " + filetype + " (" + strFields + ") values ("
-                        + ClsCommon.GetSqlString(strCode) + ","
-                        + ClsCommon.GetSqlString(strName) + ","
-                        + ClsCommon.GetSqlString(ClsChSFirstControl.GetChineseSpell(strName)) + ")";
-                    if (ClsGlobal.objTempDataConnect.DataExecute(strSql) < 0)
+                    string strName = ClsNPOIControl.GetCell(dr, 1);
+                    if (ClsGlobal.objTempDataConnect.DataExecute(strSql, strCode, strName, ClsChSFirstControl.GetChineseSpell(strName)) < 0)
                     {
                         nError++;
                     }
@@ -146,70 +131,6 @@ namespace Control.STK
                 return false;
             }
             return nError == 0;
-        }
-
-        /// <summary>
-        /// 读取工作表（多个工作表时让用户选择）；取消或出错时返回 null
-        /// </summary>
-        private DataTable readSheet(string filename, bool hastitle)
-        {
-            try
-            {
-                DataTable dtSheets = ClsNPOIControl.getExcelSheets(filename);
-                if (dtSheets == null || dtSheets.Rows.Count == 0)
-                {
-                    return null;
-                }
-                string strSheet;
-                if (dtSheets.Rows.Count == 1)
-                {
-                    strSheet = dtSheets.Rows[0][0].ToString().Trim();
-                }
-                else
-                {
-                    FrmShowSelect frmSelect = new FrmShowSelect();
-                    frmSelect.setData(dtSheets, 0);
-                    frmSelect.ShowDialog();
-                    if (frmSelect.DialogResult != DialogResult.OK)
-                    {
-                        return null;
-                    }
-                    strSheet = frmSelect.selectvalue;
-                }
-                return ClsNPOIControl.ExcelToDataTable(filename, strSheet, hastitle);
-            }
-            catch (Exception ex)
-            {
-                ClsFormInfo.LogError(ex);
-                ClsFormInfo.LogInfo(filename);
-                return null;
-            }
-        }
-
-        /// <summary>
-        /// 取单元格文本；列不存在时为空
-        /// </summary>
-        private static string getCell(DataRow dr, int index)
-        {
-            if (index >= dr.Table.Columns.Count || dr[index] == DBNull.Value)
-            {
-                return string.Empty;
-            }
-            return dr[index].ToString().Trim();
-        }
-
-        /// <summary>
-        /// 数字单元格；空或不是数字时为 0
-        /// </summary>
-        private static double getNumber(string value)
-        {
-            double result;
-            if (double.TryParse(value, NumberStyles.Any, CultureInfo.CurrentCulture, out result)
-                || double.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out result))
-            {
-                return result;
-            }
-            return 0;
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -27,7 +26,8 @@ namespace Control.STK
         public bool ImportText(string filename, bool hastitle)
         {
             StreamReader sr = null;
-            string strSql = string.Empty;
+            string strSql = "Insert into Goods (cID,cgoodsID,cbarcode,cgoodsname,cspec,cunits,famount,finprice,foutprice_1,foutprice_2,cremark) "
+                + "values ('',?,?,?,?,?,?,0,?,0,'')";
             int nError = 0;
             int nLine = 0;
             try
@@ -49,17 +49,9 @@ namespace Control.STK
                     string strBarcode = getValue(values, 0);
                     if (strBarcode.Length > 0)
                     {
-                        strSql = "Insert into Goods (cID,cgoodsID,cbarcode,cgoodsname,cspec,cunits,famount,finprice,foutprice_1,foutprice_2,cremark) ";
-                        strSql += "values (''";
-                        strSql += "," + ClsCommon.GetSqlString(getValue(values, 1));
-                        strSql += "," + ClsCommon.GetSqlString(strBarcode);
-                        strSql += "," + ClsCommon.GetSqlString(getValue(values, 2));
-                        strSql += "," + ClsCommon.GetSqlString(getValue(values, 3));
-                        strSql += "," + ClsCommon.GetSqlString(getValue(values, 4));
-                        strSql += "," + ClsCommon.GetSqlString(getNumber(getValue(values, 5)));
-                        strSql += ",0," + ClsCommon.GetSqlString(getNumber(getValue(values, 6)));
-                        strSql += ",0,'')";
-                        if (ClsGlobal.objTempDataConnect.DataExecute(strSql) < 0)
+                        if (ClsGlobal.objTempDataConnect.DataExecute(strSql, getValue(values, 1), strBarcode,
+                            getValue(values, 2), getValue(values, 3), getValue(values, 4),
+                            ClsNPOIControl.GetNumber(getValue(values, 5)), ClsNPOIControl.GetNumber(getValue(values, 6))) < 0)
                         {
                             nError++;
                         }
@@ -89,20 +81,6 @@ namespace Control.STK
         private static string getValue(string[] values, int index)
         {
             return index < values.Length ? values[index].Trim() : string.Empty;
-        }
-
-        /// <summary>
-        /// 数字字段；空或不是数字时为 0
-        /// </summary>
-        private static double getNumber(string value)
-        {
-            double result;
-            if (double.TryParse(value, NumberStyles.Any, CultureInfo.CurrentCulture, out result)
-                || double.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out result))
-            {
-                return result;
-            }
-            return 0;
         }
     }
 }

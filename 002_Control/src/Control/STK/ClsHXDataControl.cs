@@ -184,18 +184,9 @@ namespace Control.STK
                     {
                         continue;
                     }
-                    strSql = "Insert into " + filetype + " (cID,cgoodsID,cbarcode,cgoodsname,cspec,cunits,finprice,foutprice_1,foutprice_2,famount,cremark) values (''"
-                        + "," + ClsCommon.GetSqlString(strCode)
-                        + "," + ClsCommon.GetSqlString(strBarcode)
-                        + "," + ClsCommon.GetSqlString(getField(dr, "PluName"))
-                        + "," + ClsCommon.GetSqlString(getField(dr, "Spec"))
-                        + "," + ClsCommon.GetSqlString(getField(dr, "Unit"))
-                        + "," + ClsCommon.GetSqlString(getNumber(dr, "JPrice"))
-                        + "," + ClsCommon.GetSqlString(getNumber(dr, "SPrice"))
-                        + "," + ClsCommon.GetSqlString(getNumber(dr, "PfPrice"))
-                        + "," + ClsCommon.GetSqlString(getNumber(dr, "Counts"))
-                        + ",'')";
-                    ClsGlobal.objTempDataConnect.DataExecute(strSql);
+                    strSql = "Insert into " + filetype + " (cID,cgoodsID,cbarcode,cgoodsname,cspec,cunits,finprice,foutprice_1,foutprice_2,famount,cremark) values ('',?,?,?,?,?,?,?,?,?,'')";
+                    ClsGlobal.objTempDataConnect.DataExecute(strSql, strCode, strBarcode, getField(dr, "PluName"), getField(dr, "Spec"), getField(dr, "Unit"),
+                        getNumber(dr, "JPrice"), getNumber(dr, "SPrice"), getNumber(dr, "PfPrice"), getNumber(dr, "Counts"));
                 }
             }
             catch (Exception ex)
@@ -280,11 +271,8 @@ namespace Control.STK
                         continue;
                     }
                     string strName = getField(dr, nameField);
-                    strSql = "Insert into " + filetype + " (" + columns[0] + "," + columns[1] + "," + columns[2] + ") values ("
-                        + ClsCommon.GetSqlString(strCode) + ","
-                        + ClsCommon.GetSqlString(strName) + ","
-                        + ClsCommon.GetSqlString(ClsChSFirstControl.GetChineseSpell(strName)) + ")";
-                    ClsGlobal.objTempDataConnect.DataExecute(strSql);
+                    strSql = "Insert into " + filetype + " (" + columns[0] + "," + columns[1] + "," + columns[2] + ") values (?,?,?)";
+                    ClsGlobal.objTempDataConnect.DataExecute(strSql, strCode, strName, ClsChSFirstControl.GetChineseSpell(strName));
                 }
             }
             catch (Exception ex)
@@ -321,17 +309,15 @@ namespace Control.STK
                     {
                         continue;
                     }
+                    List<object> values = new List<object> { strBill, orgField.Length > 0 ? getField(dr, orgField) : string.Empty,
+                        partnerField.Length > 0 ? getField(dr, partnerField) : string.Empty, getField(dr, "PluCode"), getField(dr, "BarCode"), getNumber(dr, "Counts") };
+                    if (priceColumn.Length > 0)
+                    {
+                        values.Add(getNumber(dr, priceField));
+                    }
                     strSql = "Insert into " + filetype + " (cBillNo,cstock,cremark,cgoodsID,cbarcode,famount"
-                        + (priceColumn.Length > 0 ? "," + priceColumn : string.Empty) + ") values ("
-                        + ClsCommon.GetSqlString(strBill)
-                        + "," + ClsCommon.GetSqlString(orgField.Length > 0 ? getField(dr, orgField) : string.Empty)
-                        + "," + ClsCommon.GetSqlString(partnerField.Length > 0 ? getField(dr, partnerField) : string.Empty)
-                        + "," + ClsCommon.GetSqlString(getField(dr, "PluCode"))
-                        + "," + ClsCommon.GetSqlString(getField(dr, "BarCode"))
-                        + "," + ClsCommon.GetSqlString(getNumber(dr, "Counts"))
-                        + (priceColumn.Length > 0 ? "," + ClsCommon.GetSqlString(getNumber(dr, priceField)) : string.Empty)
-                        + ")";
-                    ClsGlobal.objTempDataConnect.DataExecute(strSql);
+                        + (priceColumn.Length > 0 ? "," + priceColumn + ") values (?,?,?,?,?,?,?)" : ") values (?,?,?,?,?,?)");
+                    ClsGlobal.objTempDataConnect.DataExecute(strSql, values.ToArray());
                 }
 
                 strSql = "update " + filetype + " set "

@@ -44,12 +44,12 @@ namespace Control.STK
             string strSql = string.Empty;
             try
             {
-                string strWhere = " where nOrginType=" + ClsCommon.GetSqlString(Aobj.nOrginType)
-                    + " and cSelfID=" + ClsCommon.GetSqlString(Aobj.cSelfID)
-                    + " and cBarcode=" + ClsCommon.GetSqlString(Aobj.cBarcode)
-                    + " and cBatch=" + ClsCommon.GetSqlString(Aobj.cBatch);
+                string strWhere = " where nOrginType=? and cSelfID=? and cBarcode=? and cBatch=?";
+                string strSelfID = (Aobj.cSelfID ?? string.Empty).Trim();
+                string strBarcode = (Aobj.cBarcode ?? string.Empty).Trim();
+                string strBatch = (Aobj.cBatch ?? string.Empty).Trim();
                 strSql = "select count(*) from ScanInfo " + strWhere;
-                DataTable dt = ClsGlobal.objTempDataConnect.DataQuery(strSql);
+                DataTable dt = ClsGlobal.objTempDataConnect.DataQuery(strSql, Aobj.nOrginType, strSelfID, strBarcode, strBatch);
                 int nLines = 0;
                 if (dt != null && dt.Rows.Count > 0 && dt.Rows[0][0] != DBNull.Value)
                 {
@@ -58,12 +58,10 @@ namespace Control.STK
 
                 if (nLines > 0)
                 {
-                    strSql = "update ScanInfo set nAmount=nAmount+" + ClsCommon.GetSqlString(Aobj.nAmount)
-                        + ", cOPTime=" + ClsCommon.GetSqlString(Aobj.cOPTime)
-                        + ", dtReceive=" + ClsCommon.GetSqlString(Aobj.dtReceive.ToString("yyyy-MM-dd HH:mm:ss"))
-                        + ", bUseFlag=" + ClsCommon.GetSqlString(Aobj.bUseFlag)
-                        + strWhere;
-                    if (ClsGlobal.objTempDataConnect.DataExecute(strSql) >= 0)
+                    strSql = "update ScanInfo set nAmount=nAmount+?, cOPTime=?, dtReceive=?, bUseFlag=?" + strWhere;
+                    if (ClsGlobal.objTempDataConnect.DataExecute(strSql, Aobj.nAmount, (Aobj.cOPTime ?? string.Empty).Trim(),
+                        Aobj.dtReceive.ToString("yyyy-MM-dd HH:mm:ss"), (Aobj.bUseFlag ?? string.Empty).Trim(),
+                        Aobj.nOrginType, strSelfID, strBarcode, strBatch) >= 0)
                     {
                         strInfo = strInfo + BRATENO.Properties.Resources.rsSaveLocal;
                     }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.IO;
+using System.Windows.Forms;
 using Boundary.BRATANIA;
 using NPOI.SS.UserModel;
 
@@ -159,6 +160,73 @@ namespace Control.STK
                 }
             }
             return table;
+        }
+
+        /// <summary>
+        /// 读取要导入的工作表：只有一个工作表时直接读取，有多个时让用户选择（FrmShowSelect）。
+        /// 取消选择、文件读不出来时返回 null（错误记入日志）。
+        /// </summary>
+        /// <param name="filename">Excel文件</param>
+        /// <param name="isFirstRowColumn">第一行是否为标题行</param>
+        public static DataTable ReadSelectedSheet(string filename, bool isFirstRowColumn)
+        {
+            try
+            {
+                DataTable dtSheets = getExcelSheets(filename);
+                if (dtSheets == null || dtSheets.Rows.Count == 0)
+                {
+                    return null;
+                }
+                string strSheet;
+                if (dtSheets.Rows.Count == 1)
+                {
+                    strSheet = dtSheets.Rows[0][0].ToString().Trim();
+                }
+                else
+                {
+                    FrmShowSelect frmSelect = new FrmShowSelect();
+                    frmSelect.setData(dtSheets, 0);
+                    frmSelect.ShowDialog();
+                    if (frmSelect.DialogResult != DialogResult.OK)
+                    {
+                        return null;
+                    }
+                    strSheet = frmSelect.selectvalue;
+                }
+                return ExcelToDataTable(filename, strSheet, isFirstRowColumn);
+            }
+            catch (Exception ex)
+            {
+                ClsFormInfo.LogError(ex);
+                ClsFormInfo.LogInfo(filename);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// 取单元格文本（去掉首尾空格）；列不存在时为空
+        /// </summary>
+        public static string GetCell(DataRow dr, int index)
+        {
+            if (index >= dr.Table.Columns.Count || dr[index] == DBNull.Value)
+            {
+                return string.Empty;
+            }
+            return dr[index].ToString().Trim();
+        }
+
+        /// <summary>
+        /// 单元格（或文本文件字段）中的数字：先按当前区域、再按固定区域解析；空或不是数字时为 0
+        /// </summary>
+        public static double GetNumber(string value)
+        {
+            double result;
+            if (double.TryParse(value, NumberStyles.Any, CultureInfo.CurrentCulture, out result)
+                || double.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out result))
+            {
+                return result;
+            }
+            return 0;
         }
 
         /// <summary>

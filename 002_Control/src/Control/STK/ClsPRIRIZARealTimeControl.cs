@@ -402,8 +402,7 @@ namespace Control.STK
             {
                 return null;
             }
-            // DataQuery takes no parameters, so the value goes in as a quoted literal.
-            DataSet ds = ClsGlobal.objDataConnect.DataQuery("{call get_discountnos(" + ClsCommon.GetSqlString(par1) + ")}");
+            DataSet ds = ClsGlobal.objDataConnect.DataQuery("{call get_discountnos(?)}", (par1 ?? string.Empty).Trim());
             if (ds == null || ds.Tables.Count == 0)
             {
                 return null;
@@ -437,10 +436,9 @@ namespace Control.STK
             string sql = "select cgoodsID,cbarcode,cgoodsname,cspec,cunits,finprice,foutprice_1,famount,cstock from GOODS where 1=1 ";
             if (!string.IsNullOrEmpty(dept) && dept.Trim().Length > 0)
             {
-                sql += " and (cstock='*' or cstock=" + ClsCommon.GetSqlString(dept) + ")";
+                return ClsGlobal.objTempDataConnect.DataQuery(sql + " and (cstock='*' or cstock=?) order by cgoodsID,cbarcode", dept.Trim());
             }
-            sql += " order by cgoodsID,cbarcode";
-            return ClsGlobal.objTempDataConnect.DataQuery(sql);
+            return ClsGlobal.objTempDataConnect.DataQuery(sql + " order by cgoodsID,cbarcode");
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Globalization;
 using System.Windows.Forms;
 using Boundary.BRATANIA;
 using DBAccess.EAI;
@@ -25,32 +24,15 @@ namespace Control.STK
         public bool ImportExcel(string filename, bool hastitle)
         {
             int nError = 0;
-            string strSql = string.Empty;
+            string strSql = "Insert into Goods (cID,cgoodsID,cbarcode,cgoodsname,cspec,cunits,finprice,foutprice_1,foutprice_2,famount,cremark) "
+                + "values ('',?,?,?,?,?,0,?,0,0,'')";
             try
             {
-                DataTable dtSheets = ClsNPOIControl.getExcelSheets(filename);
-                if (dtSheets == null || dtSheets.Rows.Count == 0)
+                DataTable dtData = ClsNPOIControl.ReadSelectedSheet(filename, hastitle);
+                if (dtData == null)
                 {
                     return false;
                 }
-                string strSheet;
-                if (dtSheets.Rows.Count == 1)
-                {
-                    strSheet = dtSheets.Rows[0][0].ToString().Trim();
-                }
-                else
-                {
-                    FrmShowSelect frmSelect = new FrmShowSelect();
-                    frmSelect.setData(dtSheets, 0);
-                    frmSelect.ShowDialog();
-                    if (frmSelect.DialogResult != DialogResult.OK)
-                    {
-                        return false;
-                    }
-                    strSheet = frmSelect.selectvalue;
-                }
-
-                DataTable dtData = ClsNPOIControl.ExcelToDataTable(filename, strSheet, hastitle);
                 for (int i = 0; i < dtData.Rows.Count; i++)
                 {
                     if (i % 100 == 0)
@@ -58,22 +40,16 @@ namespace Control.STK
                         Application.DoEvents();
                     }
                     DataRow dr = dtData.Rows[i];
-                    string strID = getCell(dr, 0);
-                    string strBarcode = getCell(dr, 1);
+                    string strID = ClsNPOIControl.GetCell(dr, 0);
+                    string strBarcode = ClsNPOIControl.GetCell(dr, 1);
                     if (strID.Length == 0 && strBarcode.Length == 0)
                     {
                         continue;
                     }
-                    strSql = "Insert into Goods (cID,cgoodsID,cbarcode,cgoodsname,cspec,cunits,finprice,foutprice_1,foutprice_2,famount,cremark) ";
-                    strSql += "values (''";
-                    strSql += "," + ClsCommon.GetSqlString(strID);
-                    strSql += "," + ClsCommon.GetSqlString(strBarcode);
-                    strSql += "," + ClsCommon.GetSqlString(getCell(dr, 2).Replace("\r", "").Replace("\n", ""));
-                    strSql += "," + ClsCommon.GetSqlString(getCell(dr, 3));
-                    strSql += "," + ClsCommon.GetSqlString(getCell(dr, 4));
-                    strSql += ",0," + ClsCommon.GetSqlString(getNumber(getCell(dr, 5)));
-                    strSql += ",0,0,'')";
-                    if (ClsGlobal.objTempDataConnect.DataExecute(strSql) < 0)
+                    if (ClsGlobal.objTempDataConnect.DataExecute(strSql, strID, strBarcode,
+                        ClsNPOIControl.GetCell(dr, 2).Replace("\r", "").Replace("\n", ""),
+                        ClsNPOIControl.GetCell(dr, 3), ClsNPOIControl.GetCell(dr, 4),
+                        ClsNPOIControl.GetNumber(ClsNPOIControl.GetCell(dr, 5))) < 0)
                     {
                         nError++;
                     }
@@ -86,32 +62,6 @@ namespace Control.STK
                 return false;
             }
             return nError == 0;
-        }
-
-        /// <summary>
-        /// 取单元格文本；列不存在时为空
-        /// </summary>
-        private static string getCell(DataRow dr, int index)
-        {
-            if (index >= dr.Table.Columns.Count || dr[index] == DBNull.Value)
-            {
-                return string.Empty;
-            }
-            return dr[index].ToString().Trim();
-        }
-
-        /// <summary>
-        /// 数字单元格；空或不是数字时为 0
-        /// </summary>
-        private static double getNumber(string value)
-        {
-            double result;
-            if (double.TryParse(value, NumberStyles.Any, CultureInfo.CurrentCulture, out result)
-                || double.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out result))
-            {
-                return result;
-            }
-            return 0;
         }
     }
 }

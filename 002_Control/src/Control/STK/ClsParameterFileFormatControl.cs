@@ -35,7 +35,7 @@ namespace Control.STK
                         return false;
                     }
                     DataTable dt = ClsGlobal.objTempDataConnect.DataQuery(
-                        "select cdisplayName from FileFormat where ctype='" + EXPORTFORMATTYPE + "' and cfieldName='" + ALLOWNULLFIELD + "'");
+                        "select cdisplayName from FileFormat where ctype=? and cfieldName=?", EXPORTFORMATTYPE, ALLOWNULLFIELD);
                     if (dt == null || dt.Rows.Count == 0)
                     {
                         return false;

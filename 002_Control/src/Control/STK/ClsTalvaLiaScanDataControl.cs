@@ -66,11 +66,9 @@ namespace Control.STK
 
                     if (finishFlow(nOrginType, strBill, strMachine, ref strMsg))
                     {
-                        string strUpdate = "update ScanInfo set bUseFlag=" + ClsCommon.GetSqlString(FINISHEDFLAG)
-                            + " where bUseFlag='Y' and nOrginType=" + ClsCommon.GetSqlString(nOrginType)
-                            + " and cBill=" + ClsCommon.GetSqlString(strBill)
-                            + " and " + (strMachine.Length == 0 ? "(cMachineNo is null or cMachineNo='')" : "cMachineNo=" + ClsCommon.GetSqlString(strMachine));
-                        ClsGlobal.objTempDataConnect.DataExecute(strUpdate);
+                        string strUpdate = "update ScanInfo set bUseFlag=? where bUseFlag='Y' and nOrginType=? and cBill=? and "
+                            + (strMachine.Length == 0 ? "(cMachineNo is null or cMachineNo=?)" : "cMachineNo=?");
+                        ClsGlobal.objTempDataConnect.DataExecute(strUpdate, FINISHEDFLAG, nOrginType, strBill.Trim(), strMachine.Trim());
                         sbInfo.Append(strBill).Append(" 完结成功 ").Append(strMsg).Append(" ");
                     }
                     else
