@@ -138,7 +138,8 @@ namespace Control.STK
                         }
                         strSql = strSql + "," + ClsCommon.GetSqlString(dtemp);
 
-                        strSql += ")";
+                        //备注
+                        strSql += ",'')";
                         ClsGlobal.objTempDataConnect.DataExecute(strSql);
                         notecount++;
                     }
