@@ -295,8 +295,8 @@ namespace Boundary.STK
             this.toolStripStatusLabel3.Text = BRATENO.Properties.Resources.rsDownloadStart;
 
             FileInfo file1 = new FileInfo(DBAccess.EAI.ClsGlobal.ssFileSendDir + "\\GOODS.DLF");
-            FileInfo file2 = new FileInfo(DBAccess.EAI.ClsGlobal.ssFileSaveDir + "\\GOODS.IDX");
-            FileInfo file3 = new FileInfo(DBAccess.EAI.ClsGlobal.ssFileSaveDir + "\\GOODS.LOT");
+            FileInfo file2 = new FileInfo(DBAccess.EAI.ClsGlobal.ssFileSendDir + "\\GOODS.IDX");
+            FileInfo file3 = new FileInfo(DBAccess.EAI.ClsGlobal.ssFileSendDir + "\\GOODS.LOT");
 
             long Lenth1 = file1.Length;
             long Lenth2 = file2.Length;
