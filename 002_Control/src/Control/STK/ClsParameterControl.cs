@@ -387,17 +387,33 @@ namespace Control.STK
 
         /// <summary>
         /// An empty save or send folder becomes the folder named after the used software under
-        /// ClsGlobal.xmlConfigPath, as the parameter forms set it.
+        /// ClsGlobal.xmlConfigPath, as the parameter forms set it; like those forms, it is created
+        /// when missing, because the list log and the exports write into it without checking.
         /// </summary>
         private static void FillFileDirs()
         {
             if (ssFileSaveDir == null || ssFileSaveDir.Trim().Length == 0)
             {
                 ssFileSaveDir = Path.Combine(ClsGlobal.xmlConfigPath, defaultUsedSoftware ?? string.Empty);
+                CreateFolder(ssFileSaveDir);
             }
             if (ssFileSendDir == null || ssFileSendDir.Trim().Length == 0)
             {
                 ssFileSendDir = Path.Combine(ClsGlobal.xmlConfigPath, defaultUsedSoftware ?? string.Empty);
+                CreateFolder(ssFileSendDir);
+            }
+        }
+
+        private static void CreateFolder(string folder)
+        {
+            try
+            {
+                Directory.CreateDirectory(folder);
+            }
+            catch (Exception ex)
+            {
+                // A folder that cannot be made leaves the path as it is; the job that writes there reports it.
+                ClsGlobal.objErrorControl.WriteErrorLog("EU0001003", "目录无法建立：" + folder, ex.Message, ClsGlobal.ConfigTypeName);
             }
         }
 
