@@ -439,6 +439,22 @@ namespace Boundary.STK
                 // The handler is added on every open and removed in tsbtnClose, which keeps one
                 // handler per session.
                 this.serialPort1.DataReceived += new SerialDataReceivedEventHandler(serialPort_DataReceived);
+                // Mono adaptation: Mono never raises DataReceived, so while the port is open a
+                // background thread calls the handler whenever bytes are waiting.
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    new Thread(() =>
+                    {
+                        try
+                        {
+                            while (serialPort1.IsOpen)
+                            {
+                                if (serialPort1.BytesToRead > 0) serialPort_DataReceived(serialPort1, null); else Thread.Sleep(10);
+                            }
+                        }
+                        catch (Exception error) { CloseonError(error); }
+                    }) { IsBackground = true }.Start();
+                }
 
                 // Cleared before sending, so only a reply to this open sets it.
                 m_nStartFlag = 0;
@@ -678,13 +694,14 @@ namespace Boundary.STK
         private void InitializeSerialPort()
         {
             serialPort1.DataBits = 8;
-            serialPort1.DiscardNull = false;
+            // Mono adaptation: Mono leaves the DiscardNull and ParityReplace setters unimplemented.
+            if (Type.GetType("Mono.Runtime") == null) serialPort1.DiscardNull = false;
             serialPort1.DtrEnable = false;
             serialPort1.Handshake = Handshake.None;
             serialPort1.Parity = Parity.None;
             // 63 is the SerialPort default. It applies only when parity is checked, and
             // Parity.None turns that off.
-            serialPort1.ParityReplace = System.Convert.ToByte("63");
+            if (Type.GetType("Mono.Runtime") == null) serialPort1.ParityReplace = System.Convert.ToByte("63");
             serialPort1.RtsEnable = false;
             serialPort1.StopBits = StopBits.One;
             // Assigning PortName on an open port throws, even with the same name. Assigning only
