@@ -182,6 +182,8 @@ class SerialTerminal:
     def __init__(self, path, log, mute):
         self.fd = os.open(path, os.O_RDWR | os.O_NOCTTY)
         tty.setraw(self.fd, termios.TCSANOW)
+        # bytes left on the line from an earlier session mean nothing to a base just switched on
+        termios.tcflush(self.fd, termios.TCIFLUSH)
         self.log = log
         self.mute = mute
         self.opened_at = None
@@ -226,7 +228,7 @@ class SerialTerminal:
                     if self.opened_at is None:
                         self.opened_at = time.monotonic()
                         self.log.write(event="open")
-                elif code == 0x00:
+                elif code == 0x00 and self.opened_at is not None:
                     self.closed = True
                     self.log.write(event="close")
                 if not self.mute:
