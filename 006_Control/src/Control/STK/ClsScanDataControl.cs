@@ -283,7 +283,10 @@ namespace Control.STK
             string iNSERTSQLCommand = this.objFileFormatControl.getINSERTSQLCommand2(row);
             try
             {
-                ClsGlobal.objDataConnect.DataExecute(iNSERTSQLCommand);
+                if (!ClsGlobal.objDataConnect.DataExecute(iNSERTSQLCommand))
+                {
+                    return 2;
+                }
             }
             catch (Exception exception)
             {
@@ -673,7 +676,7 @@ namespace Control.STK
         }
         public DataTable GetQueryData(string strFrom, string strTo, string strBarcode, string strbatch, string strOPer, int statisticType, string strBillno, string strColl, string strStock, int originType, string strChannel, string strComport, int savetype, bool isAccurate, int ordertype, string struseflag)
         {
-            return this.GetQueryData(strFrom, strTo, strBarcode, strbatch, strOPer, statisticType, strBillno, strColl, strStock, originType, strChannel, strComport, savetype, isAccurate, false, ordertype, "*");
+            return this.GetQueryData(strFrom, strTo, strBarcode, strbatch, strOPer, statisticType, strBillno, strColl, strStock, originType, strChannel, strComport, savetype, isAccurate, false, ordertype, struseflag);
         }
 
         public bool DeleteFlaseData()
