@@ -854,13 +854,17 @@ namespace BRATENO.Tests
             {
                 using (ProgramWindow main = new ProgramWindow())
                 {
-                    List<string> all = null, onlyDiff = null;
+                    List<string> partial = null, exact = null, all = null, onlyDiff = null;
                     Screens script = new Screens()
                         .On<frmXSLDiffQuery>(query =>
                         {
-                            Get<TextBox>(query, "txtBarcode").Text = "QDF1";
+                            Get<TextBox>(query, "txtBarcode").Text = "670000015";
+                            Click(query, "tsBtnQuery");
+                            partial = Grid(query).Rows.Cast<DataRow>().Select(r => r["SelfID"].ToString()).ToList();
+                            Get<TextBox>(query, "txtBarcode").Text = "QDF2";
                             Get<CheckBox>(query, "ckbAccurate").Checked = true;
                             Click(query, "tsBtnQuery");
+                            exact = Grid(query).Rows.Cast<DataRow>().Select(r => r["SelfID"].ToString()).ToList();
                             Get<TextBox>(query, "txtBarcode").Text = "";
                             Click(query, "tsBtnQuery");
                             all = Grid(query).Rows.Cast<DataRow>().Where(r => r["SelfID"].ToString().StartsWith("QDF"))
@@ -874,6 +878,9 @@ namespace BRATENO.Tests
                         .On<Form>(dlg => ChooseFile(dlg, xls));
                     main.Press("tsmiDiffQuery", script);
 
+                    // A barcode part finds the goods holding it; an exact code only its own.
+                    Assert.Equal(new[] { "QDF1" }, partial);
+                    Assert.Equal(new[] { "QDF2" }, exact);
                     Assert.Equal(new[] { "QDF1:12/5/-7", "QDF2:4/4/0" }, all);
                     Assert.Equal(new[] { "QDF1" }, onlyDiff);
                     Assert.Equal(new[] { BRATENO.Properties.CommResource.rsExportSuccess }, script.Boxes);

@@ -648,7 +648,7 @@ namespace Control.STK
                 }
                 else
                 {
-                    condition += " and (cBarcode like " + ClsCommon.GetSqlString("*" + strBarcode.Trim() + "*") + " or cgoodsID like " + ClsCommon.GetSqlString("*" + strBarcode.Trim() + "*") + ")";
+                    condition += " and (cBarcode like " + ClsCommon.GetSqlString("%" + strBarcode.Trim() + "%") + " or cgoodsID like " + ClsCommon.GetSqlString("%" + strBarcode.Trim() + "%") + ")";
                 }
             }
             String condition2 = condition.Replace("cgoodsID", "cSelfID");
@@ -686,7 +686,7 @@ namespace Control.STK
                 }
                 else
                 {
-                    condition += " and (cBarcode like " + ClsCommon.GetSqlString("*" + strBarcode.Trim() + "*") + " or cgoodsID like " + ClsCommon.GetSqlString("*" + strBarcode.Trim() + "*") + ")";
+                    condition += " and (cBarcode like " + ClsCommon.GetSqlString("%" + strBarcode.Trim() + "%") + " or cgoodsID like " + ClsCommon.GetSqlString("%" + strBarcode.Trim() + "%") + ")";
                 }
             }
             String condition2 = condition.Replace("cgoodsID", "cSelfID");
