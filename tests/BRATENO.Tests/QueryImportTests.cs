@@ -4,6 +4,7 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -146,6 +147,12 @@ namespace BRATENO.Tests
                 // earlier use is driven when it shows again.
                 initial.Clear();
                 driven.Clear();
+                // Mono's file dialogs open in the folder its settings file (~/.mono/mwf_config)
+                // remembers from any earlier program; a virtual one ("Desktop://") ignores a typed
+                // path. They open in the test folder instead.
+                typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig")
+                    .GetMethod("SetValue", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                    .Invoke(null, new object[] { "FileDialog", "LastFolder", ClsGlobal.xmlConfigPath });
                 initial.AddRange(Application.OpenForms.Cast<Form>().Where(f => f.Visible));
                 DateTime deadline = DateTime.Now.AddSeconds(60);
                 using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
@@ -245,6 +252,11 @@ namespace BRATENO.Tests
         private static void ChooseFile(Form dialog, string path)
         {
             ComboBox name = AllControls(dialog).OfType<ComboBox>().Single(c => c.DropDownStyle != ComboBoxStyle.DropDownList);
+            // A folder selected in the list would be opened instead of the typed file.
+            foreach (ListView list in AllControls(dialog).OfType<ListView>())
+            {
+                list.SelectedItems.Clear();
+            }
             name.Text = path;
             dialog.AcceptButton.PerformClick();
         }
