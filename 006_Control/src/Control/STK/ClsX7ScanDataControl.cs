@@ -20,69 +20,25 @@ namespace Control.STK
         /// <param name="Aobj">扫描记录</param>
         public static void updateX7(ClsScanInfo Aobj)
         {
-            BRATENO.Properties.Settings settings = BRATENO.Properties.Settings.Default;
-            switch (Aobj.nOrginType)
+            string[] prefixes = { "IN", "OUT", "TS", "BAD", "FILL" };
+            string[] names = { BRATENO.Properties.CommResource.rsInputName, BRATENO.Properties.CommResource.rsOutputName,
+                BRATENO.Properties.CommResource.rsTakeStockName, BRATENO.Properties.CommResource.rsBadName, BRATENO.Properties.CommResource.rsFillName };
+            if (Aobj.nOrginType < 0 || Aobj.nOrginType >= prefixes.Length)
             {
-                case 0:
-                    Aobj.nType = BRATENO.Properties.CommResource.rsInputName;
-                    Aobj.nSubType = settings.ssINBillType;
-                    Aobj.cBill = getValue(Aobj.cBill, settings.ssINID);
-                    Aobj.cComrade = getValue(Aobj.cComrade, settings.ssINColl);
-                    Aobj.cOperator = getValue(Aobj.cOperator, settings.ssINOPer);
-                    Aobj.cStock = getValue(Aobj.cStock, settings.ssINStock);
-                    Aobj.cRemark1 = getValue(Aobj.cRemark1, settings.ssINRemark1);
-                    Aobj.cRemark2 = getValue(Aobj.cRemark2, settings.ssINRemark2);
-                    Aobj.cRemark3 = getValue(Aobj.cRemark3, settings.ssINRemark3);
-                    break;
-
-                case 1:
-                    Aobj.nType = BRATENO.Properties.CommResource.rsOutputName;
-                    Aobj.nSubType = settings.ssOUTBillType;
-                    Aobj.cBill = getValue(Aobj.cBill, settings.ssOUTID);
-                    Aobj.cComrade = getValue(Aobj.cComrade, settings.ssOUTColl);
-                    Aobj.cOperator = getValue(Aobj.cOperator, settings.ssOUTOPer);
-                    Aobj.cStock = getValue(Aobj.cStock, settings.ssOUTStock);
-                    Aobj.cRemark1 = getValue(Aobj.cRemark1, settings.ssOUTRemark1);
-                    Aobj.cRemark2 = getValue(Aobj.cRemark2, settings.ssOUTRemark2);
-                    Aobj.cRemark3 = getValue(Aobj.cRemark3, settings.ssOUTRemark3);
-                    break;
-
-                case 2:
-                    Aobj.nType = BRATENO.Properties.CommResource.rsTakeStockName;
-                    Aobj.nSubType = settings.ssTSBillType;
-                    Aobj.cBill = getValue(Aobj.cBill, settings.ssTSID);
-                    Aobj.cComrade = getValue(Aobj.cComrade, settings.ssTSColl);
-                    Aobj.cOperator = getValue(Aobj.cOperator, settings.ssTSOPer);
-                    Aobj.cStock = getValue(Aobj.cStock, settings.ssTSStock);
-                    Aobj.cRemark1 = getValue(Aobj.cRemark1, settings.ssTSRemark1);
-                    Aobj.cRemark2 = getValue(Aobj.cRemark2, settings.ssTSRemark2);
-                    Aobj.cRemark3 = getValue(Aobj.cRemark3, settings.ssTSRemark3);
-                    break;
-
-                case 3:
-                    Aobj.nType = BRATENO.Properties.CommResource.rsBadName;
-                    Aobj.nSubType = settings.ssBADBillType;
-                    Aobj.cBill = getValue(Aobj.cBill, settings.ssBADID);
-                    Aobj.cComrade = getValue(Aobj.cComrade, settings.ssBADColl);
-                    Aobj.cOperator = getValue(Aobj.cOperator, settings.ssBADOPer);
-                    Aobj.cStock = getValue(Aobj.cStock, settings.ssBADStock);
-                    Aobj.cRemark1 = getValue(Aobj.cRemark1, settings.ssBADRemark1);
-                    Aobj.cRemark2 = getValue(Aobj.cRemark2, settings.ssBADRemark2);
-                    Aobj.cRemark3 = getValue(Aobj.cRemark3, settings.ssBADRemark3);
-                    break;
-
-                case 4:
-                    Aobj.nType = BRATENO.Properties.CommResource.rsFillName;
-                    Aobj.nSubType = settings.ssFILLBillType;
-                    Aobj.cBill = getValue(Aobj.cBill, settings.ssFILLID);
-                    Aobj.cComrade = getValue(Aobj.cComrade, settings.ssFILLColl);
-                    Aobj.cOperator = getValue(Aobj.cOperator, settings.ssFILLOPer);
-                    Aobj.cStock = getValue(Aobj.cStock, settings.ssFILLStock);
-                    Aobj.cRemark1 = getValue(Aobj.cRemark1, settings.ssFILLRemark1);
-                    Aobj.cRemark2 = getValue(Aobj.cRemark2, settings.ssFILLRemark2);
-                    Aobj.cRemark3 = getValue(Aobj.cRemark3, settings.ssFILLRemark3);
-                    break;
+                return;
             }
+            // The settings of one bill kind are named ss<kind><item>, e.g. ssINID, ssTSRemark1.
+            BRATENO.Properties.Settings settings = BRATENO.Properties.Settings.Default;
+            string prefix = "ss" + prefixes[Aobj.nOrginType];
+            Aobj.nType = names[Aobj.nOrginType];
+            Aobj.nSubType = (string)settings[prefix + "BillType"];
+            Aobj.cBill = getValue(Aobj.cBill, (string)settings[prefix + "ID"]);
+            Aobj.cComrade = getValue(Aobj.cComrade, (string)settings[prefix + "Coll"]);
+            Aobj.cOperator = getValue(Aobj.cOperator, (string)settings[prefix + "OPer"]);
+            Aobj.cStock = getValue(Aobj.cStock, (string)settings[prefix + "Stock"]);
+            Aobj.cRemark1 = getValue(Aobj.cRemark1, (string)settings[prefix + "Remark1"]);
+            Aobj.cRemark2 = getValue(Aobj.cRemark2, (string)settings[prefix + "Remark2"]);
+            Aobj.cRemark3 = getValue(Aobj.cRemark3, (string)settings[prefix + "Remark3"]);
         }
 
         /// <summary>
