@@ -608,6 +608,48 @@ namespace BRATENO.Tests
         }
 
         [Fact]
+        public void QuerySetupOpensThePluginsDatabaseSetupAndASaveReloadsTheChannelsAndQueriesAgain()
+        {
+            try
+            {
+                using (new FormatValue("GOODSDB", "TABLENAME", "STK_Goods"))
+                using (new FormatValue("GOODSDB", "CONDITION", "1=1"))
+                using (ProgramWindow main = new ProgramWindow())
+                {
+                    bool channelBefore = true;
+                    List<string> channels = null, rows = null;
+                    Screens script = new Screens()
+                        .On<frmQuery>(query =>
+                        {
+                            // A scan on a new channel arrives while the screen is open.
+                            Scan("6906680000014", "QS", "S1", 2, 97, "2020-09-01 10:00:00");
+                            channelBefore = Get<ComboBox>(query, "cmbChannel").Items.Contains("97");
+                            Click(query, "tsBtnSetup");
+                            channels = Get<ComboBox>(query, "cmbChannel").Items.Cast<object>().Select(i => i.ToString()).ToList();
+                            rows = Grid(query).Rows.Cast<DataRow>().Select(r => r["Barcode"].ToString()).ToList();
+                            Click(query, "tsbtnExit");
+                        })
+                        .On<Boundary.BRATANIA.FrmParameterDB>(dlg =>
+                        {
+                            Assert.IsType<junctiondefault.FrmParameterDB>(dlg);
+                            DialogScript.Press(dlg, "button4");
+                            DialogScript.Press(dlg, "button3");
+                        });
+                    main.Press("tsBtnQuery", script);
+
+                    Assert.False(channelBefore);
+                    Assert.Contains("97", channels);
+                    Assert.Contains("6906680000014", rows);
+                    Assert.Equal(new[] { BRATENO.Properties.Resources.rsSetupSucess }, script.Boxes);
+                }
+            }
+            finally
+            {
+                DeleteScans("6906680");
+            }
+        }
+
+        [Fact]
         public void QueryScreenExportsToExcelTextXmlAndTheClipboardButNotAnEmptyResult()
         {
             Scan("6906620000010", "QE", "E1", 4, 1, "2020-04-01 10:00:00");
@@ -858,9 +900,10 @@ namespace BRATENO.Tests
         {
             ClsGlobal.objTempDataConnect.DataExecute("insert into GOODS (cgoodsID, cbarcode, cgoodsname, famount, cBatch) values ('QDF1', '6906670000015', '酸奶', 12, 'Y1')");
             ClsGlobal.objTempDataConnect.DataExecute("insert into GOODS (cgoodsID, cbarcode, cgoodsname, famount, cBatch) values ('QDF2', '6906670000022', '牛奶', 4, 'Y2')");
-            Scan("6906670000015", "QDF1", "Y1", 2, 1, "2020-08-01 10:00:00");
-            Scan("6906670000015", "QDF1", "Y1", 3, 1, "2020-08-01 10:01:00");
-            Scan("6906670000022", "QDF2", "Y2", 4, 1, "2020-08-01 10:02:00");
+            // Saved as a receive saves them: the goods code is filled in from GOODS later.
+            Scan("6906670000015", "", "Y1", 2, 1, "2020-08-01 10:00:00");
+            Scan("6906670000015", "", "Y1", 3, 1, "2020-08-01 10:01:00");
+            Scan("6906670000022", "", "Y2", 4, 1, "2020-08-01 10:02:00");
             string xls = TempFile("diff.xls");
             try
             {

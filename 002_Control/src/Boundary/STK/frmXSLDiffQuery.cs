@@ -27,6 +27,7 @@ namespace Boundary.STK
         private ClsFormProcess2 pClsFormProcess;
         private ClsDataOPControl objDataOPControl = new ClsDataOPControl();
         private ClsFileOPControl objFileOPControl = new ClsFileOPControl();
+        private ClsScanDataControl objScanDataControl = new ClsScanDataControl();
         /// <summary>
         /// 表格显示的数据，导出也用它。
         /// </summary>
@@ -86,6 +87,8 @@ namespace Boundary.STK
         /// </summary>
         private DataTable getQueryData()
         {
+            // 新收到的扫描数据先按商品资料补上商品编码等，差异对比才能按商品编码关联。
+            objScanDataControl.updateNullScanData(ClsGlobal.isLocalQuery);
             string dateStart = "*";
             string dateEnd = "*";
             if (ckbFrom.Checked)
