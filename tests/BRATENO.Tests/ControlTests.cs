@@ -3,19 +3,17 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Xml;
 using Boundary.BRATANIA;
 using Control.STK;
 using DBAccess.EAI;
-using NPOI.HSSF.UserModel;
-using NPOI.SS.UserModel;
 using Xunit;
 
 namespace BRATENO.Tests
 {
     /// <summary>
-    /// The Control layer's jobs (issue 3): goods import, scan export, the serial and WiFi frames,
-    /// the goods file for a terminal.
+    /// The Control layer's rules that no screen test reaches: fixed-width goods import, text export
+    /// quoting and decimals, the serial and WiFi frame checks, the not-found look-up, the goods file
+    /// for a terminal.
     /// </summary>
     public class ControlTests
     {
@@ -71,27 +69,12 @@ namespace BRATENO.Tests
         }
 
         [Fact]
-        public void GoodsFileIsImportedFromCsvFixedTextExcelAndDbf()
+        public void GoodsFileIsImportedFromFixedWidthText()
         {
             string ok = BRATENO.Properties.CommResource.rsImportSuccess;
             string[] title = { "code", "barcode", "name", "spec", "unit", "qty", "in", "out", "out2", "lot", "made", "expires", "remark" };
             try
             {
-                // CSV, comma, title row skipped; a missing number becomes 0.
-                string csv = TempFile("goods.csv");
-                File.WriteAllLines(csv, new[]
-                {
-                    string.Join(",", title),
-                    "IMPC1,6900000000011,Cola,330ML,CAN,24,1.5,2.5,,L1,2024-01-01,2025-01-01,r"
-                }, Encoding.Default);
-                Assert.Equal(ok, Import("CSV", ",", csv));
-                DataRow row = GoodsRow("IMPC1");
-                Assert.Equal("6900000000011", row["cbarcode"].ToString());
-                Assert.Equal(24.0, Convert.ToDouble(row["famount"]));
-                Assert.Equal(2.5, Convert.ToDouble(row["foutprice_1"]));
-                Assert.Equal(0.0, Convert.ToDouble(row["foutprice_2"]));
-                Assert.Equal("2025-01-01", row["cExpireDate"].ToString());
-
                 // TXT with fixed-width fields cut by the GOODS nimportLen widths.
                 int[] widths = { 20, 20, 40, 20, 10, 12, 12, 12, 12, 20, 10, 10, 40 };
                 string[] values = { "IMPT1", "6900000000028", "Tea", "500ML", "BTL", "3", "1", "2", "1.8", "T7", "2024-02-01", "2025-02-01", "" };
@@ -102,73 +85,11 @@ namespace BRATENO.Tests
                     string.Concat(values.Select((v, i) => v.PadRight(widths[i])))
                 }, Encoding.Default);
                 Assert.Equal(ok, Import("TXT", "Fixed", txt));
-                row = GoodsRow("IMPT1");
+                DataRow row = GoodsRow("IMPT1");
                 Assert.Equal("Tea", row["cgoodsname"].ToString());
                 Assert.Equal("BTL", row["cunits"].ToString());
                 Assert.Equal(1.8, Convert.ToDouble(row["foutprice_2"]));
                 Assert.Equal("T7", row["cBatch"].ToString());
-
-                // xls: numbers as numeric cells, a date cell, the title row skipped.
-                string xls = TempFile("goods.xls");
-                HSSFWorkbook book = new HSSFWorkbook();
-                ISheet sheet = book.CreateSheet("goods");
-                IRow head = sheet.CreateRow(0);
-                for (int i = 0; i < title.Length; i++)
-                {
-                    head.CreateCell(i).SetCellValue(title[i]);
-                }
-                IRow data = sheet.CreateRow(1);
-                data.CreateCell(0).SetCellValue("IMPX1");
-                data.CreateCell(1).SetCellValue(6900000000035d);
-                data.CreateCell(2).SetCellValue("可乐");
-                data.CreateCell(5).SetCellValue(12);
-                data.CreateCell(6).SetCellValue(0.75);
-                ICell made = data.CreateCell(10);
-                made.SetCellValue(new DateTime(2024, 3, 1));
-                ICellStyle dateStyle = book.CreateCellStyle();
-                dateStyle.DataFormat = book.CreateDataFormat().GetFormat("yyyy-mm-dd");
-                made.CellStyle = dateStyle;
-                using (FileStream fs = File.Create(xls))
-                {
-                    book.Write(fs);
-                }
-                Assert.Equal(ok, Import("MS Excel", ",", xls));
-                row = GoodsRow("IMPX1");
-                Assert.Equal("6900000000035", row["cbarcode"].ToString());
-                Assert.Equal("可乐", row["cgoodsname"].ToString());
-                Assert.Equal(12.0, Convert.ToDouble(row["famount"]));
-                Assert.Equal(0.75, Convert.ToDouble(row["finprice"]));
-                Assert.Equal("2024-03-01", row["cProductDate"].ToString());
-
-                // dbf (GB2312 text), field k read as GOODS column with nimportIndex k+1.
-                string dbf = TempFile("goods.dbf");
-                clsDBFParser writer = new clsDBFParser();
-                for (int i = 0; i < title.Length; i++)
-                {
-                    bool number = i >= 5 && i <= 8;
-                    writer.dbf[i].name = title[i];
-                    writer.dbf[i].type = number ? DBGlobal.DBTable.COLUMN_TYPE.COL_TYPE_NUMERIC : DBGlobal.DBTable.COLUMN_TYPE.COL_TYPE_CHAR;
-                    writer.dbf[i].width = 20;
-                    writer.dbf[i].decimals = (byte)(number ? 2 : 0);
-                }
-                writer.creatdbf(dbf, title.Length, ref writer.dbf);
-                writer.opendbf(dbf);
-                writer.clear_dbfvalues();
-                writer.dbf[0].value = "IMPD1";
-                writer.dbf[1].value = "6900000000042";
-                writer.dbf[2].value = "矿泉水";
-                writer.dbf[5].value = "6";
-                writer.dbf[7].value = "3.2";
-                writer.dbf[9].value = "D9";
-                writer.add_record();
-                writer.close();
-                Assert.Equal(ok, Import("DBF", ",", dbf));
-                row = GoodsRow("IMPD1");
-                Assert.Equal("矿泉水", row["cgoodsname"].ToString());
-                Assert.Equal(6.0, Convert.ToDouble(row["famount"]));
-                Assert.Equal(3.2, Convert.ToDouble(row["foutprice_1"]));
-                Assert.Equal(0.0, Convert.ToDouble(row["finprice"]));
-                Assert.Equal("D9", row["cBatch"].ToString());
             }
             finally
             {
@@ -179,7 +100,7 @@ namespace BRATENO.Tests
         // ---- 2. scan export (EXPORT columns, EXPORTOUT settings) ----
 
         [Fact]
-        public void ScansAreExportedToExcelTextAndXmlFollowingExportOut()
+        public void ScansAreExportedToTextQuotedWithExportOutDecimals()
         {
             const string barcode = "6907777000012";
             ClsGlobal.objTempDataConnect.DataExecute(
@@ -207,27 +128,6 @@ namespace BRATENO.Tests
                 Assert.Equal(2, lines.Length);
                 Assert.Equal(string.Join(",", titles), lines[0]);
                 Assert.Equal(string.Join(",", values.Take(17)) + ",\"R1, x\"", lines[1]);
-
-                string xls = TempFile("scans.xls");
-                Assert.True(export.ExportExcel(xls, hasTitle, scans, "EXPORT"));
-                using (FileStream fs = File.OpenRead(xls))
-                {
-                    ISheet sheet = new HSSFWorkbook(fs).GetSheetAt(0);
-                    Assert.Equal(titles, sheet.GetRow(0).Cells.Select(c => c.StringCellValue).ToArray());
-                    Assert.Equal(values, sheet.GetRow(1).Cells.Select(c => c.StringCellValue).ToArray());
-                }
-
-                string xml = TempFile("scans.xml");
-                Assert.True(export.ExportXML(xml, scans, "EXPORT"));
-                XmlDocument doc = new XmlDocument();
-                doc.Load(xml);
-                XmlNodeList records = doc.SelectNodes("/ROOT/scaninfo");
-                Assert.Equal(1, records.Count);
-                Assert.Equal(18, records[0].ChildNodes.Count);
-                Assert.Equal(barcode, records[0]["Barcode"].InnerText);
-                Assert.Equal("2.00", records[0]["Amount"].InnerText);
-                Assert.Equal("R1, x", records[0]["Remark1"].InnerText);
-                Assert.Equal("2024-05-06 07:08:09", records[0]["Optime"].InnerText);
             }
             finally
             {
@@ -235,7 +135,7 @@ namespace BRATENO.Tests
             }
         }
 
-        // ---- 3. serial frames (devices.md §1.3-1.6) ----
+        // ---- 3. serial frames ----
 
         /// <summary>FD FA posID L body checksum(hi, lo): L is the checksum's index, the sum covers bytes 2..L-1.</summary>
         private static byte[] SerialFrame(byte posID, byte[] body)
@@ -246,7 +146,7 @@ namespace BRATENO.Tests
         }
 
         [Fact]
-        public void SerialScanFrameIsCheckedAndParsed()
+        public void SerialFrameIsCheckedByChecksumAndLength()
         {
             byte[] text = Encoding.ASCII.GetBytes("6901234567892" + "A001" + "L1\t2024-01-01\t2025-01-01\tR2" + "PD001" + "M1");
             byte[] frame = SerialFrame(3, Concat(
@@ -257,69 +157,16 @@ namespace BRATENO.Tests
             bad[30] ^= 1;
             Assert.Equal(0xFE, ClsRealTimeControl.CheckData(bad, bad.Length));
             Assert.Equal(0xF5, ClsRealTimeControl.CheckData(frame, frame.Length - 1));
-
-            byte[] ack = new byte[4];
-            string barcode = "", lot = "", made = "", expires = "", selfID = "", bill = "", machine = "", time = "", remark2 = "";
-            double qty = 0, price = 0;
-            int type = 0, channel = 0, start = 0, end = 0;
-            uint serial = 0;
-            Assert.True(ClsRealTimeControl.AnalyseData2(frame, frame.Length, false, ack, ref barcode, ref lot, ref made, ref expires,
-                ref selfID, ref bill, ref qty, ref price, ref type, ref channel, ref serial, ref time, ref machine, ref start, ref end, ref remark2));
-            Assert.Equal(Hex("FD FA 03 01"), ack);
-            Assert.Equal("6901234567892", barcode);
-            Assert.Equal("A001", selfID);
-            Assert.Equal(new[] { "L1", "2024-01-01", "2025-01-01", "R2" }, new[] { lot, made, expires, remark2 });
-            Assert.Equal("PD001", bill);
-            Assert.Equal("M1", machine);
-            Assert.Equal(2, type);
-            Assert.Equal(3, channel);
-            Assert.Equal(1u, serial);
-            Assert.Equal("2024-05-06 07:08:09", time);
-            Assert.Equal(12.34, price, 6);
-            Assert.Equal(2.0, qty, 6);
         }
 
         [Fact]
-        public void SerialGoodsQueryIsAnsweredFromGoods()
+        public void GoodsLookUpOfAnUnknownBarcodeAnswersNotFound()
         {
-            const string barcode = "6901234567892";
-            ClsGlobal.objTempDataConnect.DataExecute("delete from GOODS where cbarcode='" + barcode + "'");
-            ClsGlobal.objTempDataConnect.DataExecute(
-                "insert into GOODS (cgoodsID, cbarcode, cgoodsname, cspec, cunits, famount, finprice, foutprice_1) " +
-                "values ('A001', '" + barcode + "', 'COLA', '330ML', 'CAN', 24, 1.5, 2.5)");
-            try
-            {
-                // Goods info query (type 0x10), serial 7, barcode only: devices.md §1.8.
-                byte[] query = Hex("FD FA 01 18 02 10 07 00 0D 00 00 36 39 30 31 32 33 34 35 36 37 38 39 32 02 ED");
-                Assert.Equal(0x42, ClsRealTimeControl.CheckData(query, query.Length));
-
-                byte[] reply = new byte[128];
-                string code = "", lot = "", selfID = "", start = "", end = "", bill = "";
-                int type = 0, dataType = 0, channel = 0, blur = 0;
-                uint serial = 0;
-                int len = ClsRealTimeControl.AnalyseQueryData3(query, query.Length, reply, ref code, ref lot, ref selfID,
-                    ref type, ref dataType, ref channel, ref serial, ref start, ref end, ref bill, ref blur);
-                Assert.Equal(4, len);
-                Assert.Equal(0x10, type);
-                Assert.Equal(7u, serial);
-                Assert.Equal(barcode, code);
-
-                ClsDataQueryControl lookup = new ClsDataQueryControl();
-                string name = "", spec = "", unit = "";
-                double stock = 0, inprice = 0, outprice = 0;
-                Assert.Equal(0, lookup.getGoodsInfo(true, code, selfID, lot, ref name, ref spec, ref unit, ref stock, ref inprice, ref outprice));
-                len = ClsRealTimeControl.ReturnGoodsInfo(reply, len, name, spec, unit, stock, inprice, outprice);
-                Assert.Equal(Hex("FD FA 01 02 0C 04 00 00 00 96 00 00 00 FA 00 00 09 60 43 4F 4C 41 20 07 33 33 30 4D 4C 00 43 41 4E 00"),
-                    reply.Take(len).ToArray());
-
-                string missing = "";
-                Assert.Equal(-1, lookup.getGoodsInfo(true, "0000000000000", "", "", ref missing, ref spec, ref unit, ref stock, ref inprice, ref outprice));
-                Assert.Equal(BRATENO.Properties.Resources.rsQueryNotFind, missing);
-            }
-            finally
-            {
-                ClsGlobal.objTempDataConnect.DataExecute("delete from GOODS where cbarcode='" + barcode + "'");
-            }
+            ClsDataQueryControl lookup = new ClsDataQueryControl();
+            string missing = "", spec = "", unit = "";
+            double stock = 0, inprice = 0, outprice = 0;
+            Assert.Equal(-1, lookup.getGoodsInfo(true, "0000000000000", "", "", ref missing, ref spec, ref unit, ref stock, ref inprice, ref outprice));
+            Assert.Equal(BRATENO.Properties.Resources.rsQueryNotFind, missing);
         }
 
         // ---- 4. goods file for a terminal ----
@@ -366,7 +213,7 @@ namespace BRATENO.Tests
             }
         }
 
-        // ---- 5. WiFi frame check (devices.md §2.2, §2.5) ----
+        // ---- 5. WiFi frame check ----
 
         [Fact]
         public void WifiFrameIsCheckedByLengthAndChecksum()

@@ -135,7 +135,7 @@ namespace BRATENO.Tests
             }
         }
 
-        // ---- frmASSETMain: USB upload (jobs.md B30) ----
+        // ---- frmASSETMain: USB upload ----
 
         /// <summary>
         /// An asset USB record as ListenerPOS(buf, 8) hands it to frmASSETMain.receivedata:
@@ -206,7 +206,7 @@ namespace BRATENO.Tests
             Assert.Equal(Hex("FD FA 04 01"), ack);
         }
 
-        // ---- frmASSETMain: asset list import and the terminal's file (jobs.md B31, B32) ----
+        // ---- frmASSETMain: asset list import and the terminal's file ----
 
         [Fact]
         public void AssetListIsImportedAndWrittenToTheTerminalFile()
@@ -301,7 +301,7 @@ namespace BRATENO.Tests
             Query("delete from VENDOR");
         }
 
-        // ---- frmASSETMain: asset query (jobs.md B35) ----
+        // ---- frmASSETMain: asset query ----
 
         [Fact]
         public void AssetQueryListsScannedAssetsWithTheirDetailsAndTheMissingOnes()
@@ -342,10 +342,10 @@ namespace BRATENO.Tests
             Query("delete from GOODS");
         }
 
-        // ---- FrmCYMain: upload saved locally and written to the export files (jobs.md C38) ----
+        // ---- FrmCYMain: upload saved locally and written to the export files ----
 
         /// <summary>
-        /// A USB record as listener2 hands it to FrmCYMain.receivedata (devices.md §3.4):
+        /// A USB record as listener2 hands it to FrmCYMain.receivedata:
         /// 01 [len] 03 [terminal] [type] [barcode len] [self ID len] [lot len] [bill len] [machine len] [flags]
         /// [serial hi lo] [BCD time] [price x100] [qty x100], then barcode, self ID, lot, bill and machine.
         /// </summary>

@@ -452,11 +452,9 @@ namespace BRATENO.Tests
             clsDBFParser writer = new clsDBFParser();
             for (int i = 0; i < GoodsTitle.Length; i++)
             {
-                bool number = i >= 5 && i <= 8;
                 writer.dbf[i].name = "F" + i;
-                writer.dbf[i].type = number ? DBGlobal.DBTable.COLUMN_TYPE.COL_TYPE_NUMERIC : DBGlobal.DBTable.COLUMN_TYPE.COL_TYPE_CHAR;
+                writer.dbf[i].type = DBGlobal.DBTable.COLUMN_TYPE.COL_TYPE_CHAR;
                 writer.dbf[i].width = 20;
-                writer.dbf[i].decimals = (byte)(number ? 2 : 0);
             }
             writer.creatdbf(dbf, GoodsTitle.Length, ref writer.dbf);
             writer.opendbf(dbf);

@@ -126,7 +126,7 @@ namespace BRATENO.Tests
             combo.SelectedIndex = index;
         }
 
-        // ---- system setup (A17): FrmParameter ----
+        // ---- system setup: FrmParameter ----
 
         [Fact]
         public void SystemSetupSavesPortBackupBusinessDatabaseAndSoftwareForTheMenusAndTheNextStart()
@@ -370,7 +370,7 @@ namespace BRATENO.Tests
             }
         }
 
-        // ---- file layouts (A16): FrmParameterFile2 ----
+        // ---- file layouts: FrmParameterFile2 ----
 
         /// <summary>
         /// Keeps the layout tables as they are and puts them back afterwards (other tests read the
@@ -581,7 +581,7 @@ namespace BRATENO.Tests
             }
         }
 
-        // ---- business-database mapping (A18): FrmParameterDB ----
+        // ---- business-database mapping: FrmParameterDB ----
 
         [Fact]
         public void DatabaseSetupConnectsAndSavesTheTableConditionAndFieldMappingTheQueriesUse()

@@ -280,12 +280,11 @@ namespace BRATENO.Tests
 
         /// <summary>
         /// How many of the barcodes another connection to the local database file finds in ScanInfo: it
-        /// reads what is committed (the file is kept in WAL mode, which the connection names as the
-        /// program's own does).
+        /// reads what is committed.
         /// </summary>
         private static int SavedElsewhere(string dbFile, params string[] barcodes)
         {
-            using (SqliteConnection other = new SqliteConnection("Data Source=" + dbFile + ";Journal Mode=WAL"))
+            using (SqliteConnection other = new SqliteConnection("Data Source=" + dbFile))
             {
                 other.Open();
                 SqliteCommand count = other.CreateCommand();

@@ -421,7 +421,8 @@ namespace Control
             {
                 System.Text.Encoding sCoding=System.Text.Encoding.Default;
                 // The enum-to-encoding mapping does not follow the member names: No maps to UTF-8
-                // and UTF8 maps to UTF-32. GB2312 is written as GB2312.
+                // and UTF8 maps to UTF-32. Any value not listed keeps the system default ANSI
+                // encoding.
                 switch (selectEncodingType)
                 { 
                     case EncodingType.Unicode:
@@ -434,7 +435,8 @@ namespace Control
                         sCoding = System.Text.Encoding.UTF32;
                         break;
                     case EncodingType.GB2312:
-                        sCoding = System.Text.Encoding.GetEncoding("GB2312");
+                        // Mono adaptation: Mono's default encoding is UTF-8; on the Chinese Windows the code was written for it is GB2312.
+                        if (System.Type.GetType("Mono.Runtime") != null) sCoding = System.Text.Encoding.GetEncoding("GB2312");
                         break;
                 }
                 // The writer is opened outside the try, so a bad path throws to the caller instead

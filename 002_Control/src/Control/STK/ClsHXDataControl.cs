@@ -478,8 +478,7 @@ namespace Control.STK
 
         /// <summary>
         /// 生成单据文件（盘点单 2、批发价格 3、采购订单 6）
-        /// The lines of BILLS (from ImportDBFCount/ImportPFPrices/ImportDBFOrder), limited to the
-        /// current organisation (setOrg) when one is set and the line has one. Each record: byte
+        /// The lines of BILLS (from ImportDBFCount/ImportPFPrices/ImportDBFOrder). Each record: byte
         /// 0xB0 plus the type, length byte of the text, quantity and price in hundredths as
         /// big-endian int32 (price: cost price for orders, the list price otherwise), then bill
         /// TAB goods ID TAB barcode TAB name NUL, packed into 4096-byte blocks. Returns the number
@@ -492,18 +491,12 @@ namespace Control.STK
             {
                 return -1;
             }
-            string strOrg = getOrg();
             string priceColumn = type == 6 ? "finprice" : "foutprice_1";
             Encoding encode = Encoding.Default;
             List<byte[]> records = new List<byte[]>();
             DataRow[] rows = dt.Columns.Contains("cBillNo") ? dt.Select(string.Empty, "cBillNo") : dt.Select();
             foreach (DataRow dr in rows)
             {
-                string strStock = getField(dr, "cstock");
-                if (strOrg.Length > 0 && strStock.Length > 0 && !strStock.Equals(strOrg, StringComparison.OrdinalIgnoreCase))
-                {
-                    continue;
-                }
                 string strText = getField(dr, "cBillNo") + "\t" + getField(dr, "cgoodsID") + "\t"
                     + getField(dr, "cbarcode") + "\t" + getField(dr, "cgoodsname");
                 int[] values = new int[] { toHundredths(getNumber(dr, "famount")), toHundredths(getNumber(dr, priceColumn)) };
@@ -674,7 +667,7 @@ namespace Control.STK
 
         /// <summary>
         /// 保存当前组织（终端已设为该组织）
-        /// Kept in ssFileSendDir\ORG.TXT; the bill files are then limited to this organisation.
+        /// Kept in ssFileSendDir\ORG.TXT.
         /// </summary>
         public void setOrg(string org)
         {
@@ -690,26 +683,6 @@ namespace Control.STK
             {
                 ClsFormInfo.LogError(ex);
             }
-        }
-
-        /// <summary>
-        /// 当前组织；没有设置时为空
-        /// </summary>
-        public static string getOrg()
-        {
-            try
-            {
-                string strFile = ClsGlobal.ssFileSendDir + "\\" + FILEORG;
-                if (File.Exists(strFile))
-                {
-                    return File.ReadAllText(strFile, Encoding.Default).Trim();
-                }
-            }
-            catch (Exception ex)
-            {
-                ClsFormInfo.LogError(ex);
-            }
-            return string.Empty;
         }
 
         #endregion

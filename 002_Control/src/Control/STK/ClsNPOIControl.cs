@@ -229,18 +229,11 @@ namespace Control.STK
             return 0;
         }
 
-        /// <summary>
-        /// Opens the workbook from a copy in memory, so a file held open by Excel can still be read
-        /// and nothing is written back to it.
-        /// </summary>
         private static IWorkbook OpenWorkbook(string filename)
         {
-            using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (FileStream fs = File.OpenRead(filename))
             {
-                MemoryStream ms = new MemoryStream();
-                fs.CopyTo(ms);
-                ms.Position = 0;
-                return WorkbookFactory.Create(ms);
+                return WorkbookFactory.Create(fs);
             }
         }
 

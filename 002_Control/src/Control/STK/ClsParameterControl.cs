@@ -138,8 +138,6 @@ namespace Control.STK
 
         #endregion
 
-        private static readonly object fileLock = new object();
-
         /// <summary>
         /// The built-in value of every parameter, taken before anything can change them.
         /// </summary>
@@ -162,11 +160,8 @@ namespace Control.STK
         /// </summary>
         public static void initValues()
         {
-            lock (fileLock)
-            {
-                ResetToDefaults();
-                LoadFromFile();
-            }
+            ResetToDefaults();
+            LoadFromFile();
         }
 
         /// <summary>
@@ -174,10 +169,7 @@ namespace Control.STK
         /// </summary>
         public static void Freshvalues()
         {
-            lock (fileLock)
-            {
-                LoadFromFile();
-            }
+            LoadFromFile();
         }
 
         /// <summary>
@@ -206,15 +198,12 @@ namespace Control.STK
         /// </summary>
         public static void Savevalues()
         {
-            lock (fileLock)
+            XmlDocument doc = OpenDocument();
+            foreach (FieldInfo field in GetParameterFields())
             {
-                XmlDocument doc = OpenDocument();
-                foreach (FieldInfo field in GetParameterFields())
-                {
-                    SetElement(doc, field.Name, ToText(field.GetValue(null)));
-                }
-                SaveDocument(doc);
+                SetElement(doc, field.Name, ToText(field.GetValue(null)));
             }
+            SaveDocument(doc);
         }
 
         /// <summary>
@@ -228,21 +217,18 @@ namespace Control.STK
             {
                 throw new ArgumentException("name");
             }
-            lock (fileLock)
+            FieldInfo field = typeof(ClsParameterControl).GetField(name, BindingFlags.Public | BindingFlags.Static);
+            if (field != null && !field.IsInitOnly && !field.IsLiteral)
             {
-                FieldInfo field = typeof(ClsParameterControl).GetField(name, BindingFlags.Public | BindingFlags.Static);
-                if (field != null && !field.IsInitOnly && !field.IsLiteral)
+                object converted;
+                if (TryConvert(value, field.FieldType, out converted))
                 {
-                    object converted;
-                    if (TryConvert(value, field.FieldType, out converted))
-                    {
-                        field.SetValue(null, converted);
-                    }
+                    field.SetValue(null, converted);
                 }
-                XmlDocument doc = OpenDocument();
-                SetElement(doc, name, value ?? string.Empty);
-                SaveDocument(doc);
             }
+            XmlDocument doc = OpenDocument();
+            SetElement(doc, name, value ?? string.Empty);
+            SaveDocument(doc);
         }
 
         /// <summary>
@@ -357,17 +343,7 @@ namespace Control.STK
             }
 
             XmlDocument doc = new XmlDocument();
-            try
-            {
-                doc.Load(fileName);
-            }
-            catch (XmlException ex)
-            {
-                // A damaged file keeps the current values; the next save writes a new file.
-                ClsGlobal.objErrorControl.WriteErrorLog("EU0001002", "参数文件无法读取", ex.Message, ClsGlobal.ConfigTypeName);
-                FillFileDirs();
-                return;
-            }
+            doc.Load(fileName);
             XmlElement root = doc.DocumentElement;
             foreach (FieldInfo field in GetParameterFields())
             {
@@ -426,15 +402,7 @@ namespace Control.STK
             string fileName = GetParameterFile();
             if (File.Exists(fileName))
             {
-                try
-                {
-                    doc.Load(fileName);
-                }
-                catch (XmlException)
-                {
-                    // A damaged file is replaced by a new one holding the values being saved.
-                    doc = new XmlDocument();
-                }
+                doc.Load(fileName);
             }
             if (doc.DocumentElement == null)
             {
@@ -533,17 +501,6 @@ namespace Control.STK
                 if (bool.TryParse(trimmed, out b))
                 {
                     value = b;
-                    return true;
-                }
-                // The forms' own flags are "Y"/"N"; "1"/"0" are accepted as well.
-                if (trimmed == "Y" || trimmed == "y" || trimmed == "1")
-                {
-                    value = true;
-                    return true;
-                }
-                if (trimmed == "N" || trimmed == "n" || trimmed == "0")
-                {
-                    value = false;
                     return true;
                 }
                 return false;

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -49,8 +48,8 @@ namespace Control.STK
 
         /// <summary>
         /// 新建DBF文件（表头和字段描述，没有记录）；已有的同名文件被覆盖
-        /// Names are cut to 10 bytes and widths set to what the type allows; the adjusted
-        /// descriptors are written back into fields.
+        /// Character fields only. Names are cut to 10 bytes; the adjusted descriptors are written
+        /// back into fields.
         /// </summary>
         /// <param name="filename">文件名</param>
         /// <param name="fieldCount">字段数</param>
@@ -186,8 +185,8 @@ namespace Control.STK
 
         /// <summary>
         /// 把 dbf[k].value 作为一条新记录加到文件末尾
-        /// Text is GB2312, cut to the field width without splitting a character; character
-        /// fields are padded on the right, numeric ones aligned right, dates written yyyyMMdd.
+        /// Text is GB2312, cut to the field width without splitting a character and padded on the
+        /// right (only character fields are written).
         /// </summary>
         public void add_record()
         {
@@ -206,12 +205,7 @@ namespace Control.STK
             for (int i = 0; i < dbstr.fieldCount; i++)
             {
                 byte[] text = FieldBytes(dbf[i]);
-                int start = dbf[i].offset;
-                if (IsRightAligned(dbf[i].type))
-                {
-                    start += dbf[i].width - text.Length;
-                }
-                Array.Copy(text, 0, record, start, text.Length);
+                Array.Copy(text, 0, record, dbf[i].offset, text.Length);
             }
 
             stream.Position = (long)dbstr.headerLen + (long)dbstr.reCord * dbstr.recordLen;
@@ -359,33 +353,15 @@ namespace Control.STK
             }
             field.name = CutToBytes(field.name.Trim(), DBGlobal.FIELD_NAME_LEN);
 
-            switch (field.type)
+            if (field.type != DBGlobal.DBTable.COLUMN_TYPE.COL_TYPE_CHAR)
             {
-                case DBGlobal.DBTable.COLUMN_TYPE.COL_TYPE_DATE:
-                    field.width = 8;
-                    field.decimals = 0;
-                    break;
-                case DBGlobal.DBTable.COLUMN_TYPE.COL_TYPE_LOGICAL:
-                    field.width = 1;
-                    field.decimals = 0;
-                    break;
-                case DBGlobal.DBTable.COLUMN_TYPE.COL_TYPE_NUMERIC:
-                case DBGlobal.DBTable.COLUMN_TYPE.COL_TYPE_FLOAT:
-                    if (field.width < 1 || field.width > 20)
-                    {
-                        throw new ArgumentException("DBF numeric field " + field.name + " needs a width of 1-20");
-                    }
-                    break;
-                case DBGlobal.DBTable.COLUMN_TYPE.COL_TYPE_CHAR:
-                    if (field.width < 1 || field.width > DBGlobal.MAX_CHAR_WIDTH)
-                    {
-                        throw new ArgumentException("DBF character field " + field.name + " needs a width of 1-" + DBGlobal.MAX_CHAR_WIDTH);
-                    }
-                    field.decimals = 0;
-                    break;
-                default:
-                    throw new ArgumentException("DBF field type not supported for writing: " + field.type);
+                throw new ArgumentException("DBF field type not supported for writing: " + field.type);
             }
+            if (field.width < 1 || field.width > DBGlobal.MAX_CHAR_WIDTH)
+            {
+                throw new ArgumentException("DBF character field " + field.name + " needs a width of 1-" + DBGlobal.MAX_CHAR_WIDTH);
+            }
+            field.decimals = 0;
         }
 
         /// <summary>
@@ -394,19 +370,6 @@ namespace Control.STK
         private byte[] FieldBytes(DBGlobal.DBColumn field)
         {
             string value = field.value ?? string.Empty;
-            switch (field.type)
-            {
-                case DBGlobal.DBTable.COLUMN_TYPE.COL_TYPE_DATE:
-                    value = DateText(value.Trim());
-                    break;
-                case DBGlobal.DBTable.COLUMN_TYPE.COL_TYPE_LOGICAL:
-                    value = LogicalText(value.Trim());
-                    break;
-                case DBGlobal.DBTable.COLUMN_TYPE.COL_TYPE_NUMERIC:
-                case DBGlobal.DBTable.COLUMN_TYPE.COL_TYPE_FLOAT:
-                    value = NumberText(value.Trim(), field.width, field.decimals);
-                    break;
-            }
             byte[] bytes = encoding.GetBytes(value);
             if (bytes.Length <= field.width)
             {
@@ -435,70 +398,6 @@ namespace Control.STK
                 length--;
             }
             return text.Substring(0, length);
-        }
-
-        private static bool IsRightAligned(DBGlobal.DBTable.COLUMN_TYPE type)
-        {
-            return type == DBGlobal.DBTable.COLUMN_TYPE.COL_TYPE_NUMERIC || type == DBGlobal.DBTable.COLUMN_TYPE.COL_TYPE_FLOAT;
-        }
-
-        private static string DateText(string value)
-        {
-            if (value.Length == 0)
-            {
-                return string.Empty;
-            }
-            DateTime date;
-            if (value.Length == 8 && DateTime.TryParseExact(value, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
-            {
-                return value;
-            }
-            if (DateTime.TryParse(value, CultureInfo.CurrentCulture, DateTimeStyles.None, out date)
-                || DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
-            {
-                return date.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
-            }
-            return string.Empty;
-        }
-
-        private static string LogicalText(string value)
-        {
-            if (value.Length == 0)
-            {
-                return "?";
-            }
-            switch (char.ToUpperInvariant(value[0]))
-            {
-                case 'T':
-                case 'Y':
-                case '1':
-                    return "T";
-                case 'F':
-                case 'N':
-                case '0':
-                    return "F";
-                default:
-                    return "?";
-            }
-        }
-
-        /// <summary>
-        /// A number with the field's decimal places when it parses (invariant, then current
-        /// culture); other text is kept as given.
-        /// </summary>
-        private static string NumberText(string value, int width, int decimals)
-        {
-            decimal number;
-            if (decimal.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number)
-                || decimal.TryParse(value, NumberStyles.Float, CultureInfo.CurrentCulture, out number))
-            {
-                string text = number.ToString("F" + decimals.ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
-                if (text.Length <= width)
-                {
-                    return text;
-                }
-            }
-            return value;
         }
 
         private static void WriteTableHeader(byte[] header, DBGlobal.DBTable table)

@@ -47,15 +47,7 @@ namespace DBAccess.EAI
         /// </summary>
         private static string GetLogFileName(string configTypeName)
         {
-            string name = string.IsNullOrEmpty(configTypeName) ? "" : configTypeName.Trim();
-            // Characters that cannot appear in a file name are replaced so a caller's value can
-            // never point the log outside the log folder.
-            foreach (char c in Path.GetInvalidFileNameChars())
-            {
-                name = name.Replace(c, '_');
-            }
-            name = name.Replace('\\', '_').Replace('/', '_');
-            return Path.Combine(Path.Combine(ClsGlobal.xmlConfigPath, LogFolderName), name + "Error.log");
+            return Path.Combine(Path.Combine(ClsGlobal.xmlConfigPath, LogFolderName), configTypeName + "Error.log");
         }
 
         /// <summary>

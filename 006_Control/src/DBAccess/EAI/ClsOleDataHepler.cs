@@ -33,7 +33,6 @@ namespace DBAccess.EAI
         private static readonly object objLock = new object();
         private static SqliteConnection objConnection;
         private static bool isTransaction;
-        private static bool isExitHandlerAdded;
         private static readonly Regex regIsNull = new Regex(@"\bisnull\s*\(", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
         private static readonly Regex regWhiteSpace = new Regex(@"\s");
         private static readonly object[] NOVALUES = new object[0];
@@ -293,35 +292,14 @@ namespace DBAccess.EAI
 
             SqliteConnectionStringBuilder builder = new SqliteConnectionStringBuilder();
             builder.DataSource = dbFile;
-            // WAL 日志模式（导入时逐行插入，提交快）。Mono.Data.Sqlite 打开连接时按连接串设置日志模式
-            // （缺省为 Delete），所以写在连接串里；另一条连接以缺省值打开同一文件时，会因要切换日志模式而被锁住。
-            SqliteConnection connection = new SqliteConnection(builder.ConnectionString + ";Journal Mode=WAL");
+            SqliteConnection connection = new SqliteConnection(builder.ConnectionString);
             connection.Open();
-            try
+            ExecuteText(connection, "PRAGMA busy_timeout=5000");
+            if (isNew)
             {
-                ExecuteText(connection, "PRAGMA busy_timeout=5000");
-                ExecuteText(connection, "PRAGMA synchronous=NORMAL");
-                if (isNew)
-                {
-                    CreateDatabase(connection);
-                }
-            }
-            catch (Exception)
-            {
-                connection.Dispose();
-                if (isNew)
-                {
-                    DeleteDatabaseFile(dbFile);
-                }
-                throw;
+                CreateDatabase(connection);
             }
             objConnection = connection;
-            if (!isExitHandlerAdded)
-            {
-                // 退出时关闭连接，WAL 中的数据写回数据库文件。
-                AppDomain.CurrentDomain.ProcessExit += CloseOnExit;
-                isExitHandlerAdded = true;
-            }
             return objConnection;
         }
 
@@ -345,37 +323,6 @@ namespace DBAccess.EAI
                     command.ExecuteNonQuery();
                 }
                 transaction.Commit();
-            }
-        }
-
-        private static void DeleteDatabaseFile(string dbFile)
-        {
-            foreach (string file in new string[] { dbFile, dbFile + "-wal", dbFile + "-shm", dbFile + "-journal" })
-            {
-                try
-                {
-                    if (File.Exists(file))
-                    {
-                        File.Delete(file);
-                    }
-                }
-                catch (Exception ex)
-                {
-                    ClsFormInfo.LogError(ex);
-                }
-            }
-        }
-
-        private static void CloseOnExit(object sender, EventArgs e)
-        {
-            lock (objLock)
-            {
-                if (objConnection != null)
-                {
-                    objConnection.Dispose();
-                    objConnection = null;
-                    isTransaction = false;
-                }
             }
         }
 
