@@ -247,6 +247,10 @@ namespace Boundary.STK
 
         private void btnSetDBString_Click(object sender, EventArgs e)
         {
+            if (this.cmbdefaultUsedSoftware.SelectedIndex == -1)
+            {
+                this.cmbdefaultUsedSoftware.SelectedIndex = 0;
+            }
             String strServerFlag = this.cmbdefaultUsedSoftwareFlag.Items[this.cmbdefaultUsedSoftware.SelectedIndex].ToString();
 
             String databasestr = string.Empty;
@@ -361,7 +365,13 @@ namespace Boundary.STK
         /// </summary>
         private void cmbdefaultComPort_Enter(object sender, EventArgs e)
         {
+            string strCurrentPort = this.cmbdefaultComPort.Text;
             this.FillComPort();
+            int portIndex = this.cmbdefaultComPort.Items.IndexOf(strCurrentPort);
+            if (portIndex >= 0)
+            {
+                this.cmbdefaultComPort.SelectedIndex = portIndex;
+            }
         }
     }
 }
