@@ -388,7 +388,10 @@ namespace Boundary.STK
         /// </summary>
         private void cmbdefaultComPort_Enter(object sender, EventArgs e)
         {
+            string current = this.cmbdefaultComPort.Text;
             FillComPort();
+            if (this.cmbdefaultComPort.SelectedIndex == -1)
+                this.cmbdefaultComPort.SelectedIndex = this.cmbdefaultComPort.Items.IndexOf(current);
         }
 
         private void cmbBarcodeSeparate_SelectedIndexChanged(object sender, EventArgs e)
