@@ -258,6 +258,8 @@ namespace Boundary.STK
         {
             // Needs a selected software whose flag has at least three characters; flags starting
             // with WEB open no database connection here.
+            if (cmbdefaultUsedSoftware.SelectedIndex < 0)
+                return;
             if (!cmbdefaultUsedSoftwareFlag.Items[cmbdefaultUsedSoftware.SelectedIndex].ToString().Substring(0, 3).Equals("WEB"))
                 DBAccess.EAI.ClsGlobal.objDataConnect = new DBAccess.EAI.ClsDataConnect(true);
         }
@@ -351,7 +353,11 @@ namespace Boundary.STK
         private void cmbdefaultComPort_Enter(object sender, EventArgs e)
         {
             // Rebuilt on focus so ports added since loading appear.
+            string currentPort = cmbdefaultComPort.Text;
             FillComPort();
+            int portIndex = cmbdefaultComPort.Items.IndexOf(currentPort);
+            if (portIndex >= 0)
+                cmbdefaultComPort.SelectedIndex = portIndex;
         }
     }
 }
