@@ -432,7 +432,10 @@ namespace Boundary.STK
         //获取端口
         private void cmbdefaultComPort_Enter(object sender, EventArgs e)
         {
+            string currentPort = cmbdefaultComPort.Text;
             FillComPort();
+            if (cmbdefaultComPort.Items.IndexOf(currentPort) >= 0)
+                cmbdefaultComPort.SelectedIndex = cmbdefaultComPort.Items.IndexOf(currentPort);
         }
     }
 }
