@@ -577,7 +577,11 @@ namespace Boundary.STK
                             ShowRepeatInfo((int)curSerial);
                             ShowTestInfo("发送保留数据:" + psLastSerial[PosID].returnlen + ";" + ClsBitDataControl.GetAsciiString(psLastSerial[PosID].SendData, psLastSerial[PosID].returnlen));
                         }
-                        serialPort1.Write(psLastSerial[PosID].SendData, 0, psLastSerial[PosID].returnlen);
+                        try {
+                            serialPort1.Write(psLastSerial[PosID].SendData, 0, psLastSerial[PosID].returnlen);
+                        } catch (Exception closeEx) {
+                            CloseonError(closeEx);
+                        }
                         break;
                     }
 
