@@ -156,6 +156,10 @@ namespace Boundary.STK
                                 break;
                             }
                         }
+                        if (nReturnValue < 0)
+                        {
+                            break;
+                        }
                         if (psLastSerial[nPort].SendData == null)
                         {
                             psLastSerial[nPort].SendData = new byte[128];
@@ -704,7 +708,17 @@ namespace Boundary.STK
                             ShowRepeatInfo((int)nSN);
                             ShowTestInfo("发送保留数据:" + psLastSerial[nPort].returnlen.ToString() + ";" + Control.STK.ClsBitDataControl.GetAsciiString(psLastSerial[nPort].SendData, psLastSerial[nPort].returnlen));
                         }
-                        serialPort1.Write(psLastSerial[nPort].SendData, 0, psLastSerial[nPort].returnlen);
+                        try
+                        {
+                            if (psLastSerial[nPort].SendData != null)
+                            {
+                                serialPort1.Write(psLastSerial[nPort].SendData, 0, psLastSerial[nPort].returnlen);
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            CloseonError(ex);
+                        }
                         break;
                     }
                     if (DBAccess.EAI.ClsGlobal.isDevelop)
