@@ -157,6 +157,8 @@ namespace Boundary.STK
                         ClsFormInfo.LogError(ex);
                         ClsFormInfo.LogInfo(ClsGlobal.ssFileSendDir);
 
+                        setStateMode(false);
+                        threadrunflag = false;
                         return;
                     }
                 }
@@ -179,11 +181,15 @@ namespace Boundary.STK
                     if (ntemp == 0)
                     {
                         ShowInfo(BRATENO.Properties.CommResource.rsNoData);
+                        setStateMode(false);
+                        threadrunflag = false;
                         return;
                     }
                     else
                     {
                         ShowInfo(BRATENO.Properties.Resources.rsCreateFileError);
+                        setStateMode(false);
+                        threadrunflag = false;
                         return;
                     }
                 }
@@ -210,6 +216,8 @@ namespace Boundary.STK
                     {
                         ShowInfo(BRATENO.Properties.Resources.rsErrorRespond);
                         this.Cursor = Cursors.Default;
+                        setStateMode(false);
+                        threadrunflag = false;
                         return;
                     }
                     else
@@ -824,6 +832,7 @@ namespace Boundary.STK
             {
                 ShowInfo("文件格式不符,请检查!");
                 ShowInfo(BRATENO.Properties.CommResource.rsImportFail);
+                return;
             }
             else
             {
