@@ -226,6 +226,11 @@ namespace Boundary.STK
             // The length is announced first, then the bytes follow. The stored organisation is
             // updated only after transmitting.
             int ret = clsDownLoadIntf.DownloadDATAMACHINE(flagord.Length);
+            if (ret != 0)
+            {
+                this.ShowInfo(Resources.rsErrorRespond);
+                return;
+            }
             Application.DoEvents();
             Thread.Sleep(500);
             clsDownLoadIntf.TransmitToDevice(flagord, flagord.Length);
