@@ -1745,6 +1745,7 @@ namespace Control.STK
                     // 0x80 flags an item record. The goods-ID length is XORed into the low bits of
                     // the same byte, so the length plus one has to stay below 128 to leave the
                     // flag intact.
+                    stockqty = 0.0;
                     nIndex = 1;
                     nIndex *= 0x80;
                     if (dr["famount"] != null && dr["famount"].ToString().Length > 0)
@@ -2042,6 +2043,16 @@ namespace Control.STK
                         // 96 zero bytes, the record at offset 4096, and nNum 120.
                         if (nNum + nItemType > 4096)
                         {
+                            if (nbarLen == ncurPos)
+                            {
+                                nbarLen = (nMaxPos + 1) * 4096;
+                                c = BitConverter.GetBytes(Convert.ToInt32(nbarLen));
+                                packdata[8] = c[3];
+                                packdata[9] = c[2];
+                                packdata[10] = c[1];
+                                packdata[11] = c[0];
+                            }
+
                             for (int i = 0; i < 4096 - nNum; i++)
                             {
                                 fs.WriteByte((byte)0);
@@ -2446,6 +2457,7 @@ namespace Control.STK
                         }
                     }
 
+                    stockqty = 0.0;
                     nIndex = 1;
                     nIndex *= 0x80;
                     if (dr["famount"] != null && dr["famount"].ToString().Length > 0)
@@ -2841,6 +2853,16 @@ namespace Control.STK
                                 // 16 zero bytes and then starts the next block.
                                 if (nextnewPos + nIndex > 4096)
                                 {
+                                    if (nbarLen == ncurPos)
+                                    {
+                                        nbarLen = (nMaxPos + 1) * 4096;
+                                        c = BitConverter.GetBytes(Convert.ToInt32(nbarLen));
+                                        packdata[6] = c[3];
+                                        packdata[7] = c[2];
+                                        packdata[8] = c[1];
+                                        packdata[9] = c[0];
+                                    }
+
                                     for (int j = 0; j < 4096 - nextnewPos; j++)
                                     {
                                         lotfs.WriteByte((byte)0);
