@@ -70,6 +70,10 @@ namespace Control.STK
                     // sum therefore covers data[2] through data[len-1], and the buffer must hold
                     // at least len+2 bytes.
                     len = data[offset + 1];
+                    if (len + 2 > nBytesCount)
+                    {
+                        return 245; /* Request to verify data again: Incorrect data received. */
+                    }
                     checksum = data[len];       //校验值第一字节是校验和的高8位
                     flag = data[len + 1];
                     for (int i = offset; i < len; i++)
