@@ -73,7 +73,7 @@ namespace Control.STK
               
 
             
-                DataTable dtData = ClsNPOIControl.ExcelToDataTable(filename, strSheet, true);
+                DataTable dtData = ClsNPOIControl.ExcelToDataTable(filename, strSheet, hastitle);
                 int icloumns = dtData.Columns.Count;
                 string strSql = string.Empty;
                 string strvalue = string.Empty;
@@ -296,7 +296,7 @@ namespace Control.STK
                     iloop ++;
                 }
                 
-                FileStream file = System.IO.File.OpenWrite(filename);
+                FileStream file = System.IO.File.Create(filename);
                 book.Write(file);
                 file.Close();
             }
