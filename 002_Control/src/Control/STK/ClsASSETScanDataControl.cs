@@ -273,6 +273,9 @@ namespace Control.STK
                         cBatch = string.Empty;
                         remark = string.Empty;
                         cExpireDate = string.Empty;
+                        finPrice = 0;
+                        foutPirce1 = 0;
+                        foutPrice2 = 0;
                     }
                    
                         UpdateNullScanInfoAsset(id, goodsname, spec, unit, stockqty,stock, corigin,
@@ -324,12 +327,12 @@ namespace Control.STK
             string strSql = " select ID AS FID, nOrginType AS OrginType, nType AS Type, cSelfID AS SelfID, "
             + "cBarcode AS Barcode, cComradeName AS batch,nAmount AS Amount, nPrice AS Price, dtReceive AS Receive, cOPTime AS OPTime,"
             + " cProductDate AS ProductDate, cExpireDate AS ExpireDate, cMachineNo AS MachineNo, cStock AS Stock, cgoodsname AS goodsname,"
-            + " cspec AS spec, cunits AS units,cComrade as vender,cComradeName as Address,cBatch as flagname  from ScanInfo  " 
+            + " cspec AS spec, cunits AS units,cComrade as vender,cComradeName as Address,cBatch as flagname,cOperator as Operator  from ScanInfo  " 
             + "where 1=1  " + strSql1
             + " UNION select 0 AS FID, -1 AS OrginType, '' AS Type,  cgoodsID AS SelfID, "
             + "cBarcode AS Barcode, corigin AS batch,0 AS Amount, foutprice_2 AS Price, '' AS Receive, '' AS OPTime,"
             + " cProductDate AS ProductDate, cExpireDate AS ExpireDate, '' AS MachineNo, cStock AS Stock, cgoodsname AS goodsname,"
-            + " cspec AS spec, cunits AS units,cvender as vender,cBatch as Address,cBatch as flagname   from goods  g "
+            + " cspec AS spec, cunits AS units,cvender as vender,cBatch as Address,cBatch as flagname,'' as Operator   from goods  g "
             + "where 1=1   " + strSql1 + " and g.cbarcode not in (select cbarcode from ScanInfo ) ";
             strSql = "select * from (" + strSql + ") aa where 1=1  ";
             if (strBarcode.Length > 0 && !strBarcode.Equals("*"))
@@ -570,6 +573,14 @@ namespace Control.STK
             if (!strTo.Equals("*"))
             {
                 strSql = strSql + " and cOPtime<=" + ClsCommon.GetSqlString(strTo + " 23:59:59");
+            }
+            if (!strBuyFrom.Equals("*"))
+            {
+                strSql = strSql + " and cunits>=" + ClsCommon.GetSqlString(strBuyFrom);
+            }
+            if (!strBuyTo.Equals("*"))
+            {
+                strSql = strSql + " and cunits<=" + ClsCommon.GetSqlString(strBuyTo);
             }
             if (!strUseFrom.Equals("*"))
             {
