@@ -29,8 +29,8 @@ public class ClsBaiDuFileOPControl : ClsDataControl
     {
         //Excel导入操作控制类
         int iImportAmount = 0, iCountRecords = 1;
-        // The title row only shifts the counter that paces the message pumping below. The
-        // worksheet is read the same way either way.
+        // The title row shifts the counter that paces the message pumping below. The first
+        // worksheet row is read as column headers only when hastitle is true.
         if (hastitle)
         {
             iCountRecords++;
@@ -61,7 +61,7 @@ public class ClsBaiDuFileOPControl : ClsDataControl
                     return false;
                 }
             }
-            DataTable dtt = ClsNPOIControl.ExcelToDataTable(filename, selectsheet, true);
+            DataTable dtt = ClsNPOIControl.ExcelToDataTable(filename, selectsheet, hastitle);
 
             int iTotalColumn = dtt.Columns.Count;
             string strSQL = string.Empty;
