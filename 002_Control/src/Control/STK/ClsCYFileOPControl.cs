@@ -47,26 +47,30 @@ namespace Control.STK
           
 						// Type 3 has no case, so its rows produce no file but are still flagged
 						// below and deleted on the next run.
+						bool ok = true;
 						switch(i)
 						{
 							case  0:
 								//入货
-								this.ExportText("in.txt",dt,isBill); //进货
+								ok = this.ExportText("in.txt",dt,isBill); //进货
 								break;
 							case 1:
 								//出货
-								this.ExportText("out.txt",dt,isBill); //出货
+								ok = this.ExportText("out.txt",dt,isBill); //出货
 								break;
 							case 2:
 								//盘点
-								this.ExportText("check.txt"  ,dt,isBill); //盘点
+								ok = this.ExportText("check.txt"  ,dt,isBill); //盘点
 								break;
 							case 4:
 								//退库
-								this.ExportText("supply.txt"  ,dt,isBill); //退库
+								ok = this.ExportText("supply.txt"  ,dt,isBill); //退库
 								break;
 						}
-						this.UpdateQueryData(i);
+						if(ok)
+						{
+							this.UpdateQueryData(i);
+						}
 					}
  				}
 
@@ -86,26 +90,30 @@ namespace Control.STK
 					if(dt!=null && dt.Rows.Count!=0)	
 					{
           
+						bool ok = true;
 						switch(i)
 						{
 							case  0:
 								//入货
-								this.ExportText2("in.txt",dt,isBill); //进货
+								ok = this.ExportText2("in.txt",dt,isBill); //进货
 								break;
 							case 1:
 								//出货
-								this.ExportText2("out.txt",dt,isBill); //出货
+								ok = this.ExportText2("out.txt",dt,isBill); //出货
 								break;
 							case 2:
 								//盘点
-								this.ExportText2("check.txt"  ,dt,isBill); //盘点
+								ok = this.ExportText2("check.txt"  ,dt,isBill); //盘点
 								break;
 							case 4:
 								//退库
-								this.ExportText2("supply.txt"  ,dt,isBill); //退库
+								ok = this.ExportText2("supply.txt"  ,dt,isBill); //退库
 								break;
 						} 
-						this.UpdateQueryData(i);
+						if(ok)
+						{
+							this.UpdateQueryData(i);
+						}
 					}
  
 				}
@@ -124,26 +132,30 @@ namespace Control.STK
 					if(dt!=null && dt.Rows.Count!=0)	
 					{
           
+						bool ok = true;
 						switch(i)
 						{
 							case  0:
 								//入货
-								this.ExportText3("in.txt",dt); //进货
+								ok = this.ExportText3("in.txt",dt); //进货
 								break;
 							case 1:
 								//出货
-								this.ExportText3("out.txt",dt); //出货
+								ok = this.ExportText3("out.txt",dt); //出货
 								break;
 							case 2:
 								//盘点
-								this.ExportText3("check.txt"  ,dt); //盘点
+								ok = this.ExportText3("check.txt"  ,dt); //盘点
 								break;
 							case 4:
 								//退库
-								this.ExportText3("supply.txt"  ,dt); //退库
+								ok = this.ExportText3("supply.txt"  ,dt); //退库
 								break;
 						} 
-						this.UpdateQueryData(i);
+						if(ok)
+						{
+							this.UpdateQueryData(i);
+						}
 					}
  				}
 
