@@ -266,7 +266,7 @@ namespace Control.STK
                 }
                 else
                 {
-                    return 0;
+                    return 2;//操作失败
                 }
             }
             
