@@ -26,7 +26,7 @@ namespace Control.STK
             deleteQueryData();  //先删除已导出过的数据
 
 			// Rows flagged 'Y' by the previous run were deleted just above. Each type is flagged
-			// right after its file is written, whatever ExportTextEX returns, and stays in
+			// right after its file is written, only when ExportTextEX succeeds, and stays in
 			// ScanInfo until the next run.
 			for(int i=0; i<5 ;i++)
 			{
@@ -39,31 +39,33 @@ namespace Control.STK
 				if(dt!=null && dt.Rows.Count!=0)	
 				{
           
+					bool bExported = false;
 					switch(i)
 					{
 						case  0:
 							//入货
-							this.ExportTextEX(i,dt); //进货
+							bExported = this.ExportTextEX(i,dt); //进货
 							break;
 						case 1:
 							//出货
-							this.ExportTextEX(i,dt); //出货
+							bExported = this.ExportTextEX(i,dt); //出货
 							break;
 						case 2:
 							//盘点
-							this.ExportTextEX(i,dt); //盘点
+							bExported = this.ExportTextEX(i,dt); //盘点
 							break;
 						case 3:
 							//调拨
-							this.ExportTextEX(i,dt); //调拨
+							bExported = this.ExportTextEX(i,dt); //调拨
 							break;
 						case 4:
 							//退库
-							this.ExportTextEX(i,dt); //退库
+							bExported = this.ExportTextEX(i,dt); //退库
 							break;
 					}
 	                //最后更新相关的内容
-					this.UpdateQueryData(i);
+					if(bExported)
+						this.UpdateQueryData(i);
 				}
  
 			}
