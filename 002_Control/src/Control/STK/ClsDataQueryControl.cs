@@ -1101,6 +1101,7 @@ namespace Control.STK
                 buffer = new byte[256];
                 inprice = 0;
                 outprice = 0;
+                stockqty = 0;
 
                 if (dr["cbarcode"] != null)
                 {
@@ -1293,7 +1294,7 @@ namespace Control.STK
                             nMid++;
                             break;
                         }
-                        if ((strhtm.Length < strIndex.Length) || (strhtm.CompareTo(strIndex) < 0))
+                        if ((strhtm.Length < strIndex.Length) || ((strhtm.Length == strIndex.Length) && (strhtm.CompareTo(strIndex) < 0)))
                         {
                             if (nHigh <= nLow)
                             {
@@ -1388,13 +1389,12 @@ namespace Control.STK
                     {
                         fsIndex.WriteByte(0);
                     }
-                    nTemp = comsize / 256;
-                    fsIndex.WriteByte((byte)nTemp);
-                    nTemp = comsize % 256;
-                    fsIndex.WriteByte((byte)nTemp);
+                    nTemp = (location + bufferlen > 4096) ? comsize + 1 : comsize;
+                    fsIndex.WriteByte((byte)(nTemp / 256));
+                    fsIndex.WriteByte((byte)(nTemp % 256));
                 }
                 // The same 4096-byte block rule as the other files. comsize counts the blocks
-                // begun and is what the index entries store.
+                // begun, and index entries store the block each record lands in.
                 if (location + bufferlen > 4096)
                 {
                     for (int i = 0; i < 4096 - location; i++)
@@ -1532,6 +1532,7 @@ namespace Control.STK
                     strExpiDate = string.Empty;
                     Array.Clear(buffer, 0, buffer.Length);
                     inprice = 0;
+                    stockqty = 0;
                     outprice = 0;
                     if (dr["cbarcode"] != null)
                     {
@@ -2275,6 +2276,7 @@ namespace Control.STK
                     strExpiDate = string.Empty;
                     strRemark = string.Empty;
                     Array.Clear(buffer, 0, buffer.Length);
+                    stockqty = 0;
                     inprice = 0;
                     outprice = 0;
 					outPrice2 = 0;
