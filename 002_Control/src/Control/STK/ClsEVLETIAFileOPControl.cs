@@ -25,26 +25,28 @@ namespace Control.STK
                 // Types with no pending rows write nothing and mark nothing.
                 if (dtdata != null && dtdata.Rows.Count > 0)
                 {
+                    bool exported = true;
                     switch (i)
                     {
                         case 0:
-                           ExportTextEX(i, dtdata);
+                           exported = ExportTextEX(i, dtdata);
                             break;
                         case 1:
-                            ExportTextEX(i, dtdata);
+                            exported = ExportTextEX(i, dtdata);
                             break;
                         case 2:
-                            ExportTextEX(i, dtdata);
+                            exported = ExportTextEX(i, dtdata);
                             break;
                         case 3:
-                            ExportTextEX(i, dtdata);
+                            exported = ExportTextEX(i, dtdata);
                             break;
                         case 4:
-                            ExportTextEX(i, dtdata);
+                            exported = ExportTextEX(i, dtdata);
                             break;
                     }
 
-                    UpdateQueryData(i);
+                    if (exported)
+                        UpdateQueryData(i);
 
                 }
             }
@@ -84,7 +86,7 @@ namespace Control.STK
         /// <summary>
         /// struseflag "*" turns off the flag filter, and a negative orginType turns off the type
         /// filter. The grouped form orders by cBill first, so each bill's rows are contiguous. The
-        /// per-scan form is ordered by ID.
+        /// per-scan form is ordered by cBill, then ID.
         /// </summary>
         public DataTable GetQueryData(int statisticType, int orginType, string struseflag, string filename)
         {
@@ -101,7 +103,7 @@ namespace Control.STK
             if (statisticType == 1)
             {
                 sqlCommand = @" select ID as  FID,nOrginType as OrginType,nType as Type,nSubType as  SubType,cSelfID as SelfID,cBarcode as Barcode,cbatch as batch,cScanner as Scanner,nAmount as Amount,nPrice as Price,dtReceive as Receive,cOPTime as OPTime,nChannel as Channel,nPort as Port, cBill as  Bill,cProductDate as ProductDate,cExpireDate as ExpireDate,cMachineNo as MachineNo,cComrade as Comrade,cOperator as Operator,cStock as Stock,cRemark1 as Remark1,cRemark2 as Remark2,cRemark3 as Remark3,cQbarcode as Qbarcode,cgoodsname as goodsname,cspec as spec ,cunits as units,nSumAmount as SumAmount  from ( " + sqlCommand + ") a  ";
-                sqlCommand = sqlCommand + "  order by ID ";
+                sqlCommand = sqlCommand + "  order by cBill,ID ";
             }
             else
             {
