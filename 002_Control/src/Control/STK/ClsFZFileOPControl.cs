@@ -131,6 +131,7 @@ namespace Control.STK
                     strSerial = String.Empty;
                     strLine = String.Empty;
                     Array.Clear(buffer, 0, buffer.Length);
+                    qty = 0;
                     inprice = 0;
                     foutprice1 = 0;
 
@@ -423,6 +424,17 @@ namespace Control.STK
                         {
                             for (int i = 0; i < 4096 - nsize; i++)
                                 fs.WriteByte(0x00);
+                            // A record that starts a barcode run moves to the new block, so its
+                            // back-offset must follow it there.
+                            if (nGlong == bIndex)
+                            {
+                                nGlong = (nBlock + 1) * 4096;
+                                bData = BitConverter.GetBytes(Convert.ToInt32(nGlong));
+                                buffer[iLineLen + 1] = bData[3];
+                                buffer[iLineLen + 2] = bData[2];
+                                buffer[iLineLen + 3] = bData[1];
+                                buffer[iLineLen + 4] = bData[0];
+                            }
                             fs.Write(buffer, 0, index);
                             nsize = index;
                             nBlock++;
@@ -468,7 +480,15 @@ namespace Control.STK
             // that file, and a failure now returns -2 with the goods file already written.
             if(CreateIndexFile)
             {
-                fsIndex = new FileStream(filePathNameIndex, FileMode.Create, FileAccess.ReadWrite);
+                try
+                {
+                    fsIndex = new FileStream(filePathNameIndex, FileMode.Create, FileAccess.ReadWrite);
+                }
+                catch (Exception ex)
+                {
+                    ClsGlobal.objErrorControl.WriteErrorLog("EU0001071", "Ð´ÎÄ¼þ³ö´í£¡", ex.Message, ClsGlobal.ConfigTypeName);
+                    return -2;
+                }
                 // Sorting brings every entry for one goods number together, so each number becomes
                 // a single index record.
                 listGoodIndex.Sort(0,listGoodIndex.Count, new InexComparer());
