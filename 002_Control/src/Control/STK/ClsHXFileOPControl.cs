@@ -26,39 +26,42 @@ namespace Control.STK
                     // processed for that type.
                     continue;
                 }
+                bool bOK = true;
                 switch (i)
                 {
                     case 1:
-                        ExportDBFZpF("zpf.dbf", dt);
+                        bOK = ExportDBFZpF("zpf.dbf", dt);
                         break;
                     case 2:
-                        ExportDBFPDDATA("pddata.dbf", dt);
+                        bOK = ExportDBFPDDATA("pddata.dbf", dt);
                         break;
                     case 3:
-                        ExportDBFpf("pfsalef.dbf", dt);
+                        bOK = ExportDBFpf("pfsalef.dbf", dt);
                         break;
                     case 4:
-                        ExportDBFpf("pfreturn.dbf", dt);
+                        bOK = ExportDBFpf("pfreturn.dbf", dt);
                         break;
                     case 5:
-                        ExportDBFASKF("askf.dbf", dt);
+                        bOK = ExportDBFASKF("askf.dbf", dt);
                         break;
                     case 6:
-                        ExportDBFAcceptF("acceptf.DBF", dt);
+                        bOK = ExportDBFAcceptF("acceptf.DBF", dt);
                         break;
                     case 7:
-                        ExportDBFpf("returnf.dbf", dt);
+                        bOK = ExportDBFpf("returnf.dbf", dt);
                         break;
                     case 8:
-                        ExportTXTPD("pandian.txt", dt);
+                        bOK = ExportTXTPD("pandian.txt", dt);
                         break;
                     case 0:
                         break;
 
                 }
-                // The export methods' return values are not checked here. The update runs after
-                // every non-empty query.
-                UpdateQueryData(i);
+                // The update runs only when the export succeeded.
+                if (bOK)
+                {
+                    UpdateQueryData(i);
+                }
                 
             }
             return true;
@@ -115,9 +118,8 @@ namespace Control.STK
             return ClsGlobal.objTempDataConnect.DataQuery(strSql);
         }
         /// <summary>
-        /// Marks every unprocessed scan of the origin type as processed. For types 2 and 8 this
-        /// covers every origin-type-2 row, whatever cBill holds. It also covers any row added since
-        /// the query ran.
+        /// Marks every unprocessed scan of the origin type as processed. Types 2 and 8 use the
+        /// same cBill split as the query. It also covers any row added since the query ran.
         /// </summary>
         public bool UpdateQueryData(int orginType)
         {
@@ -129,10 +131,12 @@ namespace Control.STK
             else if (orginType == 8)
             {
                 strSql += " and nOrginType = 2";
+                strSql += " and cBill = ' '";
             }
             else
             {
                 strSql += " and nOrginType = 2";
+                strSql += " and cBill not in (' ') ";
             }
             ClsGlobal.objTempDataConnect.DataExecute(strSql);
             return true;
