@@ -26,34 +26,35 @@ namespace Control.STK
                 // statisticType 2 picks the grouped query, so every file line is a total over
                 // identical scans rather than a single scan.
                 DataTable dataQueryTable = GetQueryData(2, i, "N");
+                bool bExported = true;
                 // An empty type gets no file write and no marking. A file left from an earlier run
                 // is kept as it was.
                 if (dataQueryTable == null || dataQueryTable.Rows.Count == 0) continue;
                 switch (i)
                 {
                     case 1:
-                        ExportTXTZpF("zpf.txt", dataQueryTable);
+                        bExported = ExportTXTZpF("zpf.txt", dataQueryTable);
                         break;
                     case 2:
-                        ExportTXTPDDATA("pddata.txt", dataQueryTable);
+                        bExported = ExportTXTPDDATA("pddata.txt", dataQueryTable);
                         break;
                     case 3:
-                        ExportTXTpf("pfsalef.txt", dataQueryTable);
+                        bExported = ExportTXTpf("pfsalef.txt", dataQueryTable);
                         break;
                     case 4:
-                        ExportTXTpf("pfreturn.txt", dataQueryTable);
+                        bExported = ExportTXTpf("pfreturn.txt", dataQueryTable);
                         break;
                     case 5:
-                        ExportTXTASKF("askf.txt", dataQueryTable);
+                        bExported = ExportTXTASKF("askf.txt", dataQueryTable);
                         break;
                     case 6:
-                        ExportTXTAcceptF("acceptf.txt", dataQueryTable);
+                        bExported = ExportTXTAcceptF("acceptf.txt", dataQueryTable);
                         break;
                     case 7:
-                        ExportTXTpf("returnf.txt", dataQueryTable);
+                        bExported = ExportTXTpf("returnf.txt", dataQueryTable);
                         break;
                     case 8:
-                        ExportTXTPD("pandian.txt", dataQueryTable);
+                        bExported = ExportTXTPD("pandian.txt", dataQueryTable);
                         break;
                     case 0:
                         break;
@@ -61,6 +62,7 @@ namespace Control.STK
                 // Marking follows the write, so records that arrive between the query and this
                 // update are flagged without being exported. Any type other than 2 or 8 marks only
                 // its own nOrginType.
+                if (!bExported) continue;
                 UpdateQueryData(i);
             }
             return true;
@@ -125,10 +127,12 @@ namespace Control.STK
             else if (orginType == 8)
             {
                 strSQL += " and nOrginType = 2";//仅出库
+                strSQL += " and cBill = ' '";
             }
             else
             {
                 strSQL += " and nOrginType = 2";//出库
+                strSQL += " and cBill not in (' ') ";//本次出库
             }
             DBAccess.EAI.ClsGlobal.objTempDataConnect.DataExecute(strSQL);
             return true;
