@@ -31,39 +31,42 @@ namespace Control.STK
                 {
                     continue;
                 }
+                Boolean bExported = false;
                 switch (i)
                 {
                     case 1:
-                        ExportDBFZpF("zpf.dbf", dtData);
+                        bExported = ExportDBFZpF("zpf.dbf", dtData);
                         break;
                     case 2:
-                        ExportTXTPDDATA("pddata.txt", dtData);
+                        bExported = ExportTXTPDDATA("pddata.txt", dtData);
                         break;
                     case 3:
-                        ExportDBFpf("pfsalef.dbf", dtData);
+                        bExported = ExportDBFpf("pfsalef.dbf", dtData);
                         break;
                     case 4:
-                        ExportDBFpf("pfreturn.dbf", dtData);
+                        bExported = ExportDBFpf("pfreturn.dbf", dtData);
                         break;
                     case 5:
-                        ExportDBFASKF("askf.dbf", dtData);
+                        bExported = ExportDBFASKF("askf.dbf", dtData);
                         break;
                     case 6:
-                        ExportTXTAcceptF("acceptf.txt", dtData);
+                        bExported = ExportTXTAcceptF("acceptf.txt", dtData);
                         break;
                     case 7:
-                        ExportDBFpf("returnf.dbf", dtData);
+                        bExported = ExportDBFpf("returnf.dbf", dtData);
                         break;
                     case 8:
-                        ExportTXTPD("pandian.txt", dtData);
+                        bExported = ExportTXTPD("pandian.txt", dtData);
                         break;
                     default:
                         break;
                 }
-                // Runs whatever the export method returned. For 2 the mark covers every unsent
-                // nOrginType 2 row, blank bill included, and that happens before case 8 queries
-                // them.
-                UpdateQueryData(i);
+                // Runs only when the export method succeeded. For 2 the mark covers the unsent
+                // nOrginType 2 rows whose bill is not blank, leaving the blank ones for case 8.
+                if (bExported)
+                {
+                    UpdateQueryData(i);
+                }
 
             }
 
@@ -136,8 +139,7 @@ namespace Control.STK
         {
             //更新数据标志
             string sql = "update  ScanInfo set bUseFlag='Y'  where bUseFlag='N' ";
-            // Only 'N' rows become 'Y'. The branches match GetQueryData, except that 2 and 8 both
-            // mark every nOrginType 2 row without looking at cBill.
+            // Only 'N' rows become 'Y'. The branches match GetQueryData.
             if (orginType >= 0 && orginType != 2 && orginType != 8)
             {
                 sql = sql + " and nOrginType = " + ClsCommon.GetSqlString(orginType);
@@ -146,10 +148,12 @@ namespace Control.STK
             {
                 //盘点盈亏
                 sql += " and nOrginType = 2";
+                sql += " and cBill = ' '";
             }
             else
             {
                 sql += " and nOrginType = 2";
+                sql += " and cBill not in (' ') ";
             }
 
             ClsGlobal.objTempDataConnect.DataExecute(sql);
