@@ -22,15 +22,19 @@ namespace Control.STK
                 DataTable dtdata = GetQueryData(1, i, "N", string.Empty);
                 if (dtdata != null && dtdata.Rows.Count > 0)
                 {
+                    dtdata.DefaultView.Sort = "Bill ASC, FID ASC";
+                    dtdata = dtdata.DefaultView.ToTable();
                     // Only types 1 and 2 produce files. Rows of types 0, 3 and 4 are still marked
                     // 'Y' below, so the next run purges them.
                     switch (i)
                     {
                         case 1:
-                            ExportTextEX(i, dtdata);
+                            if (!ExportTextEX(i, dtdata))
+                                continue;
                             break;
                         case 2:
-                            ExportTextEX(i, dtdata);
+                            if (!ExportTextEX(i, dtdata))
+                                continue;
                             break;
                     }
 
