@@ -1213,8 +1213,8 @@ namespace Control.STK
             nRemarkLength_offset = nIndex;
             nIndex++;
 
-            // This byte is skipped and not written, so it keeps whatever the buffer already holds
-            // at that position. The prices start after it.
+            // This byte holds the lot count. The prices start after it.
+            data[nIndex] = (byte)lotcount;
             nIndex++;
 
             temp = BitConverter.GetBytes(Convert.ToInt32(inprice * 100));
