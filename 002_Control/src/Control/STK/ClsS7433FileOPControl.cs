@@ -34,11 +34,17 @@ namespace Control.STK
 					switch (i)
 					{
 						case 1:
-							ExportTextEX(i, _OutData);
+							if (!ExportTextEX(i, _OutData))
+							{
+								continue;
+							}
 
 							break;
 						case 2:
-							ExportTextEX(i, _OutData);
+							if (!ExportTextEX(i, _OutData))
+							{
+								continue;
+							}
 							break;
 						default:
 							break;
