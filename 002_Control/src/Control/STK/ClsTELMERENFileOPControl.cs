@@ -26,9 +26,10 @@ namespace Control.STK
 
             DataTable dtResult = GetQueryData(1, "*");
 
-            ExportText("data.txt", dtResult);
-
-            UpdateQueryData();
+            if (ExportText("data.txt", dtResult))
+            {
+                UpdateQueryData();
+            }
 
             return true;
         }
