@@ -19,7 +19,10 @@ namespace Control.STK
         {
             deleteQueryData();
                 DataTable dtdata = GetQueryData(2, "N");
-                ExportText("data.txt", dtdata);
+                if (!ExportText("data.txt", dtdata))
+                {
+                    return false;
+                }
                 UpdateQueryData();
             return true;
         }
