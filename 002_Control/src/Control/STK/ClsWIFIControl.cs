@@ -118,7 +118,7 @@ namespace Control.STK
                         this.UDPSocketInfos[positionID].nSERIAL = nPackSerial;
                     }
                     {
-                        int pac = wifivalues[7];
+                        int pac = wifivalues.Length > 7 ? wifivalues[7] : 0;
                         int offset = 8;
                         ClsScanInfo itemInfo = new ClsScanInfo();
                         byte[] data;
@@ -126,6 +126,8 @@ namespace Control.STK
                         byte itemData;
                         for (int i = 0; i < pac; i++)
                         {
+                            if (offset + 8 > wifivalues.Length)
+                                break;
                             if (ClsGlobal.defaultSystemNo.Equals("9800"))
                             {
                                 datalen_so = 25;
@@ -163,6 +165,8 @@ namespace Control.STK
                                 datalen_so = 23;
                             }
 
+                            if (offset + datalen_so > wifivalues.Length)
+                                break;
                             data = new byte[datalen_so + 2];
                             Array.Copy(wifivalues, offset, data, 2, datalen_so);
                             itemInfo.nPort = "USB";
