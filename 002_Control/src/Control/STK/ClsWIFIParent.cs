@@ -207,9 +207,9 @@ namespace Control.STK
                         // When the amount is exactly 1, the last defaultNumber characters of the
                         // barcode are taken as the quantity. With defaultNumber 3, "6901234000012"
                         // becomes barcode "6901234000" and amount 12.
-                        if (Aobj.nAmount == 1.00 && ClsGlobal.defaultNumber > 0 && Aobj.cBarcode.Length>ClsGlobal.defaultNumber)
+                        if (Aobj.nAmount == 1.00 && ClsGlobal.defaultNumber > 0 && Aobj.cBarcode.Replace("\r", "").Replace("\0", "").Length>ClsGlobal.defaultNumber)
                         {
-                            string coutln=  Aobj.cBarcode.Replace("\r", "");
+                            string coutln=  Aobj.cBarcode.Replace("\r", "").Replace("\0", "");
                             string cBarcode1=coutln.Substring(0,coutln.Length-ClsGlobal.defaultNumber);
                             string cAmount = coutln.Substring(coutln.Length - ClsGlobal.defaultNumber, ClsGlobal.defaultNumber);
                             try
@@ -253,7 +253,7 @@ namespace Control.STK
                         {
                             Aobj.cBill = Aobj.cBill.Replace("\0", "");
                         }
-                        if (Aobj.cMachineNo.Length > 0)
+                        if (Aobj.cMachineNo != null && Aobj.cMachineNo.Length > 0)
                         {
                             byte[] aa = System.Text.Encoding.Default.GetBytes(Aobj.cMachineNo);
                             if (aa[0] >= 32 || aa[0] <= 127)
