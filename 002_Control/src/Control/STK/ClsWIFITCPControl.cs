@@ -170,16 +170,22 @@ namespace Control.STK
                             int nPackSerial = 0;
                             string uname = source.Substring(source.LastIndexOf(".") + 1);
 
-                            uname = uname.Substring(0, uname.IndexOf(":"));
+                            uname = uname.Substring(0, uname.IndexOf(":")).TrimEnd(']');
 
                             endippos = int.Parse(uname);
                             recvcount = 0;
                             nPackSerial = 0;
 
-                            Array.Copy(e.Buffer, 0, e.Buffer, e.BytesTransferred, e.BytesTransferred);
-                            e.SetBuffer(e.Offset, e.BytesTransferred * 2);
-
-                            int nBytesCount = e.BytesTransferred;
+                            int nBytesCount = e.Offset + e.BytesTransferred;
+                            if (nBytesCount * 2 <= e.Buffer.Length)
+                            {
+                                Array.Copy(e.Buffer, 0, e.Buffer, nBytesCount, nBytesCount);
+                                e.SetBuffer(0, nBytesCount * 2);
+                            }
+                            else
+                            {
+                                e.SetBuffer(0, nBytesCount);
+                            }
 
                             if (UDPSocketInfos[endippos].wifivalues == null
                                 || UDPSocketInfos[endippos].wifivalues.Length < nBytesCount)
@@ -204,7 +210,12 @@ namespace Control.STK
                                 {
                                      ShowThreadInfo("验证失败");
                                 }
-                                ProcessReceive(e);
+                                e.SetBuffer(0, this.bufferSize);
+                                if (!s.ReceiveAsync(e))
+                                {
+                                    this.ProcessReceive(e);
+                                }
+                                return;
                             }
                             if (ClsGlobal.isDevelop)
                             {
@@ -216,6 +227,7 @@ namespace Control.STK
                         {
                             ClsFormInfo.LogError(ex);
                             this.ShowThreadInfo("process error!");
+                            CloseClientSocket(s, e);
                             return;
                         }
                         if (!runflag)
@@ -233,6 +245,7 @@ namespace Control.STK
                     }
                     else
                     {
+                        e.SetBuffer(e.Offset + e.BytesTransferred, this.bufferSize - e.Offset - e.BytesTransferred);
                         if (!s.ReceiveAsync(e))
                         {
                             this.ProcessReceive(e);
@@ -300,17 +313,21 @@ namespace Control.STK
         {
             string outStr = "";
 
-            if (s != null && s.Connected)
+            if (s != null)
             {
                 // 通过客户端套接字关闭socket
                 try
                 {
-                    outStr = s.RemoteEndPoint.ToString();
+                    outStr = (e.RemoteEndPoint ?? s.RemoteEndPoint).ToString();
 
-                    s.Shutdown(SocketShutdown.Both);
-                    ioContextPool.FreeContext(-1, outStr);
-
-                    Interlocked.Decrement(ref numConnectedSockets);
+                    if (s.Connected)
+                    {
+                        s.Shutdown(SocketShutdown.Both);
+                    }
+                    if (ioContextPool.FreeContext(-1, outStr))
+                    {
+                        Interlocked.Decrement(ref numConnectedSockets);
+                    }
                     outStr = string.Format("客户端 {0} 断开, 共有 {1} 个连接 。", outStr, numConnectedSockets);
                     ShowThreadInfo(outStr);
                 }
@@ -335,6 +352,15 @@ namespace Control.STK
         private void ProcessAccept(SocketAsyncEventArgs e)
         {
             Socket client = e.AcceptSocket;
+            if (e.SocketError != SocketError.Success || client == null)
+            {
+                if (client != null)
+                {
+                    client.Close();
+                }
+                StartAccept(e);
+                return;
+            }
 
             string remoteEP = string.Empty;
             string outStr = string.Empty;
@@ -365,6 +391,8 @@ namespace Control.STK
                         if (!isConnection)
                         {
                             sendArgs.UserToken = client;
+                            sendArgs.RemoteEndPoint = client.RemoteEndPoint;
+                            sendArgs.SetBuffer(0, this.bufferSize);
                             Interlocked.Increment(ref numConnectedSockets);
                             if (!client.ReceiveAsync(sendArgs))
                             {
@@ -401,18 +429,17 @@ namespace Control.STK
                 }
                 catch (SocketException ex)
                 {
-                    Socket s = e.UserToken as Socket;
-                    outStr = string.Format("接收客户端 {0} 数据出错, 异常信息： {1} 。", s.RemoteEndPoint, ex.ToString());
+                    outStr = string.Format("接收客户端 {0} 数据出错, 异常信息： {1} 。", remoteEP, ex.ToString());
                     ShowThreadInfo(outStr);
                 }
                 catch (Exception ex)
                 {
                     this.ShowThreadInfo("异常：" + ex.ToString());
                 }
-
-                //投递下一个连接请求
-                StartAccept(e);
             }
+
+            //投递下一个连接请求
+            StartAccept(e);
         }
 
         /// <summary>
