@@ -191,6 +191,7 @@ namespace Control.STK
                     ldblPrice = 0;
                     ldblSailPrice = 0;
                     ldblSailPrice2 = 0;
+                    ldblstockqty = 0;
 
 
                     if (dr["cbarcode"] != null)
@@ -533,6 +534,15 @@ namespace Control.STK
                             {
                                 bmIndex.WriteByte(0);
                             }
+                            if (pos == pagepos)
+                            {
+                                pos = (curGoodIndex + 1) * pagesize;
+                                sendbyte = System.BitConverter.GetBytes(Convert.ToInt32(pos));
+                                buff[12] = sendbyte[3];
+                                buff[13] = sendbyte[2];
+                                buff[14] = sendbyte[1];
+                                buff[15] = sendbyte[0];
+                            }
 
                             bmIndex.Write(buff, 0, len);
 
@@ -611,6 +621,15 @@ namespace Control.STK
                                     for (int i = 0; i < pagesize - page; i++)
                                     {
                                         lotFile.WriteByte(0);
+                                    }
+                                    if (pos == pagepos)
+                                    {
+                                        pos = (curGoodIndex + 1) * pagesize;
+                                        sendbyte = System.BitConverter.GetBytes(Convert.ToInt32(pos));
+                                        buff[6] = sendbyte[3];
+                                        buff[7] = sendbyte[2];
+                                        buff[8] = sendbyte[1];
+                                        buff[9] = sendbyte[0];
                                     }
 
                                     lotFile.Write(buff, 0, len);
