@@ -244,10 +244,12 @@ namespace Control.STK
                     row.CreateCell(colindex).SetCellValue(dr["outprice"].ToString());
                     row.Cells[colindex].CellStyle = style;
                     colindex++;
+
+                    rowindex++;
                 }
 
                 // 写入到文件 
-                FileStream file = File.OpenWrite(filename);
+                FileStream file = File.Create(filename);
                 workbook.Write(file);
                 file.Close();
             }
