@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 
@@ -37,27 +38,27 @@ namespace Control.STK
                     {
                         case 0:
                             { 
-                                ExportTextEX(i,dt);
+                                if (!ExportTextEX(i,dt)) continue;
                             }
                             break;
                         case 1:
                             {
-                                ExportTextEX(i, dt); 
+                                if (!ExportTextEX(i, dt)) continue;
                             }
                             break;
                         case 2:
                             { 
-                                ExportTextEX(i,dt);
+                                if (!ExportTextEX(i,dt)) continue;
                             }
                             break;
                         case 3:
                             {
-                                ExportTextEX(i, dt);
+                                if (!ExportTextEX(i, dt)) continue;
                             }
                             break;
                         case 4:
                             {
-                                ExportTextEX(i, dt);
+                                if (!ExportTextEX(i, dt)) continue;
                             }
                             break;
                     }
@@ -180,9 +181,11 @@ namespace Control.STK
             }
             
             // YM starts as the first row's bill, so those rows go to pandian.txt. Each later bill
-            // change closes the current file and opens prefix+bill.txt, overwriting it. For
+            // change closes the current file and opens prefix+bill.txt, overwriting it the first
+            // time and appending on a return to that bill. For
             // example, type 1 with bill B7 gives THB7.txt.
             string YM = string.Empty;
+            HashSet<string> openedBills = new HashSet<string>();
             foreach (DataRow dr in dtData.Rows)
             {
                 YM = dr["Bill"].ToString();
@@ -204,7 +207,7 @@ namespace Control.STK
                         swt.Close();
 
                         YM = dr["Bill"].ToString();
-                        swt = new StreamWriter(ClsGlobal.ssFileSaveDir+"\\" + Direct + YM + ".txt", false);
+                        swt = new StreamWriter(ClsGlobal.ssFileSaveDir+"\\" + Direct + YM + ".txt", !openedBills.Add(YM));
                     }
 
                     str = dr["Batch"].ToString();
