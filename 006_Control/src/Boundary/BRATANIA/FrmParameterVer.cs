@@ -305,7 +305,7 @@ namespace Boundary.BRATANIA
             if (cmbdefaultUsedSoftware.SelectedIndex < 0)
                 return;
 
-            cmbdefaultUsedSoftwareFlag.Items[cmbdefaultUsedSoftware.SelectedIndex].ToString();
+            this.SetUseSoftwareFlag = cmbdefaultUsedSoftwareFlag.Items[cmbdefaultUsedSoftware.SelectedIndex].ToString();
         }
 
         private void btnSetup_Click(object sender, EventArgs e)
@@ -356,9 +356,12 @@ namespace Boundary.BRATANIA
 
         private void cmbdefaultComPort_Enter(object sender, EventArgs e)
         {
-            // Refilling on focus picks up ports added after Load, but it clears the current choice
-            // unless only one port exists.
+            // Refilling on focus picks up ports added after Load, and it keeps the current choice
+            // while that port is still listed.
+            string currentPort = cmbdefaultComPort.Text;
             FillComPort();
+            if (cmbdefaultComPort.Items.IndexOf(currentPort) >= 0)
+                cmbdefaultComPort.SelectedIndex = cmbdefaultComPort.Items.IndexOf(currentPort);
         }
 
         private string getconnection()
