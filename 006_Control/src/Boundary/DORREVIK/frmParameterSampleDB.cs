@@ -206,6 +206,7 @@ namespace Boundary.DORREVIK
 
         private void btnSetDBString_Click(object sender, EventArgs e)
         {
+            if (cmbdefaultUsedSoftware.SelectedIndex == -1) cmbdefaultUsedSoftware.SelectedIndex = 0;
             string usedSoftware = cmbdefaultUsedSoftwareFlag.Items[cmbdefaultUsedSoftware.SelectedIndex].ToString();
 
             String connectionstring = String.Empty;
@@ -314,7 +315,10 @@ namespace Boundary.DORREVIK
 
         private void cmbdefaultComPort_Enter(object sender, EventArgs e)
         {
+            string currentPort = cmbdefaultComPort.Text;
             FillComPort();
+            int portIndex = cmbdefaultComPort.Items.IndexOf(currentPort);
+            if (portIndex >= 0) cmbdefaultComPort.SelectedIndex = portIndex;
         }
     }
 }
