@@ -734,6 +734,7 @@ namespace Control
                     DataRow[] drs = objFileFormatControl.getFileFormat(filetype).Select("bexportFlag='Y'", "nexportIndex,nseqno");
                     string mstrData = string.Empty;
                     string mstrOneData = string.Empty;
+                    string mstrAllData = string.Empty;
                     int i = 0;
 
                     string tmpSectName = filetype + "OUT";
@@ -827,18 +828,18 @@ namespace Control
                         }
                         mstrOneData = mstrOneData + "\r\n";
                         mstrData = mstrData + mstrOneData;
-                        // Once the text passes 4096 characters it is pushed to the clipboard and
-                        // the buffer is reset. Each SetText replaces the earlier content, so after
-                        // the call the clipboard holds only the last chunk.
+                        // Once the text passes 4096 characters it is moved to the accumulated
+                        // text and the buffer is reset. The whole text is placed on the clipboard
+                        // in one call at the end.
                         if (mstrData.Length > 4096)
                         {
-                            Clipboard.SetText(mstrData, TextDataFormat.Text);
+                            mstrAllData = mstrAllData + mstrData;
                             mstrData = string.Empty;
                         }
                     }
-                    if (mstrData.Length > 0)
+                    if (mstrAllData.Length + mstrData.Length > 0)
                     {
-                        Clipboard.SetText(mstrData, TextDataFormat.Text);
+                        Clipboard.SetText(mstrAllData + mstrData, TextDataFormat.Text);
                         mstrData = string.Empty;
                     }
                 }
