@@ -137,6 +137,7 @@ namespace Control.DORREVIK
                         row.Cells[index].CellStyle = cellstyle;
                         index++;
                    
+                        iGoods++;
                         iScanInfo++;
                         rowstart++;
                     }
@@ -180,7 +181,7 @@ namespace Control.DORREVIK
 
                  
            
-                FileStream file = File.OpenWrite(filename);
+                FileStream file = File.Create(filename);
                 book.Write(file);
                 file.Close();
                 return true;
