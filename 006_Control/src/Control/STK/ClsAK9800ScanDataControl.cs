@@ -325,7 +325,7 @@ namespace Control.STK
                                     ClsCommon.GetSqlString(strBill) + "," +
                                     ClsCommon.GetSqlString(Aobj.cBill) + "," +
                                     "'1001'," + ClsCommon.GetSqlString(nowDateExp) + "," +
-                                    ClsCommon.GetSqlString(nowDate) + ", 'RO', '+', '0'," +
+                                    ClsCommon.GetSqlString(nowDate) + ", 'RO', '-', '0'," +
                                     ClsCommon.GetSqlString(Aobj.cStock) + ", 'A', '0'," +
                                     ClsCommon.GetSqlString(nowDateExp.Substring(0, 10)) + "," +
                                     ClsCommon.GetSqlString(Aobj.nPrice * Aobj.nAmount) + ")";
