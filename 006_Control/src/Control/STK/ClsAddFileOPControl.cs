@@ -230,9 +230,8 @@ namespace Control.STK
                     nColumnCount++;
                     nDataRowCount++;
                 }
-                // OpenWrite does not truncate, so a shorter workbook over a longer existing file
-                // leaves old bytes at the end; if Write throws, the stream is left open.
-                FileStream file = File.OpenWrite(filename);
+                // Create truncates any existing file; if Write throws, the stream is left open.
+                FileStream file = File.Create(filename);
 
                 workbook.Write(file);
 
@@ -318,9 +317,9 @@ namespace Control.STK
                     nColumnCount++;
                     nDataRowCount++;
                 }
-                // Same rules as ExportExcel1: no truncation, and the stream stays open if Write
+                // Same rules as ExportExcel1: the file is truncated, and the stream stays open if Write
                 // throws.
-                FileStream file = File.OpenWrite(filename);
+                FileStream file = File.Create(filename);
                 workbook.Write(file);
                 file.Close();
             }
