@@ -486,7 +486,10 @@ namespace Control.STK
                 strSQL = "Insert into Goods (" + field + ") ";
                 strSQL = strSQL + "values ( " + strValue + ")";
 
-                ClsGlobal.objTempDataConnect.DataExecute(strSQL);
+                if (ClsGlobal.objTempDataConnect.DataExecute(strSQL) < 0)
+                {
+                    return 2;
+                }
 
             }
             catch (Exception ex)
@@ -607,7 +610,10 @@ namespace Control.STK
                 strSQL = "Insert into " + filetype + " (" + field + ") ";
                 strSQL = strSQL + "values ( " + strValue + ")";
 
-                ClsGlobal.objTempDataConnect.DataExecute(strSQL);
+                if (ClsGlobal.objTempDataConnect.DataExecute(strSQL) < 0)
+                {
+                    return 2;
+                }
 
             }
             catch (Exception ex)
