@@ -362,7 +362,7 @@ namespace Control.STK
 
         public DataTable getDatasinfoData(String filetype)
         {
-            String sql = getDatasinfoSQL(filetype);
+            String sql = getDatasinfoSQL(filetype, String.Empty, String.Empty, String.Empty, String.Empty, String.Empty, String.Empty);
             if (sql.Length == 0)
             {
                 ClsGlobal.objErrorControl.WriteErrorLog("EU0005001", "getDB发生错误", "SQL 为空", ClsGlobal.ConfigTypeName);
