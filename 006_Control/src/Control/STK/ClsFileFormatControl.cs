@@ -213,18 +213,22 @@ namespace Control.STK
             ClsGlobal.objTempDataConnect.DataExecute(cmdText);
             cmdText = cmdText.Replace(FILEFORMATNAME_EN, FILEFORMATNAME_ZHCHT);
             ClsGlobal.objTempDataConnect.DataExecute(cmdText);
+            cmdText = cmdText.Replace(FILEFORMATNAME_ZHCHT, FILEFORMATNAME_ES);
+            ClsGlobal.objTempDataConnect.DataExecute(cmdText);
         }
 
         public DataTable getUsedFieldsFileFormat(string typename)
         {
             string cmdText = "select *  from FileFormat where bDataFlag='Y' and bdisplayFlag='Y' and ctype=" + ClsCommon.GetSqlString(typename) + "order by nseqno";
-            string tmpLangSetting = ClsGlobal.AppCultureInfo.Name;
+            string tmpLangSetting = ClsGlobal.AppCultureInfo.Name.ToLower();
             if (tmpLangSetting.Length != 0 && tmpLangSetting.IndexOf("zh-cn") < 0 && tmpLangSetting.IndexOf("zh-chs") < 0)
             {
                 if (tmpLangSetting.IndexOf("zh-") >= 0)
                 {
                     cmdText = cmdText.Replace(FILEFORMATNAME, FILEFORMATNAME_ZHCHT);
                 }
+                else if (tmpLangSetting.StartsWith("es"))
+                    cmdText = cmdText.Replace(FILEFORMATNAME, FILEFORMATNAME_ES);
                 else
                     cmdText = cmdText.Replace(FILEFORMATNAME, FILEFORMATNAME_EN);
             }
@@ -410,6 +414,8 @@ namespace Control.STK
             cmdText = cmdText.Replace(FILEFORMATNAME, FILEFORMATNAME_EN);
             ClsGlobal.objTempDataConnect.DataExecute(cmdText);
             cmdText = cmdText.Replace(FILEFORMATNAME_EN, FILEFORMATNAME_ZHCHT);
+            ClsGlobal.objTempDataConnect.DataExecute(cmdText);
+            cmdText = cmdText.Replace(FILEFORMATNAME_ZHCHT, FILEFORMATNAME_ES);
             ClsGlobal.objTempDataConnect.DataExecute(cmdText);
             return returnValue;
         }
@@ -1200,6 +1206,10 @@ namespace Control.STK
             {
                 gettemper = rows[1]["cCustField"].ToString();
             }
+            if (xtempf.Trim().Length == 0)
+                xtempf = "''";
+            if (gettemper.Trim().Length == 0)
+                gettemper = "''";
             if (barcode.Length > 0)
             {
                 condition = condition + " and (" + xtempf + "=" + ClsCommon.GetSqlString(barcode) + " or " + gettemper + "=" + ClsCommon.GetSqlString(barcode) + ") ";
