@@ -397,9 +397,9 @@ namespace Control.STK
                     colS++;
                     rowS++;
                 }
-                // OpenWrite does not truncate the file, so overwriting a larger existing file
-                // leaves its old trailing bytes. The stream is not closed if Write throws.
-                FileStream fs = System.IO.File.OpenWrite(filename);
+                // Create truncates any existing file before writing. The stream is not closed if
+                // Write throws.
+                FileStream fs = System.IO.File.Create(filename);
                 wb.Write(fs);   //向打开的这个xls文件中写入Excel内容
                 fs.Close();
             }
