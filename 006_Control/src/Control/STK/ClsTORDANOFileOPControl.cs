@@ -72,7 +72,7 @@ namespace Control.STK
                 }
                 // The spreadsheet's column order is fixed: 0 goods ID, 1 name, 2 spec, 3 units, 4
                 // barcode; the insert below maps them by position, not by header.
-                DataTable  myDataTable = ClsNPOIControl.ExcelToDataTable(filename, strsheetname, true);
+                DataTable  myDataTable = ClsNPOIControl.ExcelToDataTable(filename, strsheetname, hastitle);
 
                 int nColunmAmount = myDataTable.Columns.Count;
 
@@ -180,7 +180,7 @@ namespace Control.STK
 
                 // Unlike ImportExcel, this read passes 2 as an extra argument before the header
                 // flag.
-                DataTable  myDataTable = ClsNPOIControl.ExcelToDataTable(filename,strsheetname,2, true);
+                DataTable  myDataTable = ClsNPOIControl.ExcelToDataTable(filename,strsheetname,2, hastitle);
 
                 int nColunmAmount = myDataTable.Columns.Count;
 
@@ -316,9 +316,9 @@ namespace Control.STK
                     nDataRowCount++;
                 }
 
-                // OpenWrite does not truncate: writing over a longer existing file leaves its
-                // trailing bytes after the new workbook.
-                FileStream file = File.OpenWrite(filename);
+                // Create truncates any existing file, so no trailing bytes from an older, longer
+                // file remain after the new workbook.
+                FileStream file = File.Create(filename);
                     workbook.Write(file);
 
                 // If Write throws, this Close is skipped and the stream stays open until
