@@ -40,27 +40,25 @@ namespace junctionMIVORIO
 				iCharLen = BarCode.Length;
 				if(iCharLen>=2)
 				{
-					// This overload adds the character codes, not digit values, so '1' counts as
-					// 49. Barcode "...12" with machine "34" gives 49+50+51+52=202, check digit 2
-					// and dt_no "234", while the other two methods give 1+2+3+4=10, digit 0 and
-					// "034".
-					iVerifyCount+=BarCode[iCharLen- 2];
-					iVerifyCount+=BarCode[iCharLen- 1];
+					// Only digit values count, as in the other two methods, and any other
+					// character counts as 0.
+					iVerifyCount+=DigitValue(BarCode[iCharLen- 2]);
+					iVerifyCount+=DigitValue(BarCode[iCharLen- 1]);
 				}
 				else if(iCharLen==1)
 				{
-					iVerifyCount+=BarCode[iCharLen- 1];
+					iVerifyCount+=DigitValue(BarCode[iCharLen- 1]);
                 }
                 string MachineNo=row["machineNo"].ToString();                
 				iCharLen = MachineNo.Length;
 				if(iCharLen>=2)
 				{
-					iVerifyCount+=MachineNo[iCharLen- 2];
-					iVerifyCount+=MachineNo[iCharLen- 1];
+					iVerifyCount+=DigitValue(MachineNo[iCharLen- 2]);
+					iVerifyCount+=DigitValue(MachineNo[iCharLen- 1]);
 				}
 				else if(iCharLen==1)
 				{
-					iVerifyCount+=MachineNo[iCharLen- 1];
+					iVerifyCount+=DigitValue(MachineNo[iCharLen- 1]);
 				}
                 // The sum is never negative, so the check digit is always a single character 0-9
                 // and dt_no is exactly one character longer than the machine number.
@@ -233,6 +231,10 @@ namespace junctionMIVORIO
             // True is reached only after the commit. An empty table commits an empty transaction
             // and still returns true.
             return true;
+        }
+        private static int DigitValue(char c)
+        {
+            return (c >= '0' && c <= '9') ? c - '0' : 0;
         }
         #endregion
     /* 保存单条数据 

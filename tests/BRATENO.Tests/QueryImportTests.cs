@@ -1073,10 +1073,9 @@ namespace BRATENO.Tests
             {
                 WithPlugin("MIVORIO", file, plugin =>
                 {
-                    // The row overload adds the character codes of the last two barcode and
-                    // machine characters: '1'+'2'+'3'+'4' = 202, check digit 2.
+                    // Each overload adds the digits of the last two barcode and machine
+                    // characters: 1+2+3+4 = 10, check digit 0.
                     Assert.True(plugin.SaveDB(QueryRow("6906700000112")));
-                    // The scan and table overloads add the digits: 1+2+3+4 = 10, check digit 0.
                     Assert.True(plugin.insertData(ScanInfo("6906700000212", "34")));
                     DataTable table = new DataTable();
                     table.Columns.Add("Barcode");
@@ -1091,7 +1090,7 @@ namespace BRATENO.Tests
                 DataTable rows = Business(file, "select dt_no, scan_type, itemsub_no, item_qty, scan_date from ic_t_dataterminal_flow order by itemsub_no");
                 Assert.Equal(new[]
                 {
-                    "234|2|6906700000112|3|2020-09-04 10:00:00",
+                    "034|2|6906700000112|3|2020-09-04 10:00:00",
                     "034|1|6906700000212|6|2020-09-02 08:30:00",
                     "59|0|6906700000315|2|2020-09-05 11:00:00"
                 }, rows.Rows.Cast<DataRow>().Select(r => string.Join("|", r["dt_no"], r["scan_type"], r["itemsub_no"], Convert.ToDouble(r["item_qty"]), r["scan_date"])));
