@@ -1798,6 +1798,7 @@ namespace Boundary.STK
                 }
                 ShowInfo(result);
                 this.Cursor = Cursors.Default;
+                if (!flag) return;
             }
 
             if (ClsGlobal.defaultCustomer.Equals("ASSET3") || ClsGlobal.defaultCustomer.Equals("ASSET4"))
@@ -1821,6 +1822,7 @@ namespace Boundary.STK
                 }
                 ShowInfo(result);
                 this.Cursor = Cursors.Default;
+                if (!flag) return;
 
             }
             if (ClsGlobal.defaultCustomer.Equals("ASSET5"))
@@ -1844,6 +1846,7 @@ namespace Boundary.STK
                 }
                 ShowInfo(result);
                 this.Cursor = Cursors.Default;
+                if (!flag) return;
 
             }
             DownloadGoods(true,true,true);
