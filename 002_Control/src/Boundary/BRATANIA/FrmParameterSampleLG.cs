@@ -433,8 +433,10 @@ namespace Boundary.BRATANIA
         private void cmbdefaultComPort_Enter(object sender, EventArgs e)
         {        
             // The list is rebuilt each time the box gains focus so newly attached ports appear.
-            // This also drops the previous selection.
+            string currentPort = cmbdefaultComPort.Text;
             FillComPort();
+            if (cmbdefaultComPort.Items.IndexOf(currentPort) >= 0)
+                cmbdefaultComPort.SelectedIndex = cmbdefaultComPort.Items.IndexOf(currentPort);
         }
 
         protected override void Dispose(bool disposing)

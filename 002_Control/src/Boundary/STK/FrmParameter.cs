@@ -300,7 +300,10 @@ namespace Boundary.STK
         /// </summary>
         private void cmbdefaultComPort_Enter(object sender, EventArgs e)
         {
+            string currentPort = cmbdefaultComPort.Text;
             FillComPort();
+            if (cmbdefaultComPort.Items.IndexOf(currentPort) >= 0)
+                cmbdefaultComPort.SelectedIndex = cmbdefaultComPort.Items.IndexOf(currentPort);
         }
 
         private void rdnBarcodeNum_CheckedChanged(object sender, EventArgs e)

@@ -420,7 +420,10 @@ namespace Boundary.BRATANIA
 		/// </summary>
 		private void cmbdefaultComPort_Enter(object sender, EventArgs e)
 		{
+			string currentPort = cmbdefaultComPort.Text;
 			FillComPort();
+			if (cmbdefaultComPort.Items.IndexOf(currentPort) >= 0)
+				cmbdefaultComPort.SelectedIndex = cmbdefaultComPort.Items.IndexOf(currentPort);
 		}
 
 		protected override void Dispose(bool disposing)

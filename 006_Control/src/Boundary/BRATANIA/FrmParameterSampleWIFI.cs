@@ -394,7 +394,10 @@ namespace Boundary.BRATANIA
 		/// </summary>
 		void cmbdefaultComPort_Enter(object sender, EventArgs e)
 		{
+			string currentPort = cmbdefaultComPort.Text;
 			FillComPort();
+			if (cmbdefaultComPort.Items.IndexOf(currentPort) >= 0)
+				cmbdefaultComPort.SelectedIndex = cmbdefaultComPort.Items.IndexOf(currentPort);
 		}
 
 		/// <summary>
