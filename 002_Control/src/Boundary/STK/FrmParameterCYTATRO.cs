@@ -242,7 +242,8 @@ namespace Boundary.STK
 			this.cmbdefaultInterfaceType.SelectedIndex = this.cmbdefaultInterfaceType.Items.IndexOf(ClsParameterControl.defaultInterfaceType);
 			this.cmbdefaultComPort.SelectedIndex = this.cmbdefaultComPort.Items.IndexOf(ClsParameterControl.defaultComPort);
 			this.cmbdefaultSkinName.SelectedIndex = this.cmbdefaultSkinFile.Items.IndexOf(ClsParameterControl.defaultSkinName);
-			this.cmbdefaultUsedSoftware.SelectedIndex = this.cmbdefaultUsedSoftwareFlag.Items.IndexOf(ClsParameterControl.defaultUsedSoftware);
+			int usedSoftwareIndex = this.cmbdefaultUsedSoftwareFlag.Items.IndexOf(ClsParameterControl.defaultUsedSoftware);
+			this.cmbdefaultUsedSoftware.SelectedIndex = usedSoftwareIndex < cmbdefaultUsedSoftware.Items.Count ? usedSoftwareIndex : -1;
             // Setting SelectedIndex to its current value raises no event, so the button caption is
             // refreshed directly.
             this.cmbdefaultUsedSoftware_SelectedIndexChanged(null,null);

@@ -275,7 +275,8 @@ namespace Boundary.BRATANIA
 			cmbdefaultInterfaceType.SelectedIndex = cmbdefaultInterfaceType.Items.IndexOf(Control.STK.ClsParameterControl.defaultInterfaceType);
 			cmbdefaultComPort.SelectedIndex = cmbdefaultComPort.Items.IndexOf(Control.STK.ClsParameterControl.defaultComPort);
 			cmbdefaultSkinName.SelectedIndex = cmbdefaultSkinFile.Items.IndexOf(Control.STK.ClsParameterControl.defaultSkinName);
-			cmbdefaultUsedSoftware.SelectedIndex = cmbdefaultUsedSoftwareFlag.Items.IndexOf(Control.STK.ClsParameterControl.defaultUsedSoftware);
+			int usedSoftwareIndex = cmbdefaultUsedSoftwareFlag.Items.IndexOf(Control.STK.ClsParameterControl.defaultUsedSoftware);
+			cmbdefaultUsedSoftware.SelectedIndex = usedSoftwareIndex < cmbdefaultUsedSoftware.Items.Count ? usedSoftwareIndex : -1;
 
 			// This is called directly so the button caption is set even when the index did not
 			// change and the event did not fire.

@@ -255,7 +255,8 @@ namespace Boundary.BRATANIA
             this.cmbdefaultInterfaceType.SelectedIndex = this.cmbdefaultInterfaceType.Items.IndexOf(ClsParameterControl.defaultInterfaceType);
             this.cmbdefaultComPort.SelectedIndex = this.cmbdefaultComPort.Items.IndexOf(ClsParameterControl.defaultComPort);
             this.cmbdefaultSkinName.SelectedIndex = this.cmbdefaultSkinFile.Items.IndexOf(ClsParameterControl.defaultSkinName);
-            this.cmbdefaultUsedSoftware.SelectedIndex = this.cmbdefaultUsedSoftwareFlag.Items.IndexOf(ClsParameterControl.defaultUsedSoftware);
+            int usedSoftwareIndex = this.cmbdefaultUsedSoftwareFlag.Items.IndexOf(ClsParameterControl.defaultUsedSoftware);
+            this.cmbdefaultUsedSoftware.SelectedIndex = usedSoftwareIndex < cmbdefaultUsedSoftware.Items.Count ? usedSoftwareIndex : -1;
             cmbdefaultUsedSoftware_SelectedIndexChanged(null, null);
             this.ckbisInsertSoftwareDB.Checked = ClsParameterControl.isInsertSoftwareDB;
             this.ckbisLocalBackup.Checked = ClsParameterControl.isLocalBackup;
