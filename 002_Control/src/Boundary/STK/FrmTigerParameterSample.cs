@@ -286,8 +286,9 @@ namespace Boundary.STK
         /// <param name="e">事件的参数</param>
         private void btnSetDBString_Click(object sender, EventArgs e)
         {
-            // Needs a selected software whose flag has at least three characters, or the index or
-            // Substring throws.
+            // Needs a flag of at least three characters, or Substring throws.
+            if (cmbdefaultUsedSoftware.SelectedIndex < 0)
+                return;
             string DBtype = cmbdefaultUsedSoftwareFlag.Items[cmbdefaultUsedSoftware.SelectedIndex].ToString();
 
             string enString = string.Empty;

@@ -311,6 +311,8 @@ namespace Boundary.BRATANIA
 		void btnSetDBString_Click(object sender, EventArgs e)
 		{
 			// For "WEB" software no database connection object is created here.
+			if (cmbdefaultUsedSoftware.SelectedIndex < 0)
+				return;
 			if (!cmbdefaultUsedSoftwareFlag.Items[cmbdefaultUsedSoftware.SelectedIndex].ToString().Substring(0, 3).Equals("WEB"))
 			{
 				ClsGlobal.objDataConnect = new ClsDataConnect(true);
