@@ -791,9 +791,9 @@ namespace Boundary.STK
                 }
 
                 // 本盘点机默认去掉箱数
-                if (Aobj.nAmount == 1 && DBAccess.EAI.ClsGlobal.defaultNumber > 0 && Aobj.cBarcode.Length > (DBAccess.EAI.ClsGlobal.defaultNumber))
+                if (Aobj.nAmount == 1 && DBAccess.EAI.ClsGlobal.defaultNumber > 0 && Aobj.cBarcode.Replace("\r", "").Replace("\0", "").Length > (DBAccess.EAI.ClsGlobal.defaultNumber))
                 {
-                    string barcode = Aobj.cBarcode.Replace("\r", "");
+                    string barcode = Aobj.cBarcode.Replace("\r", "").Replace("\0", "");
                     string id = barcode.Substring(0, barcode.Length - DBAccess.EAI.ClsGlobal.defaultNumber);
                     string no = barcode.Substring(barcode.Length - DBAccess.EAI.ClsGlobal.defaultNumber, DBAccess.EAI.ClsGlobal.defaultNumber);
                     // A suffix that is not a number, or exceeds Int16 (above 32767), leaves the

@@ -919,9 +919,9 @@ namespace Boundary.STK
                     }
 
                     /*盘点数量*/
-                    if (Aobj.nAmount == 1.0 && ClsGlobal.defaultNumber > 0 && Aobj.cBarcode.Length > ClsGlobal.defaultNumber)
+                    if (Aobj.nAmount == 1.0 && ClsGlobal.defaultNumber > 0 && Aobj.cBarcode.Replace("\r", "").Replace("\0", "").Length > ClsGlobal.defaultNumber)
                     {
-                        string bar = Aobj.cBarcode.Replace("\r", "");
+                        string bar = Aobj.cBarcode.Replace("\r", "").Replace("\0", "");
                         string tbar = bar.Substring(0, bar.Length - ClsGlobal.defaultNumber);
                         string tqty = bar.Substring(bar.Length - ClsGlobal.defaultNumber, ClsGlobal.defaultNumber);
                         try

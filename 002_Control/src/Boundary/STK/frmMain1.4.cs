@@ -215,9 +215,9 @@ namespace Boundary.STK
                     // barcode "6901234567890" with amount 5. If the tail is not a whole number or
                     // is above 32767, short.Parse throws, the amount stays 1 and the barcode keeps
                     // its tail.
-                    if ((Aobj.nAmount == 1.0) && ((ClsGlobal.defaultNumber > 0) && (Aobj.cBarcode.Length > ClsGlobal.defaultNumber)))
+                    if ((Aobj.nAmount == 1.0) && ((ClsGlobal.defaultNumber > 0) && (Aobj.cBarcode.Replace("\r", "").Replace("\0", "").Length > ClsGlobal.defaultNumber)))
                     {
-                        string str = Aobj.cBarcode.Replace("\r", "");
+                        string str = Aobj.cBarcode.Replace("\r", "").Replace("\0", "");
                         string str3 = str.Substring(0, str.Length - ClsGlobal.defaultNumber);
                         string s3 = str.Substring(str.Length - ClsGlobal.defaultNumber, ClsGlobal.defaultNumber);
                         try

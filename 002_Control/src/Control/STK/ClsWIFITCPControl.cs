@@ -487,9 +487,9 @@ namespace Control.STK
                         }
                     }
 
-                    if (Aobj.nAmount == 1 && ClsGlobal.defaultNumber > 0 && Aobj.cBarcode.Length > ClsGlobal.defaultNumber)
+                    if (Aobj.nAmount == 1 && ClsGlobal.defaultNumber > 0 && Aobj.cBarcode.Replace("\r", "").Replace("\0", "").Length > ClsGlobal.defaultNumber)
                     {
-                        string tmpstr = Aobj.cBarcode.Replace("\r", "");
+                        string tmpstr = Aobj.cBarcode.Replace("\r", "").Replace("\0", "");
                         string tmpbarcode = tmpstr.Substring(0, tmpstr.Length - ClsGlobal.defaultNumber);
                         string tmpamount = tmpstr.Substring(tmpstr.Length - ClsGlobal.defaultNumber, ClsGlobal.defaultNumber);
                         try
