@@ -2751,6 +2751,16 @@ namespace Control.STK
                         // block boundary starts the next block after zero padding.
                         if (nextnewPos + nItemType > 4096)
                         {
+                            if (nbarLen == ncurPos)
+                            {
+                                nbarLen = (nMaxPos + 1) * 4096;
+                                c = BitConverter.GetBytes(Convert.ToInt32(nbarLen));
+                                packdata[12] = c[3];
+                                packdata[13] = c[2];
+                                packdata[14] = c[1];
+                                packdata[15] = c[0];
+                            }
+
                             for (int i = 0; i < 4096 - nextnewPos; i++)
                             {
                                 fs.WriteByte((byte)0);

@@ -1801,6 +1801,16 @@ namespace Control.STK
                         // location 120. A record longer than 4096 bytes cannot follow this rule.
                         if (location + bufferlen > 4096)
                         {
+                            if (FileIndexOld == nFlagID)
+                            {
+                                FileIndexOld = (comsize + 1) * 4096;
+                                bTemp = BitConverter.GetBytes(System.Convert.ToInt32(FileIndexOld));
+                                buffer[8] = bTemp[3];
+                                buffer[9] = bTemp[2];
+                                buffer[10] = bTemp[1];
+                                buffer[11] = bTemp[0];
+                            }
+
                             for (int i = 0; i < 4096 - location; i++)
                             {
                                 fs.WriteByte(0);
@@ -1891,6 +1901,16 @@ namespace Control.STK
                             {
                                 if (location + bufferlen > 4096)
                                 {
+                                    if (FileIndexOld == nFlagID)
+                                    {
+                                        FileIndexOld = (comsize + 1) * 4096;
+                                        bTemp = BitConverter.GetBytes(System.Convert.ToInt32(FileIndexOld));
+                                        buffer[6] = bTemp[3];
+                                        buffer[7] = bTemp[2];
+                                        buffer[8] = bTemp[1];
+                                        buffer[9] = bTemp[0];
+                                    }
+
                                     for (int k = 0; k < 4096 - location; k++)
                                     {
                                         fsLot.WriteByte(0);
@@ -2594,6 +2614,16 @@ namespace Control.STK
 						compGoodsCode = strbm;
 						if (location + bufferlen > 4096)
 						{
+							if (FileIndexOld == nFlagID)
+							{
+								FileIndexOld = (comsize + 1) * 4096;
+								bTemp = BitConverter.GetBytes(System.Convert.ToInt32(FileIndexOld));
+								buffer[8] = bTemp[3];
+								buffer[9] = bTemp[2];
+								buffer[10] = bTemp[1];
+								buffer[11] = bTemp[0];
+							}
+
 							for (int i = 0; i < 4096 - location; i++)
 							{
 								fs.WriteByte(0);
@@ -2668,6 +2698,16 @@ namespace Control.STK
                             {
                                 if (location + bufferlen > 4096)
                                 {
+                                    if (FileIndexOld == nFlagID)
+                                    {
+                                        FileIndexOld = (comsize + 1) * 4096;
+                                        bTemp = BitConverter.GetBytes(System.Convert.ToInt32(FileIndexOld));
+                                        buffer[6] = bTemp[3];
+                                        buffer[7] = bTemp[2];
+                                        buffer[8] = bTemp[1];
+                                        buffer[9] = bTemp[0];
+                                    }
+
                                     for (int k = 0; k < 4096 - location; k++)
                                     {
                                         fsLot.WriteByte(0);
