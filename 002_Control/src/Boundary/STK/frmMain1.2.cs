@@ -158,6 +158,8 @@ namespace Boundary.STK
                 ClsGlobal.objTempDataConnect.DataExecute(SQL);
                 SQL = SQL.Replace("FileFormat_en", "FileFormat_zhCHT");
                 ClsGlobal.objTempDataConnect.DataExecute(SQL);
+                SQL = SQL.Replace("FileFormat_zhCHT", "FileFormat_es");
+                ClsGlobal.objTempDataConnect.DataExecute(SQL);
 
                 // This must run after the first statement. Its catch-all keeps cCustField, so the
                 // mappings from the first statement survive. Reversing the order would wipe out
@@ -167,6 +169,8 @@ namespace Boundary.STK
                 SQL = SQL.Replace("FileFormat", "FileFormat_en");
                 ClsGlobal.objTempDataConnect.DataExecute(SQL);
                 SQL = SQL.Replace("FileFormat_en", "FileFormat_zhCHT");
+                ClsGlobal.objTempDataConnect.DataExecute(SQL);
+                SQL = SQL.Replace("FileFormat_zhCHT", "FileFormat_es");
                 ClsGlobal.objTempDataConnect.DataExecute(SQL);
             }
 
