@@ -210,7 +210,10 @@ namespace Control.STK
                         "," + ClsCommon.GetSqlString(values[2]) +
                         "," + ClsCommon.GetSqlString(temdouble) +
                         ","+ ClsCommon.GetSqlString(inputprice)+ ")";
-                ClsGlobal.objTempDataConnect.DataExecute(strSql);
+                if (ClsGlobal.objTempDataConnect.DataExecute(strSql) < 0)
+                {
+                    return 2;
+                }
             }
             catch (Exception ex_3)
             {

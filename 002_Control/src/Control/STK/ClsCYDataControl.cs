@@ -82,7 +82,10 @@ namespace Control.STK
 					ClsCommon.GetSqlString( finprice) +  
 					")";
 				//执行								
-				ClsGlobal.objTempDataConnect.DataExecute(sValues); 
+				if (ClsGlobal.objTempDataConnect.DataExecute(sValues) < 0)
+				{
+					return 2;
+				}
 			}
 			catch ( Exception ex)
 			{

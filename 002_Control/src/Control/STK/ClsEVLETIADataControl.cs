@@ -75,7 +75,10 @@ namespace Control.STK
                 strSql += "values ( " + ClsCommon.GetSqlString(values[0]) + "," + ClsCommon.GetSqlString(values[1])
                     +"," + ClsCommon.GetSqlString(values[2]) + "," + ClsCommon.GetSqlString(newprice) + ","
                     + ClsCommon.GetSqlString(outprice) + "," + ClsCommon.GetSqlString(values[5]) + "," + ClsCommon.GetSqlString(stockqty) + ")";
-                ClsGlobal.objTempDataConnect.DataExecute(strSql);
+                if (ClsGlobal.objTempDataConnect.DataExecute(strSql) < 0)
+                {
+                    return 2;
+                }
             }
             catch (Exception objError)
             {

@@ -64,7 +64,10 @@ namespace Control.STK
 								+ "," + ClsCommon.GetSqlString(values[2])
 								+ "," + ClsCommon.GetSqlString(stockqty)
 								+ "," + ClsCommon.GetSqlString(outprice) + ")";
-				ClsGlobal.objTempDataConnect.DataExecute(sqlstr);
+				if (ClsGlobal.objTempDataConnect.DataExecute(sqlstr) < 0)
+				{
+					return 2;
+				}
 			}
 			catch (Exception e)
 			{

@@ -645,7 +645,10 @@ namespace Control.STK
                 strSQL += ClsCommon.GetSqlString(Aobj.cRemark);
                 strSQL += ")";
 
-                ClsGlobal.objTempDataConnect.DataExecute(strSQL);
+                if (ClsGlobal.objTempDataConnect.DataExecute(strSQL) < 0)
+                {
+                    return 2;
+                }
 
             }
             catch (Exception ex)

@@ -781,7 +781,10 @@ namespace Control.STK
                     }
                     tableName = "Insert into " + filetype + " (" + strField + ") ";
                     tableName = tableName + "values ( " + strvalues + ")";
-                    objTempDataConnectpos.DataExecute(tableName);
+                    if (objTempDataConnectpos.DataExecute(tableName) < 0)
+                    {
+                        return 2;
+                    }
                 }
             }
             catch (Exception exp)
