@@ -253,7 +253,7 @@ namespace Control.STK
                             + " trans_no, db_no, order_status, branch_no, sale_way, approve_flag,"
                             + " pay_date, sheet_amt )"
                             + " VALUES ( " + ClsCommon.GetSqlString(strBill) + "," + ClsCommon.GetSqlString(Aobj.cBill) + ",'1001',"
-                            + ClsCommon.GetSqlString(strValidDate) + "," + ClsCommon.GetSqlString(strCurDate) + ", 'RO', '+', '0',"
+                            + ClsCommon.GetSqlString(strValidDate) + "," + ClsCommon.GetSqlString(strCurDate) + ", 'RO', '-', '0',"
                             + ClsCommon.GetSqlString(Aobj.cStock) + ", 'A', '0'," + ClsCommon.GetSqlString(strValidDate.Substring(0, 10)) + ", 0.0000 )";
                             ClsGlobal.objDataConnect.DataExecute(strTmp);
 
