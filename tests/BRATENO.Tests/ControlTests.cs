@@ -206,6 +206,11 @@ namespace BRATENO.Tests
                     Hex("D0 19 00 00 00 02 00 00 00 00 00 00 04 B0"), Encoding.ASCII.GetBytes("L1\t2024-01-01\t2025-01-01\0"),
                     Hex("D0 19 00 00 00 02 00 00 00 00 00 00 04 B0"), Encoding.ASCII.GetBytes("L2\t2024-02-01\t2025-02-01\0")),
                     File.ReadAllBytes(lotFile));
+
+                // Goods without a stock amount get stock 0, not the amount of the record before them.
+                ClsGlobal.objTempDataConnect.DataExecute("update GOODS set famount = null where cgoodsID = 'A001'");
+                new ClsDataQueryControl().getGoodsFileIndex3(true, dlf, idx, lotFile);
+                Assert.Equal(Hex("00 00 00 00"), File.ReadAllBytes(dlf).Skip(0x37 + 24).Take(4).ToArray());
             }
             finally
             {

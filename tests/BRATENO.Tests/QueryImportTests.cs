@@ -651,6 +651,12 @@ namespace BRATENO.Tests
         public void QueryScreenExportsToExcelTextXmlAndTheClipboardButNotAnEmptyResult()
         {
             Scan("6906620000010", "QE", "E1", 4, 1, "2020-04-01 10:00:00");
+            // Enough scans for a clipboard text of more than 4096 characters.
+            string[] many = Enumerable.Range(1000, 100).Select(n => "690662000" + n).ToArray();
+            foreach (string barcode in many)
+            {
+                Scan(barcode, "QE", "E1", 1, 1, "2020-04-01 10:00:00");
+            }
             string xls = TempFile("scans.xls");
             string csv = TempFile("scans.csv");
             string txt = TempFile("scans.txt");
@@ -679,6 +685,7 @@ namespace BRATENO.Tests
                             Click(query, "tsbtnExport");
                             fileType.Set("Clipboard");
                             Clipboard.Clear();
+                            Get<TextBox>(query, "txtBarcode").Text = "6906620";
                             Click(query, "tsbtnExport");
                             clipboard = Clipboard.GetText();
                             // A filter that matches nothing: the screen says so and writes nothing.
@@ -706,6 +713,7 @@ namespace BRATENO.Tests
                     doc.Load(xml);
                     Assert.Equal("4.00", doc.SelectSingleNode("/ROOT/scaninfo/Amount").InnerText);
                     Assert.Contains(",QE,6906620000010,", clipboard);
+                    Assert.All(many, barcode => Assert.Contains("," + barcode + ",", clipboard));
                 }
             }
             finally

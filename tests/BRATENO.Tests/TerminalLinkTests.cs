@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
 using Control.STK;
@@ -275,6 +277,35 @@ namespace BRATENO.Tests
                     + "where cBarcode in ('2000000000103', '2000000000110') order by cBarcode");
                 Assert.Equal(7, Convert.ToInt32(rows.Rows[0]["nChannel"]));
                 Assert.Equal(4.0, Convert.ToDouble(rows.Rows[1]["nAmount"]));
+            }
+        }
+
+        [Fact]
+        public void WifiFrameThatFailsItsCheckIsDroppedAndTheLinkStillAnswers()
+        {
+            using (MainWindow window = new MainWindow())
+            {
+                int port = WifiStandIn.FreePort();
+                ClsGlobal.COMMUType = ClsGlobal.COMMUTypeWIFI;
+                ClsGlobal.defaultSocketIP = "127.0.0.1";
+                ClsGlobal.defaultSocketPort = port;
+                window.Click("tsbtnOpen_Click");
+                using (TcpClient terminal = new TcpClient(new IPEndPoint(IPAddress.Parse("127.0.0.9"), 0)))
+                {
+                    terminal.Connect("127.0.0.1", port);
+                    NetworkStream link = terminal.GetStream();
+                    // Terminal 9's heartbeat with a wrong checksum, then with the right one.
+                    byte[] bad = { 0xFD, 0xFA, 0x09, 0x02, 0x00, 0x09, 0x60, 0x00, 0x00 };
+                    byte[] good = { 0xFD, 0xFA, 0x09, 0x03, 0x00, 0x09, 0x60, 0x00, 0x75 };
+                    link.Write(bad, 0, bad.Length);
+                    System.Threading.Thread.Sleep(300);
+                    link.Write(good, 0, good.Length);
+                    Assert.True(window.PumpUntil(() => terminal.Available >= 8, 10));
+                    byte[] reply = new byte[terminal.Available];
+                    link.Read(reply, 0, reply.Length);
+                    Assert.Equal(new byte[] { 0xFD, 0xFA, 0x09, 0x03 }, reply.Take(4).ToArray());
+                }
+                window.Click("tsbtnClose_Click");
             }
         }
 

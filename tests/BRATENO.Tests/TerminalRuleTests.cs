@@ -88,6 +88,7 @@ namespace BRATENO.Tests
                 Receive(window, UsbRecord(8, 1, time, "20000000001340012", 1));
                 Receive(window, UsbRecord(8, 2, time, "20000000001410005", 3));   // a quantity was counted: kept
                 Receive(window, UsbRecord(8, 3, time, "200000000015800X1", 1));   // no number at the end: kept
+                Receive(window, UsbRecord(8, 4, time, "20000000001720012\0\0", 1));   // NUL padding is not part of the tail
 
                 DataTable rows = Saved("2000000000%");
                 Dictionary<string, double> amounts = new Dictionary<string, double>();
@@ -98,6 +99,7 @@ namespace BRATENO.Tests
                 Assert.Equal(12.0, amounts["2000000000134"]);
                 Assert.Equal(3.0, amounts["20000000001410005"]);
                 Assert.Equal(1.0, amounts["200000000015800X1"]);
+                Assert.Equal(12.0, amounts["2000000000172"]);
                 Assert.False(amounts.ContainsKey("20000000001340012"));
             }
         }
