@@ -271,7 +271,8 @@ namespace Boundary.BRATANIA
             // selected.
             this.cmbdefaultComPort.SelectedIndex = cmbdefaultComPort.Items.IndexOf(Control.STK.ClsParameterControl.defaultComPort);
             this.cmbdefaultSkinName.SelectedIndex = cmbdefaultSkinFile.Items.IndexOf(Control.STK.ClsParameterControl.defaultSkinName);
-            this.cmbdefaultUsedSoftware.SelectedIndex = cmbdefaultUsedSoftwareFlag.Items.IndexOf(Control.STK.ClsParameterControl.defaultUsedSoftware);
+            int usedSoftwareIndex = cmbdefaultUsedSoftwareFlag.Items.IndexOf(Control.STK.ClsParameterControl.defaultUsedSoftware);
+            this.cmbdefaultUsedSoftware.SelectedIndex = usedSoftwareIndex < cmbdefaultUsedSoftware.Items.Count ? usedSoftwareIndex : -1;
             // Called directly because assigning an unchanged SelectedIndex raises no event, and
             // the button text must still match the software.
             cmbdefaultUsedSoftware_SelectedIndexChanged(null, null);
@@ -432,8 +433,10 @@ namespace Boundary.BRATANIA
         private void cmbdefaultComPort_Enter(object sender, EventArgs e)
         {        
             // The list is rebuilt each time the box gains focus so newly attached ports appear.
-            // This also drops the previous selection.
+            string currentPort = cmbdefaultComPort.Text;
             FillComPort();
+            if (cmbdefaultComPort.Items.IndexOf(currentPort) >= 0)
+                cmbdefaultComPort.SelectedIndex = cmbdefaultComPort.Items.IndexOf(currentPort);
         }
 
         protected override void Dispose(bool disposing)

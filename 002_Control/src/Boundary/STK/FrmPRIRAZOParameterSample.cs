@@ -195,7 +195,8 @@ namespace Boundary.STK
             // selection.
             cmbdefaultComPort.SelectedIndex = cmbdefaultComPort.Items.IndexOf(Control.STK.ClsParameterControl.defaultComPort);
             this.cmbdefaultSkinName.SelectedIndex = cmbdefaultSkinFile.Items.IndexOf(Control.STK.ClsParameterControl.defaultSkinName);
-            this.cmbdefaultUsedSoftware.SelectedIndex = cmbdefaultUsedSoftwareFlag.Items.IndexOf(Control.STK.ClsParameterControl.defaultUsedSoftware);
+            int usedSoftwareIndex = cmbdefaultUsedSoftwareFlag.Items.IndexOf(Control.STK.ClsParameterControl.defaultUsedSoftware);
+            this.cmbdefaultUsedSoftware.SelectedIndex = usedSoftwareIndex < cmbdefaultUsedSoftware.Items.Count ? usedSoftwareIndex : -1;
 
             // This is called directly because SelectedIndexChanged does not fire when the index is
             // unchanged. The button text still has to match the selection.
@@ -247,6 +248,10 @@ namespace Boundary.STK
 
         private void btnSetDBString_Click(object sender, EventArgs e)
         {
+            if (this.cmbdefaultUsedSoftware.SelectedIndex == -1)
+            {
+                this.cmbdefaultUsedSoftware.SelectedIndex = 0;
+            }
             String strServerFlag = this.cmbdefaultUsedSoftwareFlag.Items[this.cmbdefaultUsedSoftware.SelectedIndex].ToString();
 
             String databasestr = string.Empty;
@@ -361,7 +366,13 @@ namespace Boundary.STK
         /// </summary>
         private void cmbdefaultComPort_Enter(object sender, EventArgs e)
         {
+            string strCurrentPort = this.cmbdefaultComPort.Text;
             this.FillComPort();
+            int portIndex = this.cmbdefaultComPort.Items.IndexOf(strCurrentPort);
+            if (portIndex >= 0)
+            {
+                this.cmbdefaultComPort.SelectedIndex = portIndex;
+            }
         }
     }
 }

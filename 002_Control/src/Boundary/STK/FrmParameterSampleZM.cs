@@ -196,7 +196,8 @@ namespace Boundary.STK
 
             cmbdefaultSkinName.SelectedIndex = cmbdefaultSkinFile.Items.IndexOf(ClsParameterControl.defaultSkinName);
 
-            cmbdefaultUsedSoftware.SelectedIndex = cmbdefaultUsedSoftwareFlag.Items.IndexOf(ClsParameterControl.defaultUsedSoftware);
+            int usedSoftwareIndex = cmbdefaultUsedSoftwareFlag.Items.IndexOf(ClsParameterControl.defaultUsedSoftware);
+            cmbdefaultUsedSoftware.SelectedIndex = usedSoftwareIndex < cmbdefaultUsedSoftware.Items.Count ? usedSoftwareIndex : -1;
             // Called directly because assigning an unchanged index raises no event, and the button
             // text must still follow the selection.
             cmbdefaultUsedSoftware_SelectedIndexChanged(null, null);
@@ -258,6 +259,8 @@ namespace Boundary.STK
         {
             // Needs a selected software whose flag has at least three characters; flags starting
             // with WEB open no database connection here.
+            if (cmbdefaultUsedSoftware.SelectedIndex < 0)
+                return;
             if (!cmbdefaultUsedSoftwareFlag.Items[cmbdefaultUsedSoftware.SelectedIndex].ToString().Substring(0, 3).Equals("WEB"))
                 DBAccess.EAI.ClsGlobal.objDataConnect = new DBAccess.EAI.ClsDataConnect(true);
         }
@@ -351,7 +354,11 @@ namespace Boundary.STK
         private void cmbdefaultComPort_Enter(object sender, EventArgs e)
         {
             // Rebuilt on focus so ports added since loading appear.
+            string currentPort = cmbdefaultComPort.Text;
             FillComPort();
+            int portIndex = cmbdefaultComPort.Items.IndexOf(currentPort);
+            if (portIndex >= 0)
+                cmbdefaultComPort.SelectedIndex = portIndex;
         }
     }
 }

@@ -226,7 +226,8 @@ namespace Boundary.STK
             cmbdefaultInterfaceType.SelectedIndex = cmbdefaultInterfaceType.Items.IndexOf(ClsParameterControl.defaultInterfaceType);
             cmbdefaultComPort.SelectedIndex = cmbdefaultComPort.Items.IndexOf(ClsParameterControl.defaultComPort);
             cmbdefaultSkinName.SelectedIndex = cmbdefaultSkinFile.Items.IndexOf(ClsParameterControl.defaultSkinName);
-            cmbdefaultUsedSoftware.SelectedIndex = cmbdefaultUsedSoftwareFlag.Items.IndexOf(ClsParameterControl.defaultUsedSoftware);
+            int usedSoftwareIndex = cmbdefaultUsedSoftwareFlag.Items.IndexOf(ClsParameterControl.defaultUsedSoftware);
+            cmbdefaultUsedSoftware.SelectedIndex = usedSoftwareIndex < cmbdefaultUsedSoftware.Items.Count ? usedSoftwareIndex : -1;
             // Called directly because assigning an unchanged SelectedIndex raises no event, so the
             // button text would not be refreshed.
             cmbdefaultUsedSoftware_SelectedIndexChanged(null, null);
@@ -285,8 +286,9 @@ namespace Boundary.STK
         /// <param name="e">事件的参数</param>
         private void btnSetDBString_Click(object sender, EventArgs e)
         {
-            // Needs a selected software whose flag has at least three characters, or the index or
-            // Substring throws.
+            // Needs a flag of at least three characters, or Substring throws.
+            if (cmbdefaultUsedSoftware.SelectedIndex < 0)
+                return;
             string DBtype = cmbdefaultUsedSoftwareFlag.Items[cmbdefaultUsedSoftware.SelectedIndex].ToString();
 
             string enString = string.Empty;
@@ -432,7 +434,10 @@ namespace Boundary.STK
         //获取端口
         private void cmbdefaultComPort_Enter(object sender, EventArgs e)
         {
+            string currentPort = cmbdefaultComPort.Text;
             FillComPort();
+            if (cmbdefaultComPort.Items.IndexOf(currentPort) >= 0)
+                cmbdefaultComPort.SelectedIndex = cmbdefaultComPort.Items.IndexOf(currentPort);
         }
     }
 }

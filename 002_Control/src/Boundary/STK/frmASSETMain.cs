@@ -577,7 +577,11 @@ namespace Boundary.STK
                             ShowRepeatInfo((int)curSerial);
                             ShowTestInfo("发送保留数据:" + psLastSerial[PosID].returnlen + ";" + ClsBitDataControl.GetAsciiString(psLastSerial[PosID].SendData, psLastSerial[PosID].returnlen));
                         }
-                        serialPort1.Write(psLastSerial[PosID].SendData, 0, psLastSerial[PosID].returnlen);
+                        try {
+                            serialPort1.Write(psLastSerial[PosID].SendData, 0, psLastSerial[PosID].returnlen);
+                        } catch (Exception closeEx) {
+                            CloseonError(closeEx);
+                        }
                         break;
                     }
 
@@ -915,9 +919,9 @@ namespace Boundary.STK
                     }
 
                     /*盘点数量*/
-                    if (Aobj.nAmount == 1.0 && ClsGlobal.defaultNumber > 0 && Aobj.cBarcode.Length > ClsGlobal.defaultNumber)
+                    if (Aobj.nAmount == 1.0 && ClsGlobal.defaultNumber > 0 && Aobj.cBarcode.Replace("\r", "").Replace("\0", "").Length > ClsGlobal.defaultNumber)
                     {
-                        string bar = Aobj.cBarcode.Replace("\r", "");
+                        string bar = Aobj.cBarcode.Replace("\r", "").Replace("\0", "");
                         string tbar = bar.Substring(0, bar.Length - ClsGlobal.defaultNumber);
                         string tqty = bar.Substring(bar.Length - ClsGlobal.defaultNumber, ClsGlobal.defaultNumber);
                         try
@@ -1794,6 +1798,7 @@ namespace Boundary.STK
                 }
                 ShowInfo(result);
                 this.Cursor = Cursors.Default;
+                if (!flag) return;
             }
 
             if (ClsGlobal.defaultCustomer.Equals("ASSET3") || ClsGlobal.defaultCustomer.Equals("ASSET4"))
@@ -1817,6 +1822,7 @@ namespace Boundary.STK
                 }
                 ShowInfo(result);
                 this.Cursor = Cursors.Default;
+                if (!flag) return;
 
             }
             if (ClsGlobal.defaultCustomer.Equals("ASSET5"))
@@ -1840,6 +1846,7 @@ namespace Boundary.STK
                 }
                 ShowInfo(result);
                 this.Cursor = Cursors.Default;
+                if (!flag) return;
 
             }
             DownloadGoods(true,true,true);

@@ -1101,6 +1101,7 @@ namespace Control.STK
                 buffer = new byte[256];
                 inprice = 0;
                 outprice = 0;
+                stockqty = 0;
 
                 if (dr["cbarcode"] != null)
                 {
@@ -1293,7 +1294,7 @@ namespace Control.STK
                             nMid++;
                             break;
                         }
-                        if ((strhtm.Length < strIndex.Length) || (strhtm.CompareTo(strIndex) < 0))
+                        if ((strhtm.Length < strIndex.Length) || ((strhtm.Length == strIndex.Length) && (strhtm.CompareTo(strIndex) < 0)))
                         {
                             if (nHigh <= nLow)
                             {
@@ -1388,13 +1389,12 @@ namespace Control.STK
                     {
                         fsIndex.WriteByte(0);
                     }
-                    nTemp = comsize / 256;
-                    fsIndex.WriteByte((byte)nTemp);
-                    nTemp = comsize % 256;
-                    fsIndex.WriteByte((byte)nTemp);
+                    nTemp = (location + bufferlen > 4096) ? comsize + 1 : comsize;
+                    fsIndex.WriteByte((byte)(nTemp / 256));
+                    fsIndex.WriteByte((byte)(nTemp % 256));
                 }
                 // The same 4096-byte block rule as the other files. comsize counts the blocks
-                // begun and is what the index entries store.
+                // begun, and index entries store the block each record lands in.
                 if (location + bufferlen > 4096)
                 {
                     for (int i = 0; i < 4096 - location; i++)
@@ -1532,6 +1532,7 @@ namespace Control.STK
                     strExpiDate = string.Empty;
                     Array.Clear(buffer, 0, buffer.Length);
                     inprice = 0;
+                    stockqty = 0;
                     outprice = 0;
                     if (dr["cbarcode"] != null)
                     {
@@ -1800,6 +1801,16 @@ namespace Control.STK
                         // location 120. A record longer than 4096 bytes cannot follow this rule.
                         if (location + bufferlen > 4096)
                         {
+                            if (FileIndexOld == nFlagID)
+                            {
+                                FileIndexOld = (comsize + 1) * 4096;
+                                bTemp = BitConverter.GetBytes(System.Convert.ToInt32(FileIndexOld));
+                                buffer[8] = bTemp[3];
+                                buffer[9] = bTemp[2];
+                                buffer[10] = bTemp[1];
+                                buffer[11] = bTemp[0];
+                            }
+
                             for (int i = 0; i < 4096 - location; i++)
                             {
                                 fs.WriteByte(0);
@@ -1890,6 +1901,16 @@ namespace Control.STK
                             {
                                 if (location + bufferlen > 4096)
                                 {
+                                    if (FileIndexOld == nFlagID)
+                                    {
+                                        FileIndexOld = (comsize + 1) * 4096;
+                                        bTemp = BitConverter.GetBytes(System.Convert.ToInt32(FileIndexOld));
+                                        buffer[6] = bTemp[3];
+                                        buffer[7] = bTemp[2];
+                                        buffer[8] = bTemp[1];
+                                        buffer[9] = bTemp[0];
+                                    }
+
                                     for (int k = 0; k < 4096 - location; k++)
                                     {
                                         fsLot.WriteByte(0);
@@ -2275,6 +2296,7 @@ namespace Control.STK
                     strExpiDate = string.Empty;
                     strRemark = string.Empty;
                     Array.Clear(buffer, 0, buffer.Length);
+                    stockqty = 0;
                     inprice = 0;
                     outprice = 0;
 					outPrice2 = 0;
@@ -2592,6 +2614,16 @@ namespace Control.STK
 						compGoodsCode = strbm;
 						if (location + bufferlen > 4096)
 						{
+							if (FileIndexOld == nFlagID)
+							{
+								FileIndexOld = (comsize + 1) * 4096;
+								bTemp = BitConverter.GetBytes(System.Convert.ToInt32(FileIndexOld));
+								buffer[8] = bTemp[3];
+								buffer[9] = bTemp[2];
+								buffer[10] = bTemp[1];
+								buffer[11] = bTemp[0];
+							}
+
 							for (int i = 0; i < 4096 - location; i++)
 							{
 								fs.WriteByte(0);
@@ -2666,6 +2698,16 @@ namespace Control.STK
                             {
                                 if (location + bufferlen > 4096)
                                 {
+                                    if (FileIndexOld == nFlagID)
+                                    {
+                                        FileIndexOld = (comsize + 1) * 4096;
+                                        bTemp = BitConverter.GetBytes(System.Convert.ToInt32(FileIndexOld));
+                                        buffer[6] = bTemp[3];
+                                        buffer[7] = bTemp[2];
+                                        buffer[8] = bTemp[1];
+                                        buffer[9] = bTemp[0];
+                                    }
+
                                     for (int k = 0; k < 4096 - location; k++)
                                     {
                                         fsLot.WriteByte(0);

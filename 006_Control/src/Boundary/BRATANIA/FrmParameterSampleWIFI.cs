@@ -261,7 +261,8 @@ namespace Boundary.BRATANIA
 			// gives -1 and leaves nothing selected.
 			cmbdefaultSkinName.SelectedIndex = cmbdefaultSkinFile.Items.IndexOf(ClsParameterControl.defaultSkinName);
 
-			cmbdefaultUsedSoftware.SelectedIndex = cmbdefaultUsedSoftwareFlag.Items.IndexOf(ClsParameterControl.defaultUsedSoftware);
+			int usedSoftwareIndex = cmbdefaultUsedSoftwareFlag.Items.IndexOf(ClsParameterControl.defaultUsedSoftware);
+			cmbdefaultUsedSoftware.SelectedIndex = usedSoftwareIndex < cmbdefaultUsedSoftware.Items.Count ? usedSoftwareIndex : -1;
 
 			// Called directly because setting SelectedIndex to the value it already has raises no
 			// event, and the button caption would stay stale.
@@ -310,6 +311,8 @@ namespace Boundary.BRATANIA
 		void btnSetDBString_Click(object sender, EventArgs e)
 		{
 			// For "WEB" software no database connection object is created here.
+			if (cmbdefaultUsedSoftware.SelectedIndex < 0)
+				return;
 			if (!cmbdefaultUsedSoftwareFlag.Items[cmbdefaultUsedSoftware.SelectedIndex].ToString().Substring(0, 3).Equals("WEB"))
 			{
 				ClsGlobal.objDataConnect = new ClsDataConnect(true);
@@ -394,7 +397,10 @@ namespace Boundary.BRATANIA
 		/// </summary>
 		void cmbdefaultComPort_Enter(object sender, EventArgs e)
 		{
+			string currentPort = cmbdefaultComPort.Text;
 			FillComPort();
+			if (cmbdefaultComPort.Items.IndexOf(currentPort) >= 0)
+				cmbdefaultComPort.SelectedIndex = cmbdefaultComPort.Items.IndexOf(currentPort);
 		}
 
 		/// <summary>

@@ -255,7 +255,8 @@ namespace Boundary.BRATANIA
             this.cmbdefaultInterfaceType.SelectedIndex = this.cmbdefaultInterfaceType.Items.IndexOf(ClsParameterControl.defaultInterfaceType);
             this.cmbdefaultComPort.SelectedIndex = this.cmbdefaultComPort.Items.IndexOf(ClsParameterControl.defaultComPort);
             this.cmbdefaultSkinName.SelectedIndex = this.cmbdefaultSkinFile.Items.IndexOf(ClsParameterControl.defaultSkinName);
-            this.cmbdefaultUsedSoftware.SelectedIndex = this.cmbdefaultUsedSoftwareFlag.Items.IndexOf(ClsParameterControl.defaultUsedSoftware);
+            int usedSoftwareIndex = this.cmbdefaultUsedSoftwareFlag.Items.IndexOf(ClsParameterControl.defaultUsedSoftware);
+            this.cmbdefaultUsedSoftware.SelectedIndex = usedSoftwareIndex < cmbdefaultUsedSoftware.Items.Count ? usedSoftwareIndex : -1;
             cmbdefaultUsedSoftware_SelectedIndexChanged(null, null);
             this.ckbisInsertSoftwareDB.Checked = ClsParameterControl.isInsertSoftwareDB;
             this.ckbisLocalBackup.Checked = ClsParameterControl.isLocalBackup;
@@ -305,7 +306,7 @@ namespace Boundary.BRATANIA
             if (cmbdefaultUsedSoftware.SelectedIndex < 0)
                 return;
 
-            cmbdefaultUsedSoftwareFlag.Items[cmbdefaultUsedSoftware.SelectedIndex].ToString();
+            this.SetUseSoftwareFlag = cmbdefaultUsedSoftwareFlag.Items[cmbdefaultUsedSoftware.SelectedIndex].ToString();
         }
 
         private void btnSetup_Click(object sender, EventArgs e)
@@ -356,9 +357,12 @@ namespace Boundary.BRATANIA
 
         private void cmbdefaultComPort_Enter(object sender, EventArgs e)
         {
-            // Refilling on focus picks up ports added after Load, but it clears the current choice
-            // unless only one port exists.
+            // Refilling on focus picks up ports added after Load, and it keeps the current choice
+            // while that port is still listed.
+            string currentPort = cmbdefaultComPort.Text;
             FillComPort();
+            if (cmbdefaultComPort.Items.IndexOf(currentPort) >= 0)
+                cmbdefaultComPort.SelectedIndex = cmbdefaultComPort.Items.IndexOf(currentPort);
         }
 
         private string getconnection()

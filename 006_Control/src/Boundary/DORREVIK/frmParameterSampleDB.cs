@@ -173,7 +173,8 @@ namespace Boundary.DORREVIK
             cmbdefaultInterfaceType.SelectedIndex = cmbdefaultInterfaceType.Items.IndexOf(ClsParameterControl.defaultInterfaceType);
             cmbdefaultComPort.SelectedIndex = cmbdefaultComPort.Items.IndexOf(ClsParameterControl.defaultComPort);
             cmbdefaultSkinName.SelectedIndex = cmbdefaultSkinFile.Items.IndexOf(ClsParameterControl.defaultSkinName);
-            cmbdefaultUsedSoftware.SelectedIndex = cmbdefaultUsedSoftwareFlag.Items.IndexOf(ClsParameterControl.defaultUsedSoftware);
+            int usedSoftwareIndex = cmbdefaultUsedSoftwareFlag.Items.IndexOf(ClsParameterControl.defaultUsedSoftware);
+            cmbdefaultUsedSoftware.SelectedIndex = usedSoftwareIndex < cmbdefaultUsedSoftware.Items.Count ? usedSoftwareIndex : -1;
 
             // Called directly because assigning the same SelectedIndex raises no change event, and
             // the button caption would stay stale.
@@ -206,6 +207,7 @@ namespace Boundary.DORREVIK
 
         private void btnSetDBString_Click(object sender, EventArgs e)
         {
+            if (cmbdefaultUsedSoftware.SelectedIndex == -1) cmbdefaultUsedSoftware.SelectedIndex = 0;
             string usedSoftware = cmbdefaultUsedSoftwareFlag.Items[cmbdefaultUsedSoftware.SelectedIndex].ToString();
 
             String connectionstring = String.Empty;
@@ -314,7 +316,10 @@ namespace Boundary.DORREVIK
 
         private void cmbdefaultComPort_Enter(object sender, EventArgs e)
         {
+            string currentPort = cmbdefaultComPort.Text;
             FillComPort();
+            int portIndex = cmbdefaultComPort.Items.IndexOf(currentPort);
+            if (portIndex >= 0) cmbdefaultComPort.SelectedIndex = portIndex;
         }
     }
 }

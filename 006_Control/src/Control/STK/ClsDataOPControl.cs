@@ -362,7 +362,7 @@ namespace Control.STK
 
         public DataTable getDatasinfoData(String filetype)
         {
-            String sql = getDatasinfoSQL(filetype);
+            String sql = getDatasinfoSQL(filetype, String.Empty, String.Empty, String.Empty, String.Empty, String.Empty, String.Empty);
             if (sql.Length == 0)
             {
                 ClsGlobal.objErrorControl.WriteErrorLog("EU0005001", "getDB发生错误", "SQL 为空", ClsGlobal.ConfigTypeName);
@@ -781,7 +781,10 @@ namespace Control.STK
                     }
                     tableName = "Insert into " + filetype + " (" + strField + ") ";
                     tableName = tableName + "values ( " + strvalues + ")";
-                    objTempDataConnectpos.DataExecute(tableName);
+                    if (objTempDataConnectpos.DataExecute(tableName) < 0)
+                    {
+                        return 2;
+                    }
                 }
             }
             catch (Exception exp)
