@@ -19,7 +19,7 @@ using Xunit;
 namespace BRATENO.Tests
 {
     /// <summary>
-    /// The jobs of the other versions' main windows (issue 8): frmASSETMain (asset count) and FrmCYMain,
+    /// The jobs of the other versions' main windows: frmASSETMain (asset count) and FrmCYMain,
     /// through the window itself or the classes it creates, as it creates them. The USB transfer itself
     /// is left out: the records are handed to the window's own receivedata, as its upload loop does.
     /// </summary>

@@ -22,7 +22,7 @@ namespace BRATENO.Tests
 {
     /// <summary>
     /// The import, query, export and save-to-business-database screens as the main window opens
-    /// them (issue 6): goods, bills, sizes and colours from files; the scan query with its export,
+    /// them: goods, bills, sizes and colours from files; the scan query with its export,
     /// delete and save to the business database through the junctiondefault plug-in; the goods
     /// and difference queries. Then the rules they rest on: each plug-in's mapping into the
     /// business-database stand-in and the summary/detail query SQL.

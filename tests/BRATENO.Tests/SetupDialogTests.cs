@@ -19,7 +19,7 @@ using Xunit;
 namespace BRATENO.Tests
 {
     /// <summary>
-    /// The setup dialogs as the main window opens them (issue 5): system setup with its
+    /// The setup dialogs as the main window opens them: system setup with its
     /// database-connection and 433 buttons, the file layouts, the business-database mapping.
     /// </summary>
     public class SetupDialogTests
