@@ -184,7 +184,6 @@ namespace Control.STK
                 {
                     s = 0;
                 }
-                int flag2 = (int)(data[3 + s]);
                 int itemindex = 0;
                 int itembarcode = 0;
                 int iteminventoryNo = 0;
@@ -206,27 +205,27 @@ namespace Control.STK
                 // From here on, USB frames sit one byte earlier: the type byte is data[4] for USB
                 // and data[5] otherwise.
                 int inlenth = 5 + s;
-                int itemindex_ChangeFlag = (int)data[inlenth];
+                int itemindex_ChangeFlag = data[inlenth];
                 // Keeps only the low nibble. 0x81 becomes 0x10 as a byte and then 1.
                 itemindex_ChangeFlag = (byte)(itemindex_ChangeFlag << 4);
                 itemindex_ChangeFlag = itemindex_ChangeFlag >> 4;
                 inlenth = inlenth + 1;
                 // Each length byte keeps only its low six bits, so these fields are at most 63
                 // bytes. For example, 0x57 gives 23.
-                itembarcode = (int)(byte)((byte)(data[inlenth] << 2) >> 2);
+                itembarcode = (byte)(data[inlenth] << 2) >> 2;
                 inlenth = inlenth + 1;
-                iteminventoryNo = (int)(byte)((byte)(data[inlenth] << 2) >> 2);
+                iteminventoryNo = (byte)(data[inlenth] << 2) >> 2;
                 inlenth = inlenth + 1;
-                increateDate = (int)(byte)((byte)(data[inlenth] << 2) >> 2);
+                increateDate = (byte)(data[inlenth] << 2) >> 2;
                 inlenth = inlenth + 1;
 
-                inBillNo = (int)(byte)((byte)(data[inlenth] << 2) >> 2);
+                inBillNo = (byte)(data[inlenth] << 2) >> 2;
 
 
                 inlenth = inlenth + 1;
-                intransactionNo = (int)(byte)((byte)(data[inlenth] << 2) >> 2);
+                intransactionNo = (byte)(data[inlenth] << 2) >> 2;
                 inlenth = inlenth + 1;
-                itemindex = (int)(byte)((byte)(data[inlenth] << 2) >> 2);
+                itemindex = (byte)(data[inlenth] << 2) >> 2;
                 inlenth = inlenth + 1;
 
 
