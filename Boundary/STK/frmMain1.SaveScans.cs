@@ -218,12 +218,12 @@ namespace Boundary.STK
                     if ((Aobj.nAmount == 1.0) && ((ClsGlobal.defaultNumber > 0) && (Aobj.cBarcode.Replace("\r", "").Replace("\0", "").Length > ClsGlobal.defaultNumber)))
                     {
                         string str = Aobj.cBarcode.Replace("\r", "").Replace("\0", "");
-                        string str3 = str.Substring(0, str.Length - ClsGlobal.defaultNumber);
-                        string s3 = str.Substring(str.Length - ClsGlobal.defaultNumber, ClsGlobal.defaultNumber);
+                        string barcodeWithoutQuantity = str.Substring(0, str.Length - ClsGlobal.defaultNumber);
+                        string quantityText = str.Substring(str.Length - ClsGlobal.defaultNumber, ClsGlobal.defaultNumber);
                         try
                         {
-                            Aobj.nAmount = short.Parse(s3);
-                            Aobj.cBarcode = str3;
+                            Aobj.nAmount = short.Parse(quantityText);
+                            Aobj.cBarcode = barcodeWithoutQuantity;
                         }
                         catch
                         {
@@ -259,9 +259,9 @@ namespace Boundary.STK
                             Aobj.cBatch = Aobj.cBarcode;
                             string[] strArray = barcode.Split(new char[] { '$' });
                             barcode = strArray[0];
-                            string str5 = strArray[1];
+                            string amountText = strArray[1];
                             Aobj.cBarcode = barcode;
-                            Aobj.nAmount = Convert.ToDouble(str5);
+                            Aobj.nAmount = Convert.ToDouble(amountText);
                         }
                     }
                     // The remark is captured before any update call, so development mode shows it
@@ -344,8 +344,8 @@ namespace Boundary.STK
                     // errorinsertcount is not increased.
                     if (ClsGlobal.defaultCustomer.Equals("LYB001")&&( Aobj.cMachineNo ==null|| Aobj.cMachineNo.Length<10||(!Aobj.cMachineNo.Substring(0,10).Equals("CSBG980015"))))
                     {
-                        ListViewItem item9 = null;
-                        item9 = new ListViewItem(new string[] {(this.listView2.Items.Count).ToString(),
+                        ListViewItem rejectedItem = null;
+                        rejectedItem = new ListViewItem(new string[] {(this.listView2.Items.Count).ToString(),
                     Aobj.nType, 
                     Aobj.cSelfID, 
                    
@@ -356,7 +356,7 @@ namespace Boundary.STK
                     Aobj.nChannel.ToString(), 
                     "机器码验证失败,不能保存!",
                     Aobj.cBill});
-                        this.listView2.Items.Add(item9);
+                        this.listView2.Items.Add(rejectedItem);
                         this.listView2.Items[this.listView2.Items.Count - 1].EnsureVisible();
                         this.listView2.Items[this.listView2.Items.Count - 1].Selected = true;
                         return false;
@@ -462,48 +462,48 @@ namespace Boundary.STK
                     {
                         Aobj.nAmount /= 10;
                     }
-                    string s2 = string.Empty;
+                    string statusText = string.Empty;
                     bool f = false;
                     // Only result 0 counts as success. Result 2 adds the failure text, and any
                     // other result adds no text and leaves f false.
                     if (DBAccess.EAI.ClsGlobal.isInsertDB)//保存数据库
                     {
-                        int num5 = -1;
+                        int insertResult = -1;
                         if (ClsGlobal.defaultCustomer.Equals("HYSOFTDB"))
                         {
                             if (Aobj.nOrginType == 4)
                             {
-                                num5 = ClsPRIRIZAScanDataControl.insertDB(Aobj);
+                                insertResult = ClsPRIRIZAScanDataControl.insertDB(Aobj);
                             }
                             else
                             {
                             // For HYSOFTDB, only records with nOrginType 4 go to the database. All
                             // others get 3, so nothing is written and no status text is added, but
                             // the record is still counted as a database failure below.
-                            num5 = 3;
+                            insertResult = 3;
                             }
                         }
                         else if (ClsGlobal.defaultCustomer.Equals("HAOSHUNC"))
                         {
-                            num5 = ClsCYTATROScanDataControl.insertDB(Aobj);
+                            insertResult = ClsCYTATROScanDataControl.insertDB(Aobj);
                         }
                         else if (ClsGlobal.defaultCustomer.Equals("AK9800"))
                         {
-                            num5 = ClsAK9800ScanDataControl.insertDB(Aobj);
+                            insertResult = ClsAK9800ScanDataControl.insertDB(Aobj);
                         }
                         else//通用单点入库
                         {
-                            num5 = this.objControl.insertDB(Aobj);
+                            insertResult = this.objControl.insertDB(Aobj);
                         }
-                        switch (num5)
+                        switch (insertResult)
                         {
                             case 0:
-                                s2 = s2+CommResource.rsSaveDBSuccess;
+                                statusText = statusText+CommResource.rsSaveDBSuccess;
                                 f = true;
                                 break;
 
                             case 2:
-                                s2 = s2+CommResource.rsSaveDBFail;
+                                statusText = statusText+CommResource.rsSaveDBFail;
                                 f = false;
                                 break;
                         }
@@ -524,11 +524,11 @@ namespace Boundary.STK
                             this.errorinsertcount++;
                         }
                     }
-                    // LANGGUO saves through its own control, which adds its status to s2. The
+                    // LANGGUO saves through its own control, which adds its status to statusText. The
                     // local backup below is skipped for LANGGUO even when isLocalBackup is set.
                     if (ClsGlobal.defaultCustomer.Equals("LANGGUO"))
                     {
-                        ClsLANGGUOScanDataControl.insertDB(Aobj, ref s2);
+                        ClsLANGGUOScanDataControl.insertDB(Aobj, ref statusText);
                     }
                    else 
                    if (ClsGlobal.isLocalBackup)      //保存本地数据文件
@@ -543,17 +543,17 @@ namespace Boundary.STK
                                 switch (this.objControl.insertScanInfo(Aobj))
                                 {
                                     case 0:
-                                        s2 = s2+ Resources.rsSaveLocal;
+                                        statusText = statusText+ Resources.rsSaveLocal;
                                         f = true;
                                         break;
 
                                     case 1:
-                                        s2 = s2 + Resources.rsSaveRepeat;
+                                        statusText = statusText + Resources.rsSaveRepeat;
                                         f = false;
                                         break;
 
                                     case 2:
-                                        s2 = s2 + Resources.rsSaveLocalFail;
+                                        statusText = statusText + Resources.rsSaveLocalFail;
                                         f = false;
                                         break;
                                 }
@@ -567,67 +567,67 @@ namespace Boundary.STK
                         if (Aobj.nEndFlag == 0)
                         {
                             ClsEVMETORScanDataControl.updateScanInfoEnd(Aobj);
-                            s2 = s2+"单据结束 ";
+                            statusText = statusText+"单据结束 ";
                         }
                     }
                     //输出光标按键
                     if (ClsGlobal.isOutputCursorKey)
                     {
-                        string objChar = string.Empty;
-                        int num5 = 1;
-                        string str4 = string.Empty;
-                        string str5 = string.Empty;
+                        string keyboardText = string.Empty;
+                        int repeatCount = 1;
+                        string trailingSeparator = string.Empty;
+                        string betweenSeparator = string.Empty;
                         // A CR in the barcode is removed so that only the configured separators
                         // reach the keyboard output.
                         Aobj.cBarcode = Aobj.cBarcode.Replace("\r", "");
-                        str5 = string.Empty;
+                        betweenSeparator = string.Empty;
                         if (ClsGlobal.defaultBarcodeBetweenSeparate.Equals("CR"))
                         {
-                            str5 = "\r";
+                            betweenSeparator = "\r";
                         }
                         else if (ClsGlobal.defaultBarcodeBetweenSeparate.Equals(","))
                         {
-                            str5 = ",";
+                            betweenSeparator = ",";
                         }
                         else if (ClsGlobal.defaultBarcodeBetweenSeparate.Equals(";"))
                         {
-                            str5 = ";";
+                            betweenSeparator = ";";
                         }
                         else if (ClsGlobal.defaultBarcodeBetweenSeparate.Equals("Tab"))
                         {
-                            str5 = '\t'.ToString();
+                            betweenSeparator = '\t'.ToString();
                         }
-                        str4 = string.Empty;
+                        trailingSeparator = string.Empty;
                         if (ClsGlobal.defaultBarcodeSeparate.Equals("CR"))
                         {
-                            str4 = "\r";
+                            trailingSeparator = "\r";
                         }
                         else if (ClsGlobal.defaultBarcodeSeparate.Equals(","))
                         {
-                            str4 = ",";
+                            trailingSeparator = ",";
                         }
                         else if (ClsGlobal.defaultBarcodeSeparate.Equals(";"))
                         {
-                            str4 = ";";
+                            trailingSeparator = ";";
                         }
                         else if (ClsGlobal.defaultBarcodeSeparate.Equals("Tab"))
                         {
-                            str4 = '\t'.ToString();
+                            trailingSeparator = '\t'.ToString();
                         }
                         // This row is added whenever keystroke output is on, not only in
                         // development mode.
                         this.ShowTestInfo(ClsGlobal.defaultBarcodeBetweenSeparateNum.ToString() + ":" + ClsGlobal.defaultBarcodeSeparateNum.ToString());
                         if (ClsGlobal.defaultOutputCursorKeyType == 0)
                         {
-                            objChar = Aobj.cBarcode;
+                            keyboardText = Aobj.cBarcode;
                             for (int k = 0; k < ClsGlobal.defaultBarcodeBetweenSeparateNum; k++)
                             {
-                                objChar = objChar + str5;
+                                keyboardText = keyboardText + betweenSeparator;
                             }
-                            objChar = objChar + Aobj.nAmount.ToString();
+                            keyboardText = keyboardText + Aobj.nAmount.ToString();
                             for (int k = 0; k < ClsGlobal.defaultBarcodeSeparateNum; k++)
                             {
-                                objChar = objChar + str4;
+                                keyboardText = keyboardText + trailingSeparator;
                             }
                             // This runs on the UI thread, so the window stops responding for the
                             // whole delay.
@@ -635,41 +635,41 @@ namespace Boundary.STK
                             {
                                 Thread.Sleep(ClsGlobal.defaultCursorBlankTime);
                             }
-                            clsKeyBoard.SetCharTokeyboard(objChar);
+                            clsKeyBoard.SetCharTokeyboard(keyboardText);
                         }
                         else
                         {
-                            objChar = Aobj.cBarcode;
+                            keyboardText = Aobj.cBarcode;
                             for (int k = 0; k < ClsGlobal.defaultBarcodeSeparateNum; k++)
                             {
-                                objChar = objChar + str4;
+                                keyboardText = keyboardText + trailingSeparator;
                             }
                             // Other types repeat barcode plus trailing separators ceil(amount)
                             // times, so 2.5 sends it 3 times, and 0 or a negative amount sends
                             // nothing.
-                            num5 = (int)Math.Ceiling(Aobj.nAmount);
-                            for (int k = 0; k < num5; k++)
+                            repeatCount = (int)Math.Ceiling(Aobj.nAmount);
+                            for (int k = 0; k < repeatCount; k++)
                             {
                                 if (ClsGlobal.defaultCursorBlankTime > 0)
                                 {
                                     Thread.Sleep(ClsGlobal.defaultCursorBlankTime);
                                 }
-                                clsKeyBoard.SetCharTokeyboard(objChar);
+                                clsKeyBoard.SetCharTokeyboard(keyboardText);
                             }
                         }
                     }
                     // With no database or local result, the row says no processing took place.
-                    if (s2.Length == 0)
+                    if (statusText.Length == 0)
                     {
-                        s2 = Resources.rsNoProcess;
+                        statusText = Resources.rsNoProcess;
                     }
                     if (ClsGlobal.isDevelop)
                     {
-                        s2 = s2 + s + "," + Aobj.dtReceive.ToString("yyyy-MM-dd HH:mm:ss.ffff");
+                        statusText = statusText + s + "," + Aobj.dtReceive.ToString("yyyy-MM-dd HH:mm:ss.ffff");
                     }
                     else
                     {
-                        s2 = s2 + Aobj.dtReceive.ToString("yyyy-MM-dd HH:mm:ss.ffff");
+                        statusText = statusText + Aobj.dtReceive.ToString("yyyy-MM-dd HH:mm:ss.ffff");
                     }
                     int index = this.listView2.Items.Count;
                     ListViewItem item = null;
@@ -716,7 +716,7 @@ namespace Boundary.STK
                     Aobj.nAmount.ToString(),                   
                     Aobj.nPrice.ToString(), 
                     Aobj.nChannel.ToString(), 
-                    s2, 
+                    statusText, 
                     Aobj.cBill});
                         
                     }
