@@ -65,17 +65,17 @@ namespace WCEAPP
         /// </summary>
         public DataTable GetQueryData(string strFrom, string strTo, string strBarcode, string strbatch, string strOPer, int statisticType, string strBillno, string strColl, string strStock, int originType, int orsubtype, bool isAccurate, int ordertype, string struseflag, string strmachineno)
         {
-            string str = string.Empty;
+            string sql = string.Empty;
             // A negative originType skips the DataType filter, while zero still filters on
             // DataType 0.
             if (originType >= 0)
             {
-                str = str + " and DataType = " + ClsCommon.GetSqlString(originType.ToString());
+                sql = sql + " and DataType = " + ClsCommon.GetSqlString(originType.ToString());
             }
             // SubType is filtered only when positive, so zero means all subtypes here.
             if (orsubtype > 0)
             {
-                str = str + " and SubType = " + ClsCommon.GetSqlString(orsubtype.ToString());
+                sql = sql + " and SubType = " + ClsCommon.GetSqlString(orsubtype.ToString());
             }
             // Barcode, batch and machine number also treat an empty string as no filter; the other
             // string filters only skip "*", so an empty value for them matches only empty column
@@ -86,86 +86,86 @@ namespace WCEAPP
                 // typed into the barcode box also finds rows.
                 if (isAccurate)
                 {
-                    str = str + " and (Barcode = " + ClsCommon.GetSqlString(strBarcode.Trim()) + " or PluCode=" + ClsCommon.GetSqlString(strBarcode.Trim()) + ")";
+                    sql = sql + " and (Barcode = " + ClsCommon.GetSqlString(strBarcode.Trim()) + " or PluCode=" + ClsCommon.GetSqlString(strBarcode.Trim()) + ")";
                 }
                 else
                 {
-                    str = str + " and (Barcode like " + ClsCommon.GetSqlString("%" + strBarcode.Trim() + "%") + " or PluCode like " + ClsCommon.GetSqlString("%" + strBarcode.Trim() + "%") + ")";
+                    sql = sql + " and (Barcode like " + ClsCommon.GetSqlString("%" + strBarcode.Trim() + "%") + " or PluCode like " + ClsCommon.GetSqlString("%" + strBarcode.Trim() + "%") + ")";
                 }
             }
             if ((strbatch.Length > 0) && !strbatch.Equals("*"))
             {
-                str = str + " and LotNo like " + ClsCommon.GetSqlString("%" + strbatch.Trim() + "%");
+                sql = sql + " and LotNo like " + ClsCommon.GetSqlString("%" + strbatch.Trim() + "%");
             }
             if (!strOPer.Equals("*"))
             {
-                str = str + " and Operator = " + ClsCommon.GetSqlString(strOPer.Trim());
+                sql = sql + " and Operator = " + ClsCommon.GetSqlString(strOPer.Trim());
             }
             if (!strBillno.Equals("*"))
             {
-                str = str + " and BillNo = " + ClsCommon.GetSqlString(strBillno.Trim());
+                sql = sql + " and BillNo = " + ClsCommon.GetSqlString(strBillno.Trim());
             }
             if (!strColl.Equals("*"))
             {
-                str = str + " and Comrade = " + ClsCommon.GetSqlString(strColl.Trim());
+                sql = sql + " and Comrade = " + ClsCommon.GetSqlString(strColl.Trim());
             }
             if (!strStock.Equals("*"))
             {
-                str = str + " and Storage = " + ClsCommon.GetSqlString(strStock.Trim());
+                sql = sql + " and Storage = " + ClsCommon.GetSqlString(strStock.Trim());
             }
             // Dates are given without a time; the day bounds 00:00:00 and 23:59:59 make both ends
             // inclusive, e.g. "2" to "2" covers the whole single day.
             if (!strFrom.Equals("*"))
             {
-                str = str + " and OPtime>=" + ClsCommon.GetSqlString(strFrom + " 00:00:00");
+                sql = sql + " and OPtime>=" + ClsCommon.GetSqlString(strFrom + " 00:00:00");
             }
             if (!strTo.Equals("*"))
             {
-                str = str + " and OPtime<=" + ClsCommon.GetSqlString(strTo + " 23:59:59");
+                sql = sql + " and OPtime<=" + ClsCommon.GetSqlString(strTo + " 23:59:59");
             }
             if (!struseflag.Equals("*"))
             {
-                str = str + " and UseFlag = " + ClsCommon.GetSqlString(struseflag.Trim());
+                sql = sql + " and UseFlag = " + ClsCommon.GetSqlString(struseflag.Trim());
             }
             if ((strmachineno.Length > 0) && !strmachineno.Equals("*"))
             {
-                str = str + " and MachineNo = " + ClsCommon.GetSqlString(strmachineno.Trim());
+                sql = sql + " and MachineNo = " + ClsCommon.GetSqlString(strmachineno.Trim());
             }
             if (statisticType == 1)
             {
                 // Bill, ProductDate and ExpireDate are extra aliases on top of a.*, so callers can
                 // read either name.
-                str = "select a.*, Billno as Bill,ProductDt as ProductDate,  ExpireDt as ExpireDate  from ScanInfo  a    where 1=1 " + str;
+                sql = "select a.*, Billno as Bill,ProductDt as ProductDate,  ExpireDt as ExpireDate  from ScanInfo  a    where 1=1 " + sql;
                 if (ordertype == 1)
                 {
-                    str = str + "  order by ID ";
+                    sql = sql + "  order by ID ";
                 }
                 else
                 {
-                    str = str + " ORDER BY DataType, PluCode, Barcode, lotno ";
+                    sql = sql + " ORDER BY DataType, PluCode, Barcode, lotno ";
                 }
             }
             else if (statisticType == 0)
             {
-                str = "select * from ScanInfo  where 1=1 " + str;
+                sql = "select * from ScanInfo  where 1=1 " + sql;
                 // Rows are summed per product, lot, bill, machine and price; columns not in the
                 // GROUP BY take max(), so names and remarks come from any one row of the group,
                 // and ID is the highest ID in it.
-                str = " SELECT max(ID) AS FID, DataType,DataTypeName, max(DataFlag) AS DataFlag1, max(SubTypeName) AS SubTypeName1, PluCode, Barcode, lotno, Billno, MachineNo, Price,    round(sum(Amount),2) AS Amount1,max(Receive) AS Receive1, max(OPTime) AS OPTime1, max(ProductDt) AS ProductDate1, max(ExpireDt) AS ExpireDate1, max(Comrade) AS Comrade1, max(Operator) AS Operator1, max(Storage) AS Storage1,   max(ComradeName) AS ComradeName1, max(OperatorName) AS OperatorName1,max(StorageName) AS StorageName1, max(Remark1) AS Remark11, max(Remark2) AS Remark21, max(Remark3) AS Remark31,max(Remark4) AS Remark41, max(Remark5) AS Remark51, max(Remark6) AS Remark61,max(pluname) AS pluname1, max(spec) AS spec1, max(unit) AS unit1, round(sum(sendAmount),2) AS sendAmount1, max(UseFlag) AS UseFlag1, max(UpdateFlag) AS UpdateFlag1  from ( " + str + ") a GROUP BY DataType,DataTypeName, PluCode, Barcode, lotno, MachineNo, Price,pluname, Billno ORDER BY DataType,  Barcode, lotno";
+                sql = " SELECT max(ID) AS FID, DataType,DataTypeName, max(DataFlag) AS DataFlag1, max(SubTypeName) AS SubTypeName1, PluCode, Barcode, lotno, Billno, MachineNo, Price,    round(sum(Amount),2) AS Amount1,max(Receive) AS Receive1, max(OPTime) AS OPTime1, max(ProductDt) AS ProductDate1, max(ExpireDt) AS ExpireDate1, max(Comrade) AS Comrade1, max(Operator) AS Operator1, max(Storage) AS Storage1,   max(ComradeName) AS ComradeName1, max(OperatorName) AS OperatorName1,max(StorageName) AS StorageName1, max(Remark1) AS Remark11, max(Remark2) AS Remark21, max(Remark3) AS Remark31,max(Remark4) AS Remark41, max(Remark5) AS Remark51, max(Remark6) AS Remark61,max(pluname) AS pluname1, max(spec) AS spec1, max(unit) AS unit1, round(sum(sendAmount),2) AS sendAmount1, max(UseFlag) AS UseFlag1, max(UpdateFlag) AS UpdateFlag1  from ( " + sql + ") a GROUP BY DataType,DataTypeName, PluCode, Barcode, lotno, MachineNo, Price,pluname, Billno ORDER BY DataType,  Barcode, lotno";
                 // The outer select renames the aggregate columns back to the ScanInfo names, so
                 // callers get the same column set for every statisticType.
-                str = " SELECT  FID as ID, DataType, DataTypeName,DataFlag1 as DataFlag, SubTypeName1 as SubTypeName, PluCode, Barcode, lotno, Billno,Billno as Bill, MachineNo, Price,   Amount1 as Amount , Receive1 as Receive, OPTime1 as OPTime, ProductDate1 as ProductDt,  ExpireDate1 as ExpireDt, Comrade1 as Comrade, Operator1 as Operator,Storage1 as Storage,ComradeName1 as ComradeName, OperatorName1 as OperatorName,StorageName1 as StorageName,Remark11 as Remark1, Remark21 as Remark2,Remark31 as Remark3,Remark41 as Remark4, Remark51 as Remark5,Remark61 as Remark6,pluname1 as pluname, spec1 as spec,unit1 as unit,sendAmount1 as sendAmount,UseFlag1 as UseFlag,UpdateFlag1 as UpdateFlag  from (" + str + ") b ";
+                sql = " SELECT  FID as ID, DataType, DataTypeName,DataFlag1 as DataFlag, SubTypeName1 as SubTypeName, PluCode, Barcode, lotno, Billno,Billno as Bill, MachineNo, Price,   Amount1 as Amount , Receive1 as Receive, OPTime1 as OPTime, ProductDate1 as ProductDt,  ExpireDate1 as ExpireDt, Comrade1 as Comrade, Operator1 as Operator,Storage1 as Storage,ComradeName1 as ComradeName, OperatorName1 as OperatorName,StorageName1 as StorageName,Remark11 as Remark1, Remark21 as Remark2,Remark31 as Remark3,Remark41 as Remark4, Remark51 as Remark5,Remark61 as Remark6,pluname1 as pluname, spec1 as spec,unit1 as unit,sendAmount1 as sendAmount,UseFlag1 as UseFlag,UpdateFlag1 as UpdateFlag  from (" + sql + ") b ";
             }
             else
             {
-                str = "select * from ScanInfo  where 1=1 " + str;
+                sql = "select * from ScanInfo  where 1=1 " + sql;
                 // Price is the amount-weighted average: rows of 2 at 10 and 3 at 20 give (20+60)/5
                 // = 16. A group whose amounts sum to zero has no defined average.
-                str = " SELECT max(ID) AS FID, DataType,DataTypeName, max(DataFlag) AS DataFlag1, max(SubTypeName) AS SubTypeName1, PluCode, Barcode, lotno, Billno, max(MachineNo) as MachineNo1, round(sum(Amount*Price)/sum(Amount),2) AS Price1,    round(sum(Amount),2) AS Amount1,max(Receive) AS Receive1, max(OPTime) AS OPTime1, max(ProductDt) AS ProductDate1, max(ExpireDt) AS ExpireDate1, max(Comrade) AS Comrade1, max(Operator) AS Operator1, max(Storage) AS Storage1,    max(ComradeName) AS ComradeName1, max(OperatorName) AS OperatorName1,max(StorageName) AS StorageName1, max(Remark1) AS Remark11, max(Remark2) AS Remark21, max(Remark3) AS Remark31,max(Remark4) AS Remark41, max(Remark5) AS Remark51, max(Remark6) AS Remark61,max(pluname) AS pluname1, max(spec) AS spec1, max(unit) AS unit1, round(sum(sendAmount),2) AS sendAmount1, max(UseFlag) AS UseFlag1, max(UpdateFlag) AS UpdateFlag1  from ( " + str + ") a GROUP BY DataType,DataTypeName, PluCode, Barcode, lotno, Billno ORDER BY DataType, PluCode, Barcode, lotno";
+                sql = " SELECT max(ID) AS FID, DataType,DataTypeName, max(DataFlag) AS DataFlag1, max(SubTypeName) AS SubTypeName1, PluCode, Barcode, lotno, Billno, max(MachineNo) as MachineNo1, round(sum(Amount*Price)/sum(Amount),2) AS Price1,    round(sum(Amount),2) AS Amount1,max(Receive) AS Receive1, max(OPTime) AS OPTime1, max(ProductDt) AS ProductDate1, max(ExpireDt) AS ExpireDate1, max(Comrade) AS Comrade1, max(Operator) AS Operator1, max(Storage) AS Storage1,    max(ComradeName) AS ComradeName1, max(OperatorName) AS OperatorName1,max(StorageName) AS StorageName1, max(Remark1) AS Remark11, max(Remark2) AS Remark21, max(Remark3) AS Remark31,max(Remark4) AS Remark41, max(Remark5) AS Remark51, max(Remark6) AS Remark61,max(pluname) AS pluname1, max(spec) AS spec1, max(unit) AS unit1, round(sum(sendAmount),2) AS sendAmount1, max(UseFlag) AS UseFlag1, max(UpdateFlag) AS UpdateFlag1  from ( " + sql + ") a GROUP BY DataType,DataTypeName, PluCode, Barcode, lotno, Billno ORDER BY DataType, PluCode, Barcode, lotno";
                 // MachineNo here is max(MachineNo), since machine is not part of this grouping.
-                str = " SELECT  FID as ID, DataType, DataTypeName,DataFlag1 as DataFlag, SubTypeName1 as SubTypeName, PluCode, Barcode, lotno, Billno,Billno as Bill,MachineNo1 as MachineNo,Price1 as  Price,   Amount1 as Amount , Receive1 as Receive, OPTime1 as OPTime, ProductDate1 as ProductDt,  ExpireDate1 as ExpireDt, Comrade1 as Comrade, Operator1 as Operator,Storage1 as Storage,ComradeName1 as ComradeName, OperatorName1 as OperatorName,StorageName1 as StorageName,Remark11 as Remark1, Remark21 as Remark2,Remark31 as Remark3,Remark41 as Remark4, Remark51 as Remark5,Remark61 as Remark6,pluname1 as pluname,spec1 as spec,unit1 as unit,sendAmount1 as sendAmount,UseFlag1 as UseFlag,UpdateFlag1 as UpdateFlag  from (" + str + ") b ";
+                sql = " SELECT  FID as ID, DataType, DataTypeName,DataFlag1 as DataFlag, SubTypeName1 as SubTypeName, PluCode, Barcode, lotno, Billno,Billno as Bill,MachineNo1 as MachineNo,Price1 as  Price,   Amount1 as Amount , Receive1 as Receive, OPTime1 as OPTime, ProductDate1 as ProductDt,  ExpireDate1 as ExpireDt, Comrade1 as Comrade, Operator1 as Operator,Storage1 as Storage,ComradeName1 as ComradeName, OperatorName1 as OperatorName,StorageName1 as StorageName,Remark11 as Remark1, Remark21 as Remark2,Remark31 as Remark3,Remark41 as Remark4, Remark51 as Remark5,Remark61 as Remark6,pluname1 as pluname,spec1 as spec,unit1 as unit,sendAmount1 as sendAmount,UseFlag1 as UseFlag,UpdateFlag1 as UpdateFlag  from (" + sql + ") b ";
             }
-            return ClsGlobal.objTempDataConnect.DataQuery(str);
+            return ClsGlobal.objTempDataConnect.DataQuery(sql);
         }
 
         /// <summary>
@@ -189,55 +189,55 @@ namespace WCEAPP
         /// </summary>
         public bool UpdateQueryData(string strFrom, string strTo, string strBarcode, string strbatch, string strOPer, string strBillno, string strColl, string strStock, int originType, bool isAccurate, string struseflag)
         {
-            string str = "update  ScanInfo set UseFlag='Y'  where 1=1 ";
+            string sql = "update  ScanInfo set UseFlag='Y'  where 1=1 ";
             if (originType > 0)
             {
-                str = str + " and DataType = " + ClsCommon.GetSqlString(originType);
+                sql = sql + " and DataType = " + ClsCommon.GetSqlString(originType);
             }
             if ((strBarcode.Length > 0) && !strBarcode.Equals("*"))
             {
                 if (isAccurate)
                 {
-                    str = str + " and (Barcode = " + ClsCommon.GetSqlString(strBarcode.Trim()) + " or PluCode=" + ClsCommon.GetSqlString(strBarcode.Trim()) + ")";
+                    sql = sql + " and (Barcode = " + ClsCommon.GetSqlString(strBarcode.Trim()) + " or PluCode=" + ClsCommon.GetSqlString(strBarcode.Trim()) + ")";
                 }
                 else
                 {
-                    str = str + " and (Barcode like " + ClsCommon.GetSqlString("%" + strBarcode.Trim() + "%") + " or PluCode like " + ClsCommon.GetSqlString("%" + strBarcode.Trim() + "%") + ")";
+                    sql = sql + " and (Barcode like " + ClsCommon.GetSqlString("%" + strBarcode.Trim() + "%") + " or PluCode like " + ClsCommon.GetSqlString("%" + strBarcode.Trim() + "%") + ")";
                 }
             }
             if ((strbatch.Length > 0) && !strbatch.Equals("*"))
             {
-                str = str + " and LotNo like " + ClsCommon.GetSqlString("%" + strbatch.Trim() + "%");
+                sql = sql + " and LotNo like " + ClsCommon.GetSqlString("%" + strbatch.Trim() + "%");
             }
             if (!strOPer.Equals("*"))
             {
-                str = str + " and Operator = " + ClsCommon.GetSqlString(strOPer.Trim());
+                sql = sql + " and Operator = " + ClsCommon.GetSqlString(strOPer.Trim());
             }
             if (!strBillno.Equals("*"))
             {
-                str = str + " and BillNo = " + ClsCommon.GetSqlString(strBillno.Trim());
+                sql = sql + " and BillNo = " + ClsCommon.GetSqlString(strBillno.Trim());
             }
             if (!strColl.Equals("*"))
             {
-                str = str + " and Comrade = " + ClsCommon.GetSqlString(strColl.Trim());
+                sql = sql + " and Comrade = " + ClsCommon.GetSqlString(strColl.Trim());
             }
             if (!strStock.Equals("*"))
             {
-                str = str + " and Storage = " + ClsCommon.GetSqlString(strStock.Trim());
+                sql = sql + " and Storage = " + ClsCommon.GetSqlString(strStock.Trim());
             }
             if (!strFrom.Equals("*"))
             {
-                str = str + " and OPtime>=" + ClsCommon.GetSqlString(strFrom + " 00:00:00");
+                sql = sql + " and OPtime>=" + ClsCommon.GetSqlString(strFrom + " 00:00:00");
             }
             if (!strTo.Equals("*"))
             {
-                str = str + " and OPtime<=" + ClsCommon.GetSqlString(strTo + " 23:59:59");
+                sql = sql + " and OPtime<=" + ClsCommon.GetSqlString(strTo + " 23:59:59");
             }
             if (!struseflag.Equals("*"))
             {
-                str = str + " and UseFlag = " + ClsCommon.GetSqlString(struseflag.Trim());
+                sql = sql + " and UseFlag = " + ClsCommon.GetSqlString(struseflag.Trim());
             }
-            ClsGlobal.objTempDataConnect.DataExecute(str);
+            ClsGlobal.objTempDataConnect.DataExecute(sql);
             return true;
         }
 
@@ -247,63 +247,63 @@ namespace WCEAPP
         /// </summary>
         public bool DeleteQueryData(string strFrom, string strTo, string strBarcode, string strbatch, string strOPer, string strBillno, string strColl, string strStock, int originType, int orsubtype, bool isAccurate, string struseflag, string strmachineno)
         {
-            string str = "delete from ScanInfo  where 1=1 ";
+            string sql = "delete from ScanInfo  where 1=1 ";
             if (originType >= 0)
             {
-                str = str + " and DataType = " + ClsCommon.GetSqlString(originType.ToString());
+                sql = sql + " and DataType = " + ClsCommon.GetSqlString(originType.ToString());
             }
             if (orsubtype > 0)
             {
-                str = str + " and SubType =  " + ClsCommon.GetSqlString(orsubtype.ToString());
+                sql = sql + " and SubType =  " + ClsCommon.GetSqlString(orsubtype.ToString());
             }
             if ((strBarcode.Length > 0) && !strBarcode.Equals("*"))
             {
                 if (isAccurate)
                 {
-                    str = str + " and (Barcode = " + ClsCommon.GetSqlString(strBarcode.Trim()) + " or PluCode=" + ClsCommon.GetSqlString(strBarcode.Trim()) + ")";
+                    sql = sql + " and (Barcode = " + ClsCommon.GetSqlString(strBarcode.Trim()) + " or PluCode=" + ClsCommon.GetSqlString(strBarcode.Trim()) + ")";
                 }
                 else
                 {
-                    str = str + " and (Barcode like " + ClsCommon.GetSqlString("%" + strBarcode.Trim() + "%") + " or PluCode like " + ClsCommon.GetSqlString("%" + strBarcode.Trim() + "%") + ")";
+                    sql = sql + " and (Barcode like " + ClsCommon.GetSqlString("%" + strBarcode.Trim() + "%") + " or PluCode like " + ClsCommon.GetSqlString("%" + strBarcode.Trim() + "%") + ")";
                 }
             }
             if ((strbatch.Length > 0) && !strbatch.Equals("*"))
             {
-                str = str + " and LotNo like " + ClsCommon.GetSqlString("%" + strbatch.Trim() + "%");
+                sql = sql + " and LotNo like " + ClsCommon.GetSqlString("%" + strbatch.Trim() + "%");
             }
             if (!strOPer.Equals("*"))
             {
-                str = str + " and Operator = " + ClsCommon.GetSqlString(strOPer.Trim());
+                sql = sql + " and Operator = " + ClsCommon.GetSqlString(strOPer.Trim());
             }
             if (!strBillno.Equals("*"))
             {
-                str = str + " and BillNo = " + ClsCommon.GetSqlString(strBillno.Trim());
+                sql = sql + " and BillNo = " + ClsCommon.GetSqlString(strBillno.Trim());
             }
             if (!strColl.Equals("*"))
             {
-                str = str + " and Comrade = " + ClsCommon.GetSqlString(strColl.Trim());
+                sql = sql + " and Comrade = " + ClsCommon.GetSqlString(strColl.Trim());
             }
             if (!strStock.Equals("*"))
             {
-                str = str + " and Storage = " + ClsCommon.GetSqlString(strStock.Trim());
+                sql = sql + " and Storage = " + ClsCommon.GetSqlString(strStock.Trim());
             }
             if (!strFrom.Equals("*"))
             {
-                str = str + " and OPtime>=" + ClsCommon.GetSqlString(strFrom + " 00:00:00");
+                sql = sql + " and OPtime>=" + ClsCommon.GetSqlString(strFrom + " 00:00:00");
             }
             if (!strTo.Equals("*"))
             {
-                str = str + " and OPtime<=" + ClsCommon.GetSqlString(strTo + " 23:59:59");
+                sql = sql + " and OPtime<=" + ClsCommon.GetSqlString(strTo + " 23:59:59");
             }
             if (!struseflag.Equals("*"))
             {
-                str = str + " and UseFlag = " + ClsCommon.GetSqlString(struseflag.Trim());
+                sql = sql + " and UseFlag = " + ClsCommon.GetSqlString(struseflag.Trim());
             }
             if ((strmachineno.Length > 0) && !strmachineno.Equals("*"))
             {
-                str = str + " and MachineNo = " + ClsCommon.GetSqlString(strmachineno.Trim());
+                sql = sql + " and MachineNo = " + ClsCommon.GetSqlString(strmachineno.Trim());
             }
-            ClsGlobal.objTempDataConnect.DataExecute(str);
+            ClsGlobal.objTempDataConnect.DataExecute(sql);
             return true;
         }
 
@@ -358,12 +358,12 @@ namespace WCEAPP
             int startIndex = 0;
             index = 0;
             startIndex = 0;
-            foreach (int num3 in fieldlen)
+            foreach (int fieldLength in fieldlen)
             {
-                length = num3;
-                string str = Control.STK.ClsBitDataControl.getSubString(strData, startIndex, length);
-                str = str.Trim();
-                values[index] = str;
+                length = fieldLength;
+                string fieldValue = Control.STK.ClsBitDataControl.getSubString(strData, startIndex, length);
+                fieldValue = fieldValue.Trim();
+                values[index] = fieldValue;
                 startIndex += length;
                 index++;
             }
@@ -389,15 +389,15 @@ namespace WCEAPP
             {
                 foreach (DataRow row in table.Rows)
                 {
-                    string str2 = row[codefieldname].ToString();
-                    sQL = " select name  from " + tablename + "  where code= " + ClsCommon.GetSqlString(str2);
-                    DataTable table2 = ClsGlobal.objTempDataConnect.DataQuery(sQL);
-                    if (table2.Rows.Count > 0)
+                    string code = row[codefieldname].ToString();
+                    sQL = " select name  from " + tablename + "  where code= " + ClsCommon.GetSqlString(code);
+                    DataTable nameTable = ClsGlobal.objTempDataConnect.DataQuery(sQL);
+                    if (nameTable.Rows.Count > 0)
                     {
-                        string str3 = table2.Rows[0]["name"].ToString();
+                        string name = nameTable.Rows[0]["name"].ToString();
                         // Only rows not yet updated are touched, so names already filled in by an
                         // earlier pass stay as they are.
-                        sQL = " update ScanInfo set  " + namefieldname + "=" + ClsCommon.GetSqlString(str3) + " where UpdateFlag='N' and " + codefieldname + "= " + ClsCommon.GetSqlString(str2);
+                        sQL = " update ScanInfo set  " + namefieldname + "=" + ClsCommon.GetSqlString(name) + " where UpdateFlag='N' and " + codefieldname + "= " + ClsCommon.GetSqlString(code);
                         ClsGlobal.objTempDataConnect.DataExecute(sQL);
                     }
                 }
@@ -408,28 +408,28 @@ namespace WCEAPP
         public bool updateScanDataComrade(string codefieldname, string namefieldname)
         {
             string tablename = string.Empty;
-            string str2;
-            string str3;
+            string sql;
+            string name;
             DataTable table = null;
             // For this customer every partner code is looked up in Customer, whatever the scan
             // type.
             if (ClsGlobal.defaultCustomer.Equals("LORDEFEN"))
             {
-                str2 = " select distinct  " + codefieldname + "  from ScanInfo  where UpdateFlag='N' and " + codefieldname + " is not null ";
-                DataTable table2 = ClsGlobal.objTempDataConnect.DataQuery(str2);
-                if (table2.Rows.Count > 0)
+                sql = " select distinct  " + codefieldname + "  from ScanInfo  where UpdateFlag='N' and " + codefieldname + " is not null ";
+                DataTable codeTable = ClsGlobal.objTempDataConnect.DataQuery(sql);
+                if (codeTable.Rows.Count > 0)
                 {
-                    foreach (DataRow row in table2.Rows)
+                    foreach (DataRow row in codeTable.Rows)
                     {
-                        string str4 = row[codefieldname].ToString();
+                        string code = row[codefieldname].ToString();
                         tablename = "Customer";
-                        str2 = " select name  from " + tablename + "  where code= " + ClsCommon.GetSqlString(str4);
-                        table = ClsGlobal.objTempDataConnect.DataQuery(str2);
+                        sql = " select name  from " + tablename + "  where code= " + ClsCommon.GetSqlString(code);
+                        table = ClsGlobal.objTempDataConnect.DataQuery(sql);
                         if (table.Rows.Count > 0)
                         {
-                            str3 = table.Rows[0]["name"].ToString();
-                            str2 = " update ScanInfo set  " + namefieldname + "=" + ClsCommon.GetSqlString(str3) + " where UpdateFlag='N'   and " + codefieldname + "= " + ClsCommon.GetSqlString(str4);
-                            ClsGlobal.objTempDataConnect.DataExecute(str2);
+                            name = table.Rows[0]["name"].ToString();
+                            sql = " update ScanInfo set  " + namefieldname + "=" + ClsCommon.GetSqlString(name) + " where UpdateFlag='N'   and " + codefieldname + "= " + ClsCommon.GetSqlString(code);
+                            ClsGlobal.objTempDataConnect.DataExecute(sql);
                         }
                     }
                 }
@@ -438,25 +438,26 @@ namespace WCEAPP
             {
                 // Ordered by DataType and SubType so the format lookup runs once per type pair
                 // instead of once per row.
-                str2 = " select distinct DataType,SubType, " + codefieldname + "  from ScanInfo  where UpdateFlag='N' and " + codefieldname + " is not null order by DataType,SubType ";
-                DataTable table3 = ClsGlobal.objTempDataConnect.DataQuery(str2);
+                sql = " select distinct DataType,SubType, " + codefieldname + "  from ScanInfo  where UpdateFlag='N' and " + codefieldname + " is not null order by DataType,SubType ";
+                DataTable typeCodeTable = ClsGlobal.objTempDataConnect.DataQuery(sql);
                 Control.STK.ClsFileFormatControl control = new Control.STK.ClsFileFormatControl();
-                if (table3.Rows.Count > 0)
+                if (typeCodeTable.Rows.Count > 0)
                 {
-                    int num = -1;
-                    int num2 = -1;
-                    int num3 = 0;
-                    int num4 = 0;
-                    foreach (DataRow row2 in table3.Rows)
+                    int lastDataType = -1;
+                    int lastSubType = -1;
+                    int dataType = 0;
+                    int subType = 0;
+                    foreach (DataRow typeCodeRow in typeCodeTable.Rows)
                     {
-                        string str4 = row2[codefieldname].ToString();
-                        num3 = int.Parse(row2["DataType"].ToString());
-                        num4 = int.Parse(row2["SubType"].ToString());
-                        if (!num3.Equals(num) || !num4.Equals(num2))
+                        string code = typeCodeRow[codefieldname].ToString();
+                        dataType = int.Parse(typeCodeRow["DataType"].ToString());
+                        subType = int.Parse(typeCodeRow["SubType"].ToString());
+                        if (!dataType.Equals(lastDataType) || !subType.Equals(lastSubType))
                         {
-                            table = control.getFileFormatShowTitle("SHOWTITLE", num3, num4);
-                            // A type pair with no display format is skipped. num and num2 are left
-                            // unchanged, so every row of that pair asks for the format again.
+                            table = control.getFileFormatShowTitle("SHOWTITLE", dataType, subType);
+                            // A type pair with no display format is skipped. lastDataType and
+                            // lastSubType are left unchanged, so every row of that pair asks for
+                            // the format again.
                             if ((table == null) || (table.Rows.Count == 0))
                             {
                                 continue;
@@ -471,18 +472,18 @@ namespace WCEAPP
                             {
                                 tablename = "Customer";
                             }
-                            num = num3;
-                            num2 = num4;
+                            lastDataType = dataType;
+                            lastSubType = subType;
                         }
-                        str2 = " select name  from " + tablename + "  where code= " + ClsCommon.GetSqlString(str4);
-                        table = ClsGlobal.objTempDataConnect.DataQuery(str2);
+                        sql = " select name  from " + tablename + "  where code= " + ClsCommon.GetSqlString(code);
+                        table = ClsGlobal.objTempDataConnect.DataQuery(sql);
                         if (table.Rows.Count > 0)
                         {
-                            str3 = table.Rows[0]["name"].ToString();
+                            name = table.Rows[0]["name"].ToString();
                             // The update is limited to the same DataType and SubType, because one
                             // code can name a vendor in one type and a customer in another.
-                            str2 = " update ScanInfo set  " + namefieldname + "=" + ClsCommon.GetSqlString(str3) + " where UpdateFlag='N' and DataType=" + ClsCommon.GetSqlString(num3.ToString()) + "and SubType=" + ClsCommon.GetSqlString(num4.ToString()) + "  and " + codefieldname + "= " + ClsCommon.GetSqlString(str4);
-                            ClsGlobal.objTempDataConnect.DataExecute(str2);
+                            sql = " update ScanInfo set  " + namefieldname + "=" + ClsCommon.GetSqlString(name) + " where UpdateFlag='N' and DataType=" + ClsCommon.GetSqlString(dataType.ToString()) + "and SubType=" + ClsCommon.GetSqlString(subType.ToString()) + "  and " + codefieldname + "= " + ClsCommon.GetSqlString(code);
+                            ClsGlobal.objTempDataConnect.DataExecute(sql);
                         }
                     }
                 }
@@ -504,25 +505,25 @@ namespace WCEAPP
                 {
                     string barcode = row["Barcode"].ToString();
                     string selfid = row["PluCode"].ToString();
-                    DataTable table2 = this.getGoodsinfoData(selfid, barcode);
-                    double num = 0.0;
-                    if (table2.Rows.Count > 0)
+                    DataTable goodsTable = this.getGoodsinfoData(selfid, barcode);
+                    double stockQty = 0.0;
+                    if (goodsTable.Rows.Count > 0)
                     {
-                        string newSelfid = table2.Rows[0]["PluCode"].ToString();
-                        string pluname = table2.Rows[0]["PluName"].ToString();
-                        string newBarcode = table2.Rows[0]["barcode"].ToString();
-                        string spec = table2.Rows[0]["spec"].ToString();
-                        string unit = table2.Rows[0]["unit"].ToString();
-                        string s = table2.Rows[0]["amount"].ToString();
+                        string newSelfid = goodsTable.Rows[0]["PluCode"].ToString();
+                        string pluname = goodsTable.Rows[0]["PluName"].ToString();
+                        string newBarcode = goodsTable.Rows[0]["barcode"].ToString();
+                        string spec = goodsTable.Rows[0]["spec"].ToString();
+                        string unit = goodsTable.Rows[0]["unit"].ToString();
+                        string amountText = goodsTable.Rows[0]["amount"].ToString();
                         try
                         {
                             // An unreadable stock amount counts as 0 instead of aborting the whole
                             // pass.
-                            num = double.Parse(s);
+                            stockQty = double.Parse(amountText);
                         }
                         catch
                         {
-                            num = 0.0;
+                            stockQty = 0.0;
                         }
                         if (newSelfid.Length == 0)
                         {
@@ -532,7 +533,7 @@ namespace WCEAPP
                         {
                             newBarcode = barcode;
                         }
-                        this.UpdateNullScanInfo(barcode, selfid, newBarcode, newSelfid, pluname, spec, unit, num);
+                        this.UpdateNullScanInfo(barcode, selfid, newBarcode, newSelfid, pluname, spec, unit, stockQty);
                     }
                     else
                     {
@@ -541,7 +542,7 @@ namespace WCEAPP
                         string pluname = string.Empty;
                         string spec = string.Empty;
                         string unit = string.Empty;
-                        this.UpdateNullScanInfo(barcode, selfid, newBarcode, newSelfid, pluname, spec, unit, num);
+                        this.UpdateNullScanInfo(barcode, selfid, newBarcode, newSelfid, pluname, spec, unit, stockQty);
                     }
                 }
             }
@@ -565,17 +566,17 @@ namespace WCEAPP
         {
             // PluCode is overwritten only when empty, so a code the scanner already recorded is
             // kept. UpdateFlag='Y' stops the row from being picked up again.
-            string str = " update  ScanInfo set UpdateFlag='Y', PluCode = IIf(PluCode is null or PluCode=''," + ClsCommon.GetSqlString(sefid) + ",PluCode) ,PluName=" + ClsCommon.GetSqlString(pluname) + ",spec=" + ClsCommon.GetSqlString(spec) + ",unit=" + ClsCommon.GetSqlString(unit);
+            string sql = " update  ScanInfo set UpdateFlag='Y', PluCode = IIf(PluCode is null or PluCode=''," + ClsCommon.GetSqlString(sefid) + ",PluCode) ,PluName=" + ClsCommon.GetSqlString(pluname) + ",spec=" + ClsCommon.GetSqlString(spec) + ",unit=" + ClsCommon.GetSqlString(unit);
             // With an empty scanned barcode the match is by PluCode alone.
             if (querybarcode.Length > 0)
             {
-                str = str + " where UpdateFlag='N' and Barcode= " + ClsCommon.GetSqlString(querybarcode) + "and (PluCode is null or PluCode= " + ClsCommon.GetSqlString(queryselfid) + ") ";
+                sql = sql + " where UpdateFlag='N' and Barcode= " + ClsCommon.GetSqlString(querybarcode) + "and (PluCode is null or PluCode= " + ClsCommon.GetSqlString(queryselfid) + ") ";
             }
             else
             {
-                str = str + " where UpdateFlag='N' and (PluCode is null or PluCode= " + ClsCommon.GetSqlString(queryselfid) + ") ";
+                sql = sql + " where UpdateFlag='N' and (PluCode is null or PluCode= " + ClsCommon.GetSqlString(queryselfid) + ") ";
             }
-            ClsGlobal.objTempDataConnect.DataExecute(str);
+            ClsGlobal.objTempDataConnect.DataExecute(sql);
             return true;
         }
     }
