@@ -143,7 +143,7 @@ namespace Boundary.BRATANIA
                     return;
                 }
                 string str;
-                string str1;
+                string formatCode;
                 int index = 0;
                 // GetChanges returns a copy holding only added, modified or deleted rows, so
                 // values written in the loop go to that copy and to updateFileFormatShowTitle, not
@@ -166,13 +166,13 @@ namespace Boundary.BRATANIA
                             // Every saved row gets the one display name from the text box, so all
                             // rows of a file type share it.
                             r["cdisplayName"] = txtbOPName.Text;
-                            str1 = string.Empty;
+                            formatCode = string.Empty;
                             str = r["showStock"].ToString();
                             if (str.Length == 0)
                             {
                                 str = "N";
                             }
-                            str1 = str1 + str;
+                            formatCode = formatCode + str;
 
                             str = r["comradetitle"].ToString();
                             index = cmbComradeList.Items.IndexOf(str);
@@ -182,14 +182,14 @@ namespace Boundary.BRATANIA
                                 index = 0;
                             }
                             str = index.ToString();
-                            str1 = str1 + str;
+                            formatCode = formatCode + str;
 
                             str = r["useprices"].ToString();
                             if (str.Length == 0)
                             {
                                 str = "N";
                             }
-                            str1 = str1 + str;
+                            formatCode = formatCode + str;
 
                             str = r["FirstPricetitle"].ToString();
                             index = cmbPriceList.Items.IndexOf(str);
@@ -198,7 +198,7 @@ namespace Boundary.BRATANIA
                                 index = 0;
                             }
                             str = index.ToString();
-                            str1 = str1 + str;
+                            formatCode = formatCode + str;
 
                             str = r["SecondPricetitle"].ToString();
                             index = cmbPriceList.Items.IndexOf(str);
@@ -207,17 +207,17 @@ namespace Boundary.BRATANIA
                                 index = 0;
                             }
                             str = index.ToString();
-                            str1 = str1 + str;
+                            formatCode = formatCode + str;
 
                             str = r["checkBill"].ToString();
                             if (str.Length == 0)
                             {
                                 str = "N";
                             }
-                            str1 = str1 + str;
+                            formatCode = formatCode + str;
                             //此处补0，是为了兼容以前版本的prc_exportFile
-                            str1 = str1 + "00";
-                            r["cFormatStr"] = str1;//保存快速格式
+                            formatCode = formatCode + "00";
+                            r["cFormatStr"] = formatCode;//保存快速格式
                             objFileFormatControl.updateFileFormatShowTitle(r);
                         }
                     }
@@ -353,7 +353,7 @@ namespace Boundary.BRATANIA
                 return;
             }
             string str = string.Empty;
-            string str1 = string.Empty;
+            string columnName = string.Empty;
             int index = 0;
             // These case numbers are positions in the Columns.AddRange list in
             // InitializeComponent; reordering the columns needs matching changes here.
@@ -364,19 +364,19 @@ namespace Boundary.BRATANIA
                 case 7:         //ccheckBill
                     if (e.ColumnIndex == 2)
                     {
-                        str1 = "showStock";
+                        columnName = "showStock";
                     }
                     else if (e.ColumnIndex == 4)
                     {
-                        str1 = "useprices";
+                        columnName = "useprices";
                     }
                     else
                     {
-                        str1 = "checkBill";
+                        columnName = "checkBill";
                     }
                     // The grid row index is used directly as the dtData row index, which holds
                     // while the view is neither sorted nor filtered.
-                    str = dtData.Rows[e.RowIndex][str1].ToString();
+                    str = dtData.Rows[e.RowIndex][columnName].ToString();
                     // Anything other than "Y", including an empty value, becomes "Y".
                     if (str.Equals("Y"))
                     {
@@ -386,12 +386,12 @@ namespace Boundary.BRATANIA
                     {
                         str = "Y";
                     }
-                    dtData.Rows[e.RowIndex][str1] = str;
+                    dtData.Rows[e.RowIndex][columnName] = str;
                     dgFields.DataSource = dtData.DefaultView;
                     break;
                 case 3:         //ccomrade
-                    str1 = "comradetitle";
-                    str = dtData.Rows[e.RowIndex][str1].ToString();
+                    columnName = "comradetitle";
+                    str = dtData.Rows[e.RowIndex][columnName].ToString();
                     index = cmbComradeList.Items.IndexOf(str);
                     // A title not in the list gives IndexOf -1, so the step lands on item 0; after
                     // the last item it wraps to 0.
@@ -401,20 +401,20 @@ namespace Boundary.BRATANIA
                         index = 0;
                     }
                     str = cmbComradeList.Items[index].ToString();
-                    dtData.Rows[e.RowIndex][str1] = str;
+                    dtData.Rows[e.RowIndex][columnName] = str;
                     dgFields.DataSource = dtData.DefaultView;
                     break;
                 case 5:         //cFirstPrice   //cFirstPricetitle
                 case 6:         //cSecondPrice   //cSecondPricetitle
                     if (e.ColumnIndex == 5)
                     {
-                        str1 = "FirstPricetitle";
+                        columnName = "FirstPricetitle";
                     }
                     else
                     {
-                        str1 = "SecondPricetitle";
+                        columnName = "SecondPricetitle";
                     }
-                    str = dtData.Rows[e.RowIndex][str1].ToString();
+                    str = dtData.Rows[e.RowIndex][columnName].ToString();
                     index = cmbPriceList.Items.IndexOf(str);
                     index++;
                     if (index > cmbPriceList.Items.Count - 1)
@@ -422,7 +422,7 @@ namespace Boundary.BRATANIA
                         index = 0;
                     }
                     str = cmbPriceList.Items[index].ToString();
-                    dtData.Rows[e.RowIndex][str1] = str;
+                    dtData.Rows[e.RowIndex][columnName] = str;
                     dgFields.DataSource = dtData.DefaultView;
                     break;
             }

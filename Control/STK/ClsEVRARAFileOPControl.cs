@@ -82,7 +82,7 @@ namespace Control.STK
                 }
 
                 Double SumNum = 0.0;
-                string row1 = string.Empty;
+                string rowText = string.Empty;
 
                 int index = 0;
                 foreach (DataRow curRow in dtData.Rows)
@@ -127,20 +127,20 @@ namespace Control.STK
                 }
 
                 // 增加一行合计
-                HSSFRow row0;
+                HSSFRow totalRow;
                 // Placed directly below the last data row. The total lands in the third column
                 // under the amounts; for example, 1.5 and 2.25 give 3.75. An empty table gives a
                 // total of 0.
-                row0 = sheet.CreateRow(displayrow + index) as HSSFRow;
+                totalRow = sheet.CreateRow(displayrow + index) as HSSFRow;
                 i = 0;
-                row0.CreateCell(i).SetCellValue("Summation");
-                row0.Cells[i].CellStyle = cellStyle;
+                totalRow.CreateCell(i).SetCellValue("Summation");
+                totalRow.Cells[i].CellStyle = cellStyle;
                 i++;
-                row0.CreateCell(i).SetCellValue("");
-                row0.Cells[i].CellStyle = cellStyle;
+                totalRow.CreateCell(i).SetCellValue("");
+                totalRow.Cells[i].CellStyle = cellStyle;
                 i++;
-                row0.CreateCell(i).SetCellValue(SumNum.ToString());
-                row0.Cells[i].CellStyle = cellStyle;
+                totalRow.CreateCell(i).SetCellValue(SumNum.ToString());
+                totalRow.Cells[i].CellStyle = cellStyle;
 
                 FileStream file;
                 // File.Create replaces any existing file of that name.
@@ -215,7 +215,7 @@ namespace Control.STK
                     nColCount = dtData.Columns.Count;
                 }
 
-                string row1 = string.Empty;
+                string rowText = string.Empty;
 
                 int index = 0;
                 foreach (DataRow curRow in dtData.Rows)

@@ -108,7 +108,7 @@ namespace Control.STK
             string strTemp = string.Empty; Double dData = 0;
             if (array.Length > 5)
             {
-                int index = 0; string[] array1;
+                int index = 0; string[] parts;
                 // The raw scan is saved in cRemark3 before cBarcode is overwritten with the
                 // barcode line.
                 Aobj.cRemark3 = Aobj.cBarcode;
@@ -118,10 +118,10 @@ namespace Control.STK
                     strTemp = strTemp.Trim();
                     // Only the part between the first and second ':' is kept, so "Date:12:30"
                     // gives "12".
-                    array1 = strTemp.Split(':');
-                    if (array1.Length > 1)
+                    parts = strTemp.Split(':');
+                    if (parts.Length > 1)
                     {
-                        strTemp = array1[1];
+                        strTemp = parts[1];
                         strTemp = strTemp.Trim();
                     }
                     Aobj.cBatch = strTemp;
@@ -133,10 +133,10 @@ namespace Control.STK
                 {
                     strTemp = array[index];
                     strTemp = strTemp.Trim();
-                    array1 = strTemp.Split(':');
-                    if (array1.Length > 1)
+                    parts = strTemp.Split(':');
+                    if (parts.Length > 1)
                     {
-                        strTemp = array1[1];
+                        strTemp = parts[1];
                         strTemp = strTemp.Trim();
                     }
                     Aobj.cSelfID = strTemp;
@@ -149,10 +149,10 @@ namespace Control.STK
                 {
                     strTemp = array[index];
                     strTemp = strTemp.Trim();
-                    array1 = strTemp.Split(':');
-                    if (array1.Length > 1)
+                    parts = strTemp.Split(':');
+                    if (parts.Length > 1)
                     {
-                        strTemp = array1[1];
+                        strTemp = parts[1];
                         strTemp = strTemp.Trim();
                         try
                         {
@@ -173,10 +173,10 @@ namespace Control.STK
                 {
                     strTemp = array[index];
                     strTemp = strTemp.Trim();
-                    array1 = strTemp.Split(':');
-                    if (array1.Length > 1)
+                    parts = strTemp.Split(':');
+                    if (parts.Length > 1)
                     {
-                        strTemp = array1[1];
+                        strTemp = parts[1];
                         strTemp = strTemp.Trim();
                         try
                         {
@@ -197,10 +197,10 @@ namespace Control.STK
                 {
                     strTemp = array[index];
                     strTemp = strTemp.Trim();
-                    array1 = strTemp.Split(':');
-                    if (array1.Length > 1)
+                    parts = strTemp.Split(':');
+                    if (parts.Length > 1)
                     {
-                        strTemp = array1[1];
+                        strTemp = parts[1];
                         strTemp = strTemp.Trim();
                         try
                         {
@@ -218,10 +218,10 @@ namespace Control.STK
                 {
                     strTemp = array[index];
                     strTemp = strTemp.Trim();
-                    array1 = strTemp.Split(':');
-                    if (array1.Length > 1)
+                    parts = strTemp.Split(':');
+                    if (parts.Length > 1)
                     {
-                        strTemp = array1[1];
+                        strTemp = parts[1];
                         strTemp = strTemp.Trim();
                     }
                     Aobj.cProductDate = strTemp;
@@ -233,10 +233,10 @@ namespace Control.STK
                 {
                     strTemp = array[index];
                     strTemp = strTemp.Trim();
-                    array1 = strTemp.Split(':');
-                    if (array1.Length > 1)
+                    parts = strTemp.Split(':');
+                    if (parts.Length > 1)
                     {
-                        strTemp = array1[1];
+                        strTemp = parts[1];
                         strTemp = strTemp.Trim();
                     }
                     Aobj.cBarcode = strTemp;
@@ -248,10 +248,10 @@ namespace Control.STK
                 {
                     strTemp = array[index];
                     strTemp = strTemp.Trim();
-                    array1 = strTemp.Split(':');
-                    if (array1.Length > 1)
+                    parts = strTemp.Split(':');
+                    if (parts.Length > 1)
                     {
-                        strTemp = array1[1];
+                        strTemp = parts[1];
                         strTemp = strTemp.Trim();
                     }
                     Aobj.cComrade = strTemp;
@@ -332,16 +332,16 @@ namespace Control.STK
                 string t = string.Empty;
                 Double dVal = 0;
                 //行数据
-                foreach (System.Data.DataRow row1 in dtData.Rows)
+                foreach (System.Data.DataRow dataRow in dtData.Rows)
                 {
                     headRow = sheet.CreateRow(rowS);
                     colS = 0;
-                    headRow.CreateCell(colS).SetCellValue(row1["Batch"].ToString());
+                    headRow.CreateCell(colS).SetCellValue(dataRow["Batch"].ToString());
                     headRow.Cells[colS].CellStyle = cellStyles;
                     colS++;
-                    headRow.CreateCell(colS).SetCellValue(row1["SelfID"].ToString());
+                    headRow.CreateCell(colS).SetCellValue(dataRow["SelfID"].ToString());
                     headRow.Cells[colS].CellStyle = cellStyles;
-                    t = row1["price"].ToString();
+                    t = dataRow["price"].ToString();
 
                     try
                     {
@@ -358,9 +358,9 @@ namespace Control.STK
                     headRow.CreateCell(colS).SetCellValue(t);
                     headRow.Cells[colS].CellStyle = cellStyles;
                     colS++;
-                    headRow.CreateCell(colS).SetCellValue(row1["ExpireDate"].ToString());
+                    headRow.CreateCell(colS).SetCellValue(dataRow["ExpireDate"].ToString());
                     headRow.Cells[colS].CellStyle = cellStyles;
-                    t = row1["amount"].ToString();
+                    t = dataRow["amount"].ToString();
                     try
                     {
                         dVal = Double.Parse(t);
@@ -376,23 +376,23 @@ namespace Control.STK
                     headRow.CreateCell(colS).SetCellValue(t);
                     headRow.Cells[colS].CellStyle = cellStyles;
                     colS++;
-                    headRow.CreateCell(colS).SetCellValue(row1["ProductDate"].ToString());
+                    headRow.CreateCell(colS).SetCellValue(dataRow["ProductDate"].ToString());
                     headRow.Cells[colS].CellStyle = cellStyles;
                     colS++;
 
-                    headRow.CreateCell(colS).SetCellValue(row1["Barcode"].ToString());
+                    headRow.CreateCell(colS).SetCellValue(dataRow["Barcode"].ToString());
                     headRow.Cells[colS].CellStyle = cellStyles;
                     colS++;
-                    headRow.CreateCell(colS).SetCellValue(row1["Comrade"].ToString());
+                    headRow.CreateCell(colS).SetCellValue(dataRow["Comrade"].ToString());
                     headRow.Cells[colS].CellStyle = cellStyles;
                     colS++;
-                    headRow.CreateCell(colS).SetCellValue(row1["machineno"].ToString());
+                    headRow.CreateCell(colS).SetCellValue(dataRow["machineno"].ToString());
                     headRow.Cells[colS].CellStyle = cellStyles;
                     colS++;
-                    headRow.CreateCell(colS).SetCellValue(row1["optime"].ToString());
+                    headRow.CreateCell(colS).SetCellValue(dataRow["optime"].ToString());
                     headRow.Cells[colS].CellStyle = cellStyles;
                     colS++;
-                    headRow.CreateCell(colS).SetCellValue(row1["bill"].ToString());
+                    headRow.CreateCell(colS).SetCellValue(dataRow["bill"].ToString());
                     headRow.Cells[colS].CellStyle = cellStyles;
                     colS++;
                     rowS++;
