@@ -14,13 +14,14 @@ namespace Control.STK
     public class ClsHXFileOPControl2 : ClsFileOPControl
     {
         /// <summary>
-        /// Always returns true. An exception from opening a file or from the database leaves the
-        /// method before that type's records are marked, so they are exported again next time.
+        /// Always returns true. A type whose export returns false is not marked, and an exception
+        /// from opening a file or from the database leaves the method before that type's records
+        /// are marked, so they are exported again next time.
         /// </summary>
         public bool ExpoftTXT()
         {
-            // Types run in order 1 to 8. The order matters because passes 2 and 8 read and mark
-            // the same nOrginType 2 records (see UpdateQueryData).
+            // Types run in order 1 to 8. Passes 2 and 8 both take nOrginType 2 records, split on
+            // cBill the same way in GetQueryData and UpdateQueryData.
             for (int i = 1; i <= 8; i++)
             {
                 // statisticType 2 picks the grouped query, so every file line is a total over

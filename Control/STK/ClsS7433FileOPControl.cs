@@ -22,8 +22,9 @@ namespace Control.STK
 			// Rows flagged by an earlier run are deleted before this run flags new ones. Doing it
 			// afterwards would delete the rows just exported.
 			deleteQueryData();
-			// Origin types 0 to 2 are handled, and only 1 and 2 are written. UpdateQueryData still
-			// runs for any type with rows, so type 0 rows are flagged and removed on the next run.
+			// Origin types 0 to 2 are handled, and only 1 and 2 are written. UpdateQueryData runs for
+			// any type with rows whose file did not fail, so type 0 rows are flagged and removed on
+			// the next run.
 			for (int i = 0; i <= 2; i++)
 			{
 				string filename = string.Empty;
