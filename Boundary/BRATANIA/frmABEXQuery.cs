@@ -508,8 +508,8 @@ namespace Boundary.BRATANIA
 
                     }
                 }
-                // The filter-wide update runs only if every row saved. Its argument order differs
-                // from GetQueryData: operator is fifth and storage eighth.
+                // Only if every row saved, the rows that getQueryData's filters read are marked
+                // used (GetQueryData with statistic type -1 returns them ungrouped).
                 if (isOK)
                 {
                     string sDate = "*";
@@ -533,7 +533,15 @@ namespace Boundary.BRATANIA
                             useflag = "N";
                             break;
                     }
-                    this.objControl.UpdateQueryData(sDate, fDate, this.txtBarcode.Text.Trim(), string.Empty, this.cmbOperator.Text, string.Empty, string.Empty, this.cmbStorage.Text, this.cmbType.SelectedIndex, this.cmbChannel.Text, this.cmbComport.Text, 0, this.ckbAccurate.Checked, useflag);
+                    double quanlity;
+                    if (!double.TryParse(this.cmbQuality.Text.Trim(), out quanlity))
+                    {
+                        quanlity = -1;
+                    }
+                    foreach (DataRow dr in ClsEVRARAScanDataControl.GetQueryData(sDate, fDate, this.txtBarcode.Text.Trim(), this.cmbOperator.Text, -1, this.cmbStorage.Text, string.Empty, string.Empty, this.cmbType.SelectedIndex, this.cmbChannel.Text, this.cmbComport.Text, 0, this.ckbAccurate.Checked, false, 1, useflag, quanlity, this.cmbName.Text.Trim()).Rows)
+                    {
+                        this.objControl.UpdateUseFlagbyID(dr["ID"].ToString());
+                    }
                 }
                 else
                 {

@@ -863,6 +863,43 @@ namespace BRATENO.Tests
         }
 
         [Fact]
+        public void AbexQuerySaveToDatabaseMarksUsedOnlyTheRowsItsFiltersRead()
+        {
+            string file = NewBusinessDb();
+            string connection = ClsDataConnect.GetConnection();
+            // This screen lists the scans with no partner and no warehouse.
+            foreach (string scan in new[] { "'6906730000016', 1.5", "'6906730000023', 2.5" })
+            {
+                ClsGlobal.objTempDataConnect.DataExecute("insert into ScanInfo (nType, nOrginType, nAmount, cBarcode, nPrice, cBill, cComrade, cStock, nChannel, nPort) values ('盘点', 2, 1, " + scan + ", '', '', '', 1, 'COM1')");
+            }
+            try
+            {
+                using (ProgramWindow main = new ProgramWindow(BusinessDatabaseSettings(file)))
+                {
+                    ClsGlobal.defaultCustomer = "AB8800EX";
+                    Screens script = new Screens().On<Boundary.BRATANIA.frmABEXQuery>(query =>
+                    {
+                        Get<TextBox>(query, "txtBarcode").Text = "690673";
+                        Select(Get<ComboBox>(query, "cmbQuality"), "1.5");
+                        Click(query, "tsBtnQuery");
+                        Click(query, "tsBtnSaveDB");
+                        Click(query, "tsbtnExit");
+                    });
+                    main.Press("tsBtnQuery", script);
+                    Assert.Equal(new[] { BRATENO.Properties.Resources.rsisSaveSoftwareDB, BRATENO.Properties.CommResource.rsSaveDBSuccess }, script.Boxes);
+                }
+                Assert.Equal(new[] { "6906730000016" }, Business(file, "select Barcode from STK_ScanData").Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+                Assert.Equal(new[] { "6906730000016|Y", "6906730000023|N" },
+                    Local("select cBarcode, bUseFlag from ScanInfo where cBarcode like '690673%' order by cBarcode").Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1]));
+            }
+            finally
+            {
+                DeleteScans("690673");
+                ClsParameterControl.SaveConnection(connection);
+            }
+        }
+
+        [Fact]
         public void GoodsQueryListsTheLocalGoodsAndSaysWhenNothingMatches()
         {
             ClsGlobal.objTempDataConnect.DataExecute("insert into GOODS (cgoodsID, cbarcode, cgoodsname, famount, cBatch) values ('QGQ1', '6906660000016', '酸奶', 12, 'Y1')");
