@@ -124,9 +124,9 @@ namespace Control.STK
 				cBill = vRow["Bill"].ToString();
 				break;
 			}
-			// Files are named "<yyyyMMdd>-<bill>.txt" in ssFileSaveDir; for example, bill "B7"
-			// becomes "<yyyyMMdd>-B7.txt".
-			filename = DateTime.Now.ToString("yyyyMMdd-");
+			// Files are named "<yyyyMMdd>-<origin type>-<bill>.txt" in ssFileSaveDir; for example,
+			// bill "B7" of type 2 becomes "<yyyyMMdd>-2-B7.txt".
+			filename = DateTime.Now.ToString("yyyyMMdd-") + i + "-";
 
 			string strpathfile = GetBillFilePath(filename, cBill);
 			if (File.Exists(strpathfile))

@@ -69,6 +69,26 @@ namespace BRATENO.Tests
         }
 
         [Fact]
+        public void ReceiveUsbOfTheAlletecEditionWritesABillsOutAndCountScansToFilesOfTheirOwn()
+        {
+            string saveDir = Path.Combine(ClsGlobal.xmlConfigPath, "alletec-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(saveDir);
+            using (UsbTerminal terminal = new UsbTerminal())
+            using (MainWindow window = new MainWindow())
+            {
+                ClsGlobal.defaultCustomer = "ALLETEC";
+                ClsGlobal.ssFileSaveDir = saveDir;
+                terminal.StoreScans("--scan 3:21:2000000000301:2:1:0:B7 --scan 3:22:2000000000318:3:2:0:B7");
+
+                window.Click("tsbtnReceiveUSB_Click");
+
+                // One file per bill and origin type, holding the barcodes.
+                string[] files = Directory.GetFiles(saveDir, "*-B7.txt").Select(f => File.ReadAllText(f).Trim()).OrderBy(t => t).ToArray();
+                Assert.Equal(new[] { "2000000000301", "2000000000318" }, files);
+            }
+        }
+
+        [Fact]
         public void DownloadGoodsSendsTheGoodsFilesBuiltFromTheLocalTable()
         {
             using (UsbTerminal terminal = new UsbTerminal())
