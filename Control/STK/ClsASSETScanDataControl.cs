@@ -203,6 +203,11 @@ namespace Control.STK
                     {
                         dt = getDBGoodsinfoData(selfID, barcode);
                     }
+                    // A failed business-database look-up leaves the row for the next update.
+                    if (dt == null)
+                    {
+                        continue;
+                    }
                     if (dt.Rows.Count > 0)
                     {
                         

@@ -1117,6 +1117,11 @@ namespace Control.STK
                     {
                         goodsinfoData = this.getDBGoodsinfoData(querybarcode);
                     }
+                    // A failed business-database look-up leaves the row for the next update.
+                    if (goodsinfoData == null)
+                    {
+                        continue;
+                    }
                     if (goodsinfoData.Rows.Count > 0)
                     {
                         goodsid = goodsinfoData.Rows[0]["cgoodsID"].ToString();
@@ -1199,6 +1204,11 @@ namespace Control.STK
                         goodsinfoData = this.getDBGoodsinfoData(goodsinfoselfidsub, querybarcode);
                     }
 
+                    // A failed business-database look-up leaves the row for the next update.
+                    if (goodsinfoData == null)
+                    {
+                        continue;
+                    }
                     if (goodsinfoData.Rows.Count > 0)
                     {
                         goodsid = goodsinfoData.Rows[0]["cgoodsID"].ToString();
@@ -1299,6 +1309,11 @@ namespace Control.STK
                         goodsinfoData = this.getDBGoodsinfoData(goodsinfoselfidsub, querybarcode, lotno);
                     }
 
+                    // A failed business-database look-up leaves the row for the next update.
+                    if (goodsinfoData == null)
+                    {
+                        continue;
+                    }
                     if (goodsinfoData.Rows.Count > 0)
                     {
                         goodsid = goodsinfoData.Rows[0]["cgoodsID"].ToString();
@@ -1375,6 +1390,11 @@ namespace Control.STK
                         goodsinfoData = this.getDBGoodsinfoData(goodsinfoselfidsub, querybarcode);
                     }
 
+                    // A failed business-database look-up leaves the row for the next update.
+                    if (goodsinfoData == null)
+                    {
+                        continue;
+                    }
                     if (goodsinfoData.Rows.Count > 0)
                     {
                         goodsid = goodsinfoData.Rows[0]["cgoodsID"].ToString();
@@ -1453,6 +1473,11 @@ namespace Control.STK
                         goodsinfoData = this.getDBGoodsinfoData(selfid, querybarcode);
                     }
 
+                    // A failed business-database look-up leaves the row for the next update.
+                    if (goodsinfoData == null)
+                    {
+                        continue;
+                    }
                     if (goodsinfoData.Rows.Count > 0)
                     {
                         goodsid = goodsinfoData.Rows[0]["cgoodsID"].ToString();

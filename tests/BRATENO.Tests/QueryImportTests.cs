@@ -1025,6 +1025,27 @@ namespace BRATENO.Tests
             }
         }
 
+        [Fact]
+        public void ScansKeepTheirGoodsDetailsToFillWhenTheBusinessDatabaseLookUpFails()
+        {
+            // Without the goods table every look-up of the business database fails.
+            string file = NewBusinessDb(false);
+            ClsDataConnect savedConnection = ClsGlobal.objDataConnect;
+            Scan("6906740000015", "", "L1", 1, 1, "2020-10-01 10:00:00");
+            Scan("6906740000022", "", "L2", 1, 1, "2020-10-01 10:01:00");
+            try
+            {
+                ClsGlobal.objDataConnect = new ClsODBCDataConnect("Driver=SQLite3;Database=" + file);
+                Assert.True(new ClsScanDataControl().updateNullScanData(false));
+                Assert.Equal(2, Local("select ID from ScanInfo where cBarcode like '690674%' and bUpdateFlag='N'").Rows.Count);
+            }
+            finally
+            {
+                ClsGlobal.objDataConnect = savedConnection;
+                DeleteScans("690674");
+            }
+        }
+
         /// <summary>
         /// A detail row of the query screen (GetQueryData, statistic type 1) for one scan.
         /// </summary>
