@@ -380,7 +380,7 @@ namespace Control.STK
 
         public DataTable GetQueryData_New(string strFrom, string strTo, string strBarcode, string strbatch, string strOPer, int statisticType, string strBillno, string strColl, string strStock, int originType, string strChannel, string strComport, int savetype, bool isAccurate, int ordertype)
         {
-            return this.GetQueryData(strFrom, strTo, strBarcode, strbatch, strOPer, statisticType, strBillno, strColl, strStock, originType, strChannel, strComport, savetype, isAccurate, ordertype, "*");
+            return this.GetQueryData_New(strFrom, strTo, strBarcode, strbatch, strOPer, statisticType, strBillno, strColl, strStock, originType, strChannel, strComport, savetype, isAccurate, ordertype, "*");
         }
 
         public DataTable GetQueryData_New(string strFrom, string strTo, string strBarcode, string strbatch, string strOPer, int statisticType, string strBillno, string strColl, string strStock, int originType, string strChannel, string strComport, int savetype, bool isAccurate, int ordertype, string struseflag)
