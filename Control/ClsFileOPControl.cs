@@ -420,9 +420,8 @@ namespace Control
             public bool ExportText(string filename, bool hastitle, char speratechar, DataTable dtData,string filetype,EncodingType selectEncodingType)
             {
                 System.Text.Encoding sCoding=System.Text.Encoding.Default;
-                // The enum-to-encoding mapping does not follow the member names: No maps to UTF-8
-                // and UTF8 maps to UTF-32. Any value not listed keeps the system default ANSI
-                // encoding.
+                // No and UTF8 both map to UTF-8. Any value not listed keeps the system default
+                // ANSI encoding.
                 switch (selectEncodingType)
                 { 
                     case EncodingType.Unicode:
@@ -432,7 +431,7 @@ namespace Control
                         sCoding = System.Text.Encoding.UTF8;
                         break;
                     case EncodingType.UTF8:
-                        sCoding = System.Text.Encoding.UTF32;
+                        sCoding = System.Text.Encoding.UTF8;
                         break;
                     case EncodingType.GB2312:
                         // Mono adaptation: Mono's default encoding is UTF-8; on the Chinese Windows the code was written for it is GB2312.

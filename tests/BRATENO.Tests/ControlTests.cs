@@ -128,6 +128,11 @@ namespace BRATENO.Tests
                 Assert.Equal(2, lines.Length);
                 Assert.Equal(string.Join(",", titles), lines[0]);
                 Assert.Equal(string.Join(",", values.Take(17)) + ",\"R1, x\"", lines[1]);
+
+                // EncodingType.UTF8 writes UTF-8.
+                string utf8 = TempFile("scans-utf8.csv");
+                Assert.True(export.ExportText(utf8, hasTitle, separator, scans, "EXPORT", EncodingType.UTF8));
+                Assert.StartsWith("\uFEFF" + string.Join(",", titles), new UTF8Encoding(false).GetString(File.ReadAllBytes(utf8)));
             }
             finally
             {
